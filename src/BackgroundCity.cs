@@ -1,0 +1,93 @@
+using UnityEngine;
+
+/// <summary>
+/// Every handler returns early when wasit is unassigned, so this arena can run without a referee.
+/// </summary>
+public class BackgroundCity : Background {
+	
+	public GameObject [] bgAnimated;
+	public AnimationController wasit;
+	
+	public override void OnHit( int code = 0) {
+		if( wasit == null ) {
+			return ;
+		}
+		if( code == 0) {
+			wasit.SetAnimState("wasit_lirikkiri", true, null);	
+		}
+		else {
+			wasit.SetAnimState("wasit_lirikkanan", true, null);	
+		}
+		
+	}
+	
+	public override void OnMasuk( int code = 0) {
+		if( wasit == null ) {
+			return ;
+		}
+		if( code == 0) {
+			wasit.SetAnimState("wasit_menangkiri", true, null);	
+		}
+		else {
+			wasit.SetAnimState("wasit_menangkanan", true, null);	
+		}
+	}
+	
+	public override void OnEjek2an( int code = 0) {
+		
+	}
+	
+	public override void OnPrepareGame( int code = 0) {
+		if( wasit == null ) {
+			return ;
+		}
+		wasit.SetAnimState("wasit_idle", true, null);
+	}
+	
+	public override void OnKeluar( int code = 0) {
+		if( wasit == null ) {
+			return ;
+		}
+		if( code == 0) {
+			wasit.SetAnimState("wasit_kalahkiri", true, null);	
+		}
+		else {
+			wasit.SetAnimState("wasit_kalahkanan", true, null);	
+		}
+	}
+	
+	public override void OnSomethingExciting ( int code = 0) {
+		if( wasit == null ) {
+			return ;
+		}
+		wasit.SetAnimState("wasit_pusing", true, null);	
+	}
+	
+	public override void Reset (int code = 0)
+	{
+		if( bgPic != null ) {
+			bgPic.xlocal = Random.Range( minBGX, maxBGX );
+			int colorIdx = Random.Range(0, Mathf.FloorToInt(bgColor.Length/2));
+			RefreshColor(colorIdx);
+			
+			// Only the extra whose index matches the chosen colour pair stays active.
+			for( int i=0; i<bgAnimated.Length; i++ ) {
+				bgAnimated[i].SetActive( i == colorIdx );
+			}
+		}
+		
+		// Makes the following check always true; kept after the colour work so backgrounds without
+		// a referee still reset.
+		if( wasit == null ) {
+			return ;
+		}
+		if( wasit != null ) {
+			// Tint stacks on each Reset because it multiplies the existing colour.
+			SpriteRenderer[] spr = wasit.GetComponentsInChildren<SpriteRenderer>();
+			for( int i=0; i<spr.Length; i++ ) {
+				spr[i].color = spr[i].color*new Color( 0.85f, 0.85f, 0.95f );
+			}
+		}
+		
+	}
+}

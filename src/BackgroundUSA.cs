@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses the base Background behaviour unchanged.
+/// </summary>
+public class BackgroundUSA : Background 
+{
+
+
+}

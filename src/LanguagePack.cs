@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class LanguagePack
+{
+    
+   public LanguagePack()
+   {
+      
+   }
+}

@@ -1,0 +1,188 @@
+using UnityEngine;
+
+public enum SoundFXType {
+	BOY_LOW1,
+	BOY_LOW2,
+	BOY_LOW3,
+	BOY_HIGH1,
+	BOY_HIGH2,
+	BOY_HIT1,
+	BOY_HIT2,
+	BOY_HIT3,
+	BOY_WIN1,
+	BOY_WIN2,
+	BOY_WIN3,
+	GIRL_LOW1,
+	GIRL_LOW2,
+	GIRL_LOW3,
+	GIRL_HIGH1,
+	GIRL_HIGH2,
+	GIRL_HIT1,
+	GIRL_HIT2,
+	GIRL_HIT3,
+	GIRL_WIN1,
+	GIRL_WIN2,
+	GIRL_WIN3,
+	SWINGHIT1,
+	SWINGHIT2,
+	SWINGHIT3,
+	HITCOCK1,
+	HITCOCK2,
+	LAUNCHMISSILE,
+	GROUND_EXPLOSION,
+	TERPUKUL,
+	PUSING,
+	HIT_LOW,
+	SPECIALATTACK_BOY,
+	SPECIALATTACK_GIRL,
+	CHARGE_POWERUP
+}
+
+public enum BGMType {
+	BGM_NONE,
+	BGM_MAINMENU,
+	BGM_INGAME,
+	BGM_INGAME_CLIMAX,
+	BGM_MAINMENU_VIP,
+	BGM_INGAME_VIP,
+	BGM_INGAME_VIP_CLIMAX
+}
+
+public class SoundManager : Manager<SoundManager> {
+
+	public AudioClip[] AudioClips;
+	public AudioClip[] BGMClips;	
+	
+	private int BGMChannel = 0;
+	
+	private AudioSource[] audioSources;
+	
+	private int jumSFXChannel = 5, currChannel = 1, state = 0;
+	
+	private float fadeSpeed = 0.05f;
+	
+	private BGMType nextBGM = BGMType.BGM_NONE;
+	
+	private int[] AudioId = new int[35];
+	
+	private string[] AudioPath = new string[] {
+		"pukulboy_low1",
+		"pukulboy_low2",
+		"pukulboy_low3",
+		"pukulboy_high1",
+		"pukulboy_high2",
+		"boyhit1",
+		"boyhit2",
+		"boyhit3",
+		"boywin1",
+		"boywin2",
+		"boywin3",
+		"pukulgirl_low1",
+		"pukulgirl_low2",
+		"pukulgirl_low3",
+		"pukulgirl_high1",
+		"pukulgirl_high2",
+		"girlhit1",
+		"girlhit2",
+		"girlhit3",
+		"girlwin1",
+		"girlwin2",
+		"girlwin3",
+		"swinghit1",
+		"swinghit2",
+		"swinghit3",
+		"hitcock_1",
+		"hitcock_2",
+		"launchmissile",
+		"ground_explosion",
+		"terpukul",
+		"pusing",
+		"hit_low",
+		"specialattackboy",
+		"specialattackgirl",
+		"charge_powerup2",
+	};
+	
+	void Awake()
+	{
+		base.Awake();
+		audioSources = GetComponents<AudioSource>();
+	}
+	
+	void Start()
+	{
+		for (int i = 0; i < AudioPath.Length; i++)
+		if (AudioId[i] == 0)
+			AudioId[i] = AudioCenter.loadSound(AudioPath[i]);
+		
+		DontDestroyOnLoad(this);
+	}
+	
+	public void PlaySound(SoundFXType type)
+	{
+		AudioCenter.playSound(AudioId[(int) type],ApplicationSettings.volumeSFX);
+	}
+
+	public void PlaySoundFromUnity(SoundFXType type)
+	{
+		if (audioSources[currChannel] != null) {
+			audioSources[currChannel].clip = AudioClips[(int)type];
+			audioSources[currChannel].volume = ApplicationSettings.volumeSFX;
+			audioSources[currChannel].Play();
+			currChannel ++;
+			if (currChannel > jumSFXChannel) currChannel = BGMChannel+1;
+		}
+	}
+
+	public void RefreshBGMVolume() {
+		if (audioSources[BGMChannel] != null ) {
+			audioSources[BGMChannel].volume = ApplicationSettings.volumeMusic;
+		}
+	}
+	
+	public void FadeBGM (int state_ = 1, float fadeSpeed_ = 0.1f) {
+		state = state_;
+		fadeSpeed = fadeSpeed_;
+		nextBGM = BGMType.BGM_NONE;
+	}
+	
+	public void PlayBGM (BGMType type, bool bTransition = false) {
+		if (!bTransition) {
+			if (audioSources[BGMChannel] != null) {
+				audioSources[BGMChannel].clip = BGMClips[(int)type];
+				audioSources[BGMChannel].volume = ApplicationSettings.volumeMusic;
+				audioSources[BGMChannel].Play();
+			}
+			state = 0;
+		}
+		else {
+			nextBGM = type;
+			state = 1;
+		}
+	}
+	
+	void Update()
+	{
+		if (state == 0) return;
+		if (state == 1) {
+			audioSources[BGMChannel].volume -= fadeSpeed;
+			if (audioSources[BGMChannel].volume <= 0) {
+				audioSources[BGMChannel].volume = 0;
+				if (audioSources[BGMChannel] != null && nextBGM != BGMType.BGM_NONE) {
+					audioSources[BGMChannel].clip = BGMClips[(int)nextBGM];
+					audioSources[BGMChannel].volume = ApplicationSettings.volumeMusic;
+					audioSources[BGMChannel].Play();
+					state = 2;
+				}
+			}
+		} else if (state == 2) {
+			audioSources[BGMChannel].volume += fadeSpeed;
+			if (audioSources[BGMChannel].volume >= ApplicationSettings.volumeMusic) {
+				state = 0;
+				audioSources[BGMChannel].volume = ApplicationSettings.volumeMusic;
+			}
+		}
+	}
+	
+	
+}
