@@ -1,11 +1,5 @@
 using UnityEngine;
 
-public enum KejuaraanStatus {
-	LOCKED,
-	AVAILABLE,
-	COMPLETE_WON,
-	LOST
-}
 /// <summary>
 /// One tournament card whose visible group, action button and background tint follow its status.
 /// </summary>

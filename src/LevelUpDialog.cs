@@ -51,10 +51,10 @@ public class LevelUpDialog : MonoBehaviour {
         this.header2Label.text = TextManager.GetText("LEVEL_UP");
         this.skillPointsPanel.SetActive(false);
         this.levelLabel.text = TextManager.GetText("LEVEL_") + " " + level;
-        Manager<SoundManager>.GetInstance(false).FadeBGM(SoundBGMType.BGM_TITLE, .1f);
+        Manager<SoundManager>.GetInstance(false).FadeBGM((int)BGMType.BGM_MAINMENU, .1f);
         Manager<SoundManager>.GetInstance(false).PlaySoundFromUnity(SoundFXType.LEVEL_UP);
         Timing.CallDelayed(3, () => {
-            Manager<SoundManager>.GetInstance(false).FadeBGM(SoundBGMType.BGM_INGAME, .1f);
+            Manager<SoundManager>.GetInstance(false).FadeBGM((int)BGMType.BGM_INGAME, .1f);
         });
         btnShare.GetComponentInChildren<UILabel>().text = TextManager.GetText("SHARE_ONLY");
         btnHadiah.GetComponentInChildren<UILabel>().text = TextManager.GetText("COLLECT_REWARD");

@@ -5,12 +5,6 @@ using Soomla.Profile;
 
 using SampleClassLibrary;
 
-/// <summary>
-/// The order of these values is an index into the icon array, so adding or reordering entries needs
-/// matching icons.
-/// </summary>
-public enum SubRotatorType { WAITING, PLEASE_CONNECT, VIP_OFFER, ADS_OFFER, LIKE_OFFER, RATING_OFFER, INVITE_OFFER };
-
 public class SubMenuRotator : MonoBehaviour {
 		
 	public UILabel message;

@@ -253,7 +253,7 @@ public enum ShopCategoryType {
 
 /// <summary>
 /// Boy and girl voices share one layout 11 apart: BOYHIT_2 is 6 and GIRLHIT_2 is 17 (6 + 11). The
-/// special-attack pair breaks this, at 32 and 33. Numbers run 0 to 40 with no gaps.
+/// special-attack pair breaks this, at 32 and 33. Numbers run 0 to 48 with no gaps.
 /// </summary>
 public enum SoundFXType
 {
@@ -297,7 +297,15 @@ public enum SoundFXType
 	KALAH_PERTANDINGAN = 37,
 	MENANG_KEJUARAAN = 38,
 	MENANG_PERTANDINGAN = 39,
-	APPLAUDING = 40
+	APPLAUDING = 40,
+	SWIPE1,
+	SWIPE2,
+	HIT1,
+	HIT2,
+	SWIPE_PLAY_2,
+	SWIPE_PLAY_3,
+	SWIPE_SPECIAL_1,
+	SWIPE_SPECIAL_2
 }
 
 /// <summary>
