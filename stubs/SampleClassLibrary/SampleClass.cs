@@ -1,0 +1,6 @@
+// Stands in for the SampleClassLibrary plugin library: the game imports its namespace but calls
+// nothing from it.
+namespace SampleClassLibrary
+{
+	public static class SampleClass { }
+}
