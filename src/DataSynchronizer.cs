@@ -58,7 +58,7 @@ public class DataSynchronizer : Manager<DataSynchronizer> {
 		throw new System.NotImplementedException("skeleton");
 	}
 
-	public void GetAndTakeReward(int rewardId, Action<Reward, bool> callback) {
+	public void GetAndTakeReward(int rewardId, Action<BuluTangkisAPI.Models.Reward, bool> callback) {
 		throw new System.NotImplementedException("skeleton");
 	}
 
