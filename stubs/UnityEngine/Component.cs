@@ -1,0 +1,63 @@
+// Stand-in for UnityEngine.Component, Behaviour and MonoBehaviour: the object a script sits on,
+// enabled state, and coroutines (run by EngineLoop).
+using System;
+using System.Collections;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public class Component : Object
+	{
+		[ThreadStatic] internal static GameObject constructingFor;
+		internal GameObject go;
+
+		public Component() { go = constructingFor; }
+
+		public GameObject gameObject => go;
+		public Transform transform => go.transform;
+		public override string name { get => go.name; set => go.name = value; }
+		public string tag { get => go.tag; set => go.tag = value; }
+
+		public T GetComponent<T>() => go.GetComponent<T>();
+		public Component GetComponent(Type type) => go.GetComponent(type);
+		public Component GetComponent(string type) => go.GetComponent(type);
+		public T[] GetComponents<T>() => go.GetComponents<T>();
+		public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
+		public void SendMessage(string methodName, object value = null) => go.SendMessage(methodName, value);
+	}
+
+	public class Behaviour : Component
+	{
+		internal bool enabledRaw = true;
+		public bool enabled
+		{
+			get => enabledRaw;
+			set { if (enabledRaw == value) return; enabledRaw = value; if (this is MonoBehaviour) EngineLoop.Refresh(go); }
+		}
+		public bool isActiveAndEnabled => enabledRaw && go.activeInHierarchy;
+	}
+
+	public class MonoBehaviour : Behaviour
+	{
+		// Lifecycle state kept by EngineLoop.
+		internal bool awoken, onEnabled, started;
+
+		public Coroutine StartCoroutine(IEnumerator routine) => EngineLoop.StartCoroutine(this, routine, null);
+
+		public Coroutine StartCoroutine(string methodName, object value = null)
+		{
+			MethodInfo m = EngineLoop.FindMethod(GetType(), methodName, value != null);
+			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
+			var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null);
+			return EngineLoop.StartCoroutine(this, routine, methodName);
+		}
+
+		public void StopCoroutine(string methodName) => EngineLoop.StopCoroutines(c => c.owner == this && c.methodName == methodName);
+		public void StopCoroutine(IEnumerator routine) => EngineLoop.StopCoroutines(c => c.owner == this && c.routine == routine);
+		public void StopCoroutine(Coroutine routine) => EngineLoop.StopCoroutines(c => c == routine);
+		public void StopAllCoroutines() => EngineLoop.StopCoroutines(c => c.owner == this);
+
+		public static void print(object message) => Debug.Log(message);
+	}
+}
