@@ -41,7 +41,7 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		// Lifecycle state kept by EngineLoop.
-		internal bool awoken, onEnabled, started;
+		internal bool awoken, onEnabled, started, wasActive;
 
 		public Coroutine StartCoroutine(IEnumerator routine) => EngineLoop.StartCoroutine(this, routine, null);
 

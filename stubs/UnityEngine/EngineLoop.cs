@@ -13,7 +13,7 @@ namespace UnityEngine
 {
 	public static class EngineLoop
 	{
-		public const float FrameTime = 1f / 60f;
+		internal const float FrameTime = 1f / 60f;
 
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -74,7 +74,7 @@ namespace UnityEngine
 		internal static IDisposable Defer() { deferred++; return new Undefer(); }
 		sealed class Undefer : IDisposable
 		{
-			public void Dispose() { if (--deferred == 0) foreach (GameObject go in LiveObjects()) Refresh(go); }
+			public void Dispose() { if (--deferred == 0) foreach (GameObject go in LiveObjects()) if (go.transform.parent == null) Refresh(go); }
 		}
 
 		// Brings the behaviours of go and its children in line with their active/enabled state.
@@ -90,16 +90,14 @@ namespace UnityEngine
 				bool live = go.activeInHierarchy && mb.enabledRaw;
 				if (live && !mb.onEnabled) { mb.onEnabled = true; Call(mb, "OnEnable"); }
 				else if (!live && mb.onEnabled) { mb.onEnabled = false; Call(mb, "OnDisable"); }
-				if (!go.activeInHierarchy) StopCoroutines(c => c.owner == mb);
+				if (mb.wasActive && !go.activeInHierarchy) StopCoroutines(c => c.owner == mb);
+				mb.wasActive = go.activeInHierarchy;
 			}
 			foreach (Transform child in go.transform.children.ToList()) Refresh(child.gameObject);
 		}
 
-		internal static void QueueDestroy(Object obj, float t)
-		{
-			if (inFrame || t > 0) doomed.Add((obj, Time.time + t));
-			else DestroyNow(obj);
-		}
+		// Done at the end of the frame (the next one when called between frames).
+		internal static void QueueDestroy(Object obj, float t) => doomed.Add((obj, Time.time + t));
 
 		internal static void DestroyNow(Object obj)
 		{
