@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using UnityEngine;
 
 namespace Soomla.Profile
 {
@@ -45,7 +46,7 @@ namespace Soomla.Profile
 		public static bool nativeModulesInitialized { get; private set; }
 
 		public static void Initialize() {
-			if (nativeModulesInitialized || initializing) return;
+			if (initializing) return;
 			initializing = true;
 			Later(() => {
 				initializing = false;
@@ -108,15 +109,25 @@ namespace Soomla.Profile
 			}
 		}
 
+		// Queues an event for the next frame; a kept object's Update raises it, as the SDK's own
+		// receiver object does.
 		static void Later(Action a) {
 			pending.Add(a);
+			if (receiver == null) {
+				receiver = new GameObject("SoomlaProfile").AddComponent<ProfileEventReceiver>();
+				UnityEngine.Object.DontDestroyOnLoad(receiver);
+			}
 		}
 
-		/// <summary>Raises the events queued by earlier calls (called once a frame).</summary>
-		internal static void RaisePending() {
-			var now = pending.ToArray();
-			pending.Clear();
-			foreach (var a in now) a();
+		static ProfileEventReceiver receiver;
+
+		class ProfileEventReceiver : MonoBehaviour
+		{
+			void Update() {
+				var now = pending.ToArray();
+				pending.Clear();
+				foreach (var a in now) a();
+			}
 		}
 	}
 }
