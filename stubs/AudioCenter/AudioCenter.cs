@@ -1,4 +1,4 @@
-// Stand-in for the AudioCenter native audio plugin: sounds are loaded by name and each play is
+// Stand-in for the AudioCenter native audio plugin: sounds are loaded by name (ids from 1) and each play is
 // printed ("[audio] play NAME") and recorded in Played, for tests to read.
 using System;
 using System.Collections.Generic;
@@ -10,17 +10,15 @@ public static class AudioCenter
 
 	public static int loadSound(string soundName)
 	{
-		int id = loaded.IndexOf(soundName);
-		if (id >= 0) return id;
-		loaded.Add(soundName);
-		return loaded.Count - 1;
+		if (!loaded.Contains(soundName)) loaded.Add(soundName);
+		return loaded.IndexOf(soundName) + 1;
 	}
 
 	public static int playSound(int soundId, float volume = 1f)
 	{
-		if (soundId < 0 || soundId >= loaded.Count) return -1;
-		Played.Add(loaded[soundId]);
-		Console.WriteLine("[audio] play " + loaded[soundId]);
+		if (soundId < 1 || soundId > loaded.Count) return -1;
+		Played.Add(loaded[soundId - 1]);
+		Console.WriteLine("[audio] play " + loaded[soundId - 1]);
 		return soundId;
 	}
 }

@@ -35,7 +35,6 @@ namespace UnityEngine
 			get => enabledRaw;
 			set { if (enabledRaw == value) return; enabledRaw = value; if (this is MonoBehaviour) EngineLoop.Refresh(go); }
 		}
-		public bool isActiveAndEnabled => enabledRaw && go.activeInHierarchy;
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -57,7 +56,5 @@ namespace UnityEngine
 		public void StopCoroutine(IEnumerator routine) => EngineLoop.StopCoroutines(c => c.owner == this && c.routine == routine);
 		public void StopCoroutine(Coroutine routine) => EngineLoop.StopCoroutines(c => c == routine);
 		public void StopAllCoroutines() => EngineLoop.StopCoroutines(c => c.owner == this);
-
-		public static void print(object message) => Debug.Log(message);
 	}
 }

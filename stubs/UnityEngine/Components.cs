@@ -1,6 +1,8 @@
-// Stand-ins for Unity's built-in components and assets that only keep what is set on them:
+// Stand-ins for Unity's built-in components and assets that only keep what is set on them
+// (AudioSource.Play also prints the clip it plays):
 // Animator, AudioSource, Camera (a fixed orthographic view), Renderer, SpriteRenderer,
 // TrailRenderer, ParticleSystem, BoxCollider, MeshFilter, Mesh, Material, StateMachineBehaviour.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -12,16 +14,13 @@ namespace UnityEngine
 	{
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1f;
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = clip != null; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { if (clip != null) Console.WriteLine("[audio] source play " + clip.name); }
 	}
 
 	// The view is 10 units high, 16:9 wide, centred on the camera's position.
 	public class Camera : Behaviour
 	{
-		public float orthographicSize { get; set; } = 5f;
-		public float aspect { get; set; } = 16f / 9f;
+		const float orthographicSize = 5f, aspect = 16f / 9f;
 
 		public static Camera main =>
 			Object.FindObjectsOfType<Camera>().Where(c => c.enabled).OrderBy(c => c.tag == "MainCamera" ? 0 : 1).FirstOrDefault();
@@ -41,9 +40,8 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+		public readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		public void SetColor(string name, Color value) => colors[name] = value;
-		public Color GetColor(string name) => colors.TryGetValue(name, out Color c) ? c : Color.clear;
 	}
 
 	// Bounds: a unit square at the object's position, scaled like it.
@@ -58,7 +56,6 @@ namespace UnityEngine
 	public class SpriteRenderer : Renderer
 	{
 		public Color color { get; set; } = Color.white;
-		public Sprite sprite { get; set; }
 	}
 
 	public class TrailRenderer : Renderer

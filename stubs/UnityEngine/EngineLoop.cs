@@ -21,7 +21,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
 		static int deferred;
-		static bool inFrame;
+		static bool inFrame, loading;
 		internal static string activeScene = "";
 		internal static string pendingScene;
 		internal static AsyncOperation pendingAsync;
@@ -52,7 +52,7 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToList()) if (go.transform.parent == null) DestroyNow(go);
 			objects.Clear(); coroutines.Clear(); doomed.Clear(); scenes.Clear();
 			MovementEffects.Timing.KillAllCoroutines();
-			activeScene = ""; pendingScene = null; pendingAsync = null; deferred = 0; inFrame = false;
+			activeScene = ""; pendingScene = null; pendingAsync = null; deferred = 0; inFrame = loading = false;
 			Time.Reset();
 			Random.InitState(0);
 			PlayerPrefs.Forget();
@@ -136,11 +136,13 @@ namespace UnityEngine
 				Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
 				return;
 			}
-			if (inFrame) { pendingScene = name; return; }
+			if (inFrame || loading) { pendingScene = name; return; }
 			foreach (GameObject go in LiveObjects()) if (go.transform.parent == null && !go.keep) DestroyNow(go);
 			foreach (var d in doomed.ToList()) if (d.obj.destroyed) doomed.Remove(d);
 			activeScene = name;
-			using (Defer()) build();
+			loading = true;
+			try { using (Defer()) build(); }
+			finally { loading = false; }
 		}
 
 		internal static bool HasScene(string name) => scenes.ContainsKey(name);

@@ -20,7 +20,6 @@ namespace UnityEngine
 		readonly Transform _transform;
 
 		public string tag { get; set; } = "Untagged";
-		public int layer { get; set; }
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)

@@ -73,9 +73,9 @@ namespace UnityEngine
 				root = CloneTree(src, map);
 				root.name = src.name + "(Clone)";
 				foreach (var pair in map.ToList())
-					if (pair.Key is Component from) CopyFields(from, (Component)pair.Value, map);
+					if (pair.Key is Component from && from is not Transform) CopyFields(from, (Component)pair.Value, map);
 				if (parent != null) root.transform.SetParent(parent, false);
-				if (place != null) { root.transform.position = place.Value.pos; root.transform.rotation = place.Value.rot; }
+				if (place != null) { root.transform.position = place.Value.pos; root.transform.localRotation = place.Value.rot; }
 			}
 			return (Object)map[original];
 		}
@@ -139,7 +139,7 @@ namespace UnityEngine
 				copy = list;
 				return true;
 			}
-			if (!t.IsSerializable || typeof(Delegate).IsAssignableFrom(t)) return false;
+			if (!t.IsSerializable || t.Assembly == typeof(object).Assembly || v is Delegate) return false;
 			object c = Activator.CreateInstance(t, true);
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 				if (!f.IsNotSerialized && CopyValue(f.GetValue(v), map, out object fv)) f.SetValue(c, fv);

@@ -52,14 +52,9 @@ namespace UnityEngine
 	{
 		public WWW(string url)
 		{
-			this.url = url;
-			if (url.StartsWith("file://") && File.Exists(url.Substring(7))) bytes = File.ReadAllBytes(url.Substring(7));
-			else error = "no network: " + url;
+			if (url.StartsWith("file://") && File.Exists(url.Substring(7))) text = File.ReadAllText(url.Substring(7));
+			else Debug.LogWarning("no network: " + url);
 		}
-		public string url { get; }
-		public byte[] bytes { get; }
-		public string error { get; }
-		public bool isDone => true;
-		public string text => bytes == null ? "" : Encoding.UTF8.GetString(bytes);
+		public string text { get; } = "";
 	}
 }

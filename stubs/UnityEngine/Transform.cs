@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Transform: the object tree (parent, children, Find) and position and
-// scale in the parent's space (rotations are kept but do not move children).
+// scale in the parent's space (a rotation is kept on its object only; it does not turn children).
 using System.Collections;
 using System.Collections.Generic;
 
@@ -12,7 +12,7 @@ namespace UnityEngine
 
 		public Vector3 localPosition { get; set; }
 		public Vector3 localScale { get; set; } = Vector3.one;
-		public Quaternion localRotation { get; set; } = Quaternion.identity;
+		public Quaternion localRotation { get; set; }
 
 		public Transform parent { get => _parent; set => SetParent(value, true); }
 		public Transform root => _parent == null ? this : _parent.root;
@@ -27,12 +27,6 @@ namespace UnityEngine
 			set => localPosition = _parent == null ? value : Divide(value - _parent.position, _parent.lossyScale);
 		}
 		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-		public Quaternion rotation
-		{
-			get => _parent == null ? localRotation : Quaternion.Euler(_parent.eulerAngles + localEulerAngles);
-			set => localRotation = _parent == null ? value : Quaternion.Euler(value.eulerAngles - _parent.eulerAngles);
-		}
 
 		static Vector3 Divide(Vector3 v, Vector3 s) =>
 			new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
@@ -41,7 +35,6 @@ namespace UnityEngine
 		{
 			if (p == _parent) return;
 			Vector3 pos = position, scale = lossyScale;
-			Quaternion rot = rotation;
 			_parent?.children.Remove(this);
 			_parent = p;
 			p?.children.Add(this);
@@ -49,7 +42,6 @@ namespace UnityEngine
 			{
 				position = pos;
 				localScale = p == null ? scale : Divide(scale, p.lossyScale);
-				rotation = rot;
 			}
 			EngineLoop.Refresh(gameObject);
 		}
