@@ -1,0 +1,70 @@
+// The start: plays the Unity player's part. Registers the scene builders, loads the preloader scene,
+// runs frames and reads the typed commands (README.md) from standard input, one a line.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class Program
+{
+	public static void Main()
+	{
+		Run(Console.In, Console.Out);
+	}
+
+	public static void Run(TextReader input, TextWriter output)
+	{
+		Scenes.Register();
+		SceneManager.LoadScene(Scenes.PRELOADER);
+		string line;
+		while ((line = input.ReadLine()) != null)
+		{
+			string[] words = line.Trim().Split(' ', 4, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0 || words[0].StartsWith("#")) continue;
+			switch (words[0])
+			{
+				case "frames": EngineLoop.RunFrames(int.Parse(words[1])); break;
+				case "send": Send(output, words[1], words[2], words.Length > 3 ? words[3] : null); break;
+				case "show": Show(output); break;
+				default: output.WriteLine("unknown command: " + words[0]); break;
+			}
+		}
+	}
+
+	// What a tap does: METHOD is called on the components of the active object named OBJECT,
+	// with ARG converted to the method's parameter type.
+	static void Send(TextWriter output, string objectName, string method, string arg)
+	{
+		GameObject go = GameObject.Find(objectName);
+		if (go == null) { output.WriteLine("no active object " + objectName); return; }
+		bool received = false;
+		foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+		{
+			MethodInfo m = mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+				.FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
+			if (m == null) continue;
+			received = true;
+			object[] args = arg == null ? null : new[] { Convert(arg, m.GetParameters()[0].ParameterType) };
+			object result = m.Invoke(mb, args);
+			if (result is System.Collections.IEnumerator routine) mb.StartCoroutine(routine);
+		}
+		if (!received) output.WriteLine(objectName + " has no " + method);
+	}
+
+	static object Convert(string arg, Type type)
+	{
+		if (type.IsEnum) return Enum.Parse(type, arg);
+		if (type == typeof(string) || type == typeof(object)) return arg;
+		return System.Convert.ChangeType(arg, type, System.Globalization.CultureInfo.InvariantCulture);
+	}
+
+	// What the player sees: the scene's name and the text of every active UILabel.
+	static void Show(TextWriter output)
+	{
+		output.WriteLine("scene: " + SceneManager.GetActiveScene().name);
+		foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>())
+			if (label.enabled && !string.IsNullOrEmpty(label.text)) output.WriteLine(label.name + ": " + label.text.Replace("\n", " | "));
+	}
+}
