@@ -51,12 +51,9 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, null);
-		public static Object Instantiate(Object original) => Clone(original, null, null);
-		public static Object Instantiate(Object original, Transform parent) => Clone(original, parent, null);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, null, (position, rotation));
+		public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
 
-		static Object Clone(Object original, Transform parent, (Vector3 pos, Quaternion rot)? place)
+		public static Object Instantiate(Object original)
 		{
 			if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject src = original as GameObject ?? (original as Component)?.gameObject;
@@ -74,8 +71,6 @@ namespace UnityEngine
 				root.name = src.name + "(Clone)";
 				foreach (var pair in map.ToList())
 					if (pair.Key is Component from && from is not Transform) CopyFields(from, (Component)pair.Value, map);
-				if (parent != null) root.transform.SetParent(parent, false);
-				if (place != null) { root.transform.position = place.Value.pos; root.transform.localRotation = place.Value.rot; }
 			}
 			return (Object)map[original];
 		}
