@@ -5,7 +5,7 @@ using UnityEngine;
 /// A dressed-up character: in a match the player that serves and hits, in the menus the mock that
 /// shows the player's look.
 /// </summary>
-public class Player : MonoBehaviour {
+public class Player : CustomizedCharacter {
 	public PlayerDataModel playerData;
 	public Dictionary<string, float> properties = new Dictionary<string, float>();
 	public bool bAI;
@@ -20,51 +20,27 @@ public class Player : MonoBehaviour {
 	public float x { get; set; }
 	public float y { get; set; }
 
-	public string currHairId { get; set; }
-	public string currBajuId { get; set; }
-	public string currFaceAccId { get; set; }
-	public string currHairColor { get; set; }
-	public string currSkinColor { get; set; }
-	public string currPantsColor { get; set; }
-
+	/// <summary>
+	/// Dresses the character from the data: hair and its colour, shirt, face accessory, skin and
+	/// pants colours, racket, and the normal face. Parts the data leaves empty stay as they are.
+	/// </summary>
 	public void InitWithData(PlayerDataModel data) {
-		throw new System.NotImplementedException("skeleton");
+		playerData = data;
+		ChangeHair(data.hairID, data.hairColor);
+		ChangeBaju(data.bodyID);
+		ChangeFaceAcc(data.faceAccID);
+		ChangeSkinColor(data.skinColor);
+		ChangePantsColor(data.pantsColor);
+		ChangeRaket(data.racketID);
+		SetEkspresi("normal");
 	}
 
-	public void ChangeHair(string hairId, bool bRefresh) {
-		throw new System.NotImplementedException("skeleton");
-	}
-
-	public void ChangeBaju(string bajuId) {
-		throw new System.NotImplementedException("skeleton");
-	}
-
-	public void ChangeFaceAcc(string faceAccId) {
-		throw new System.NotImplementedException("skeleton");
-	}
-
-	public void ChangeHairColor(string colorId) {
-		throw new System.NotImplementedException("skeleton");
-	}
-
-	public void ChangeSkinColor(string colorId) {
-		throw new System.NotImplementedException("skeleton");
-	}
-
-	public void ChangePantsColor(string colorId) {
-		throw new System.NotImplementedException("skeleton");
-	}
-
-	public void SetAnimState(string state, bool bLoop = true, bool bForce = false, bool bHold = false) {
-		throw new System.NotImplementedException("skeleton");
-	}
-
-	public void SetEkspresi(string ekspresi) {
-		throw new System.NotImplementedException("skeleton");
-	}
-
+	/// <summary>
+	/// Raises the drawing order of every part, e.g. above a dialog.
+	/// </summary>
 	public void AddDepth(int depth) {
-		throw new System.NotImplementedException("skeleton");
+		foreach (SpriteRenderer part in GetComponentsInChildren<SpriteRenderer>(true))
+			part.sortingOrder += depth;
 	}
 
 	public void FreezeAnimation() {
