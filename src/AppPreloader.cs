@@ -71,6 +71,8 @@ public class AppPreloader : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
 	{
+		TextManager.LoadAllTexts ();
+		TextManager.LoadDirtyWords ();
 		bgGradasi.transform.localScale = new Vector3 (12f, 10f);
 
 		DontDestroyOnLoad (Manager<PurchaseManager>.GetInstance (false));
