@@ -5,7 +5,7 @@ using System;
 /// </summary>
 public static class AdsManager {
 	public static void Init() {
-		throw new System.NotImplementedException("skeleton");
+		Pokkt.PokktManager.Init();
 	}
 
 	public static bool IsVideoReady() {

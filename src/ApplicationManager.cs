@@ -145,13 +145,14 @@ public static class ApplicationManager {
 		 */
 		if (PersistenceManager.GetInstance().SaveGameExists()) {
 			saveGameData = PersistenceManager.GetInstance().Load();
-			UpdateSaveDataFormat();
 			ApplicationSettings.volumeMusic = saveGameData.volumeBGM;
 			ApplicationSettings.volumeSFX = saveGameData.volumeSFX;
 			bBarusanDapetSpecialAttack = saveGameData.bBarusanDapetSpecialAttack;
 			bBarusanDapetMultiplayer = saveGameData.bBarusanDapetMultiplayer;
 			bBarusanDapetKejuaraanDunia = saveGameData.bBarusanDapetKejuaraanDunia;
 			bSudahPernahMasukCrib = saveGameData.bSudahPernahMasukCrib;
+			// Saves, so it runs once the flags and volumes above are read back.
+			UpdateSaveDataFormat();
 
 			playerData = saveGameData.playerData;
 

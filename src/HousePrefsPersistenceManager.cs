@@ -1,16 +1,26 @@
+using Newtonsoft.Json;
+using UnityEngine;
+
 /// <summary>
-/// Keeps the house (ApplicationManager.houseSaveData) in the saved prefs.
+/// Keeps the house (ApplicationManager.houseSaveData) in the saved prefs, as JSON.
 /// </summary>
 public class HousePrefsPersistenceManager : Manager<HousePrefsPersistenceManager> {
+	const string KEY = "HOUSE_SAVE";
+
+	protected override void Awake() {
+		base.Awake();
+		DontDestroyOnLoad(gameObject);
+	}
+
 	public bool SaveExists() {
-		throw new System.NotImplementedException("skeleton");
+		return PlayerPrefs.HasKey(KEY);
 	}
 
 	public HouseSaveData Load() {
-		throw new System.NotImplementedException("skeleton");
+		return JsonConvert.DeserializeObject<HouseSaveData>(PlayerPrefs.GetString(KEY), PersistenceManager.JsonSettings);
 	}
 
 	public void Save() {
-		throw new System.NotImplementedException("skeleton");
+		PlayerPrefs.SetString(KEY, JsonConvert.SerializeObject(ApplicationManager.houseSaveData, PersistenceManager.JsonSettings));
 	}
 }

@@ -10,7 +10,7 @@ public static class MatchManager {
 	public static int KEJUARAANDUNIA_COUNT;
 	public static int TotalMatches;
 	public static List<string> Match_Ids;
-	public static List<string> LatestKejuaraanId;
+	public static List<string> LatestKejuaraanId = new List<string>(new string[System.Enum.GetValues(typeof(KejuaraanType)).Length]);
 	public static Dictionary<string, string> TROPHY_IMG;
 
 	public static void LoadMatches(List<Match> matches) {

@@ -71,10 +71,32 @@ public class PlayerDataModel {
 	}
 
 	/// <summary>
-	/// A new player of the given gender (0 boy, 1 girl) with the starting values.
+	/// A new player of the given gender (0 boy, 1 girl) with the starting values: level 1, full
+	/// energy, the default hair and shirt for the gender, a racket, no face accessory, owning what
+	/// it wears, and the default taunt words.
 	/// </summary>
 	public PlayerDataModel(int gender) : this() {
-		throw new System.NotImplementedException("skeleton");
+		screenName = "";
+		Gender = gender;
+		level = 1;
+		coins = 100;
+		maxEnergy = 5;
+		energy = maxEnergy;
+		lastEnergyAdded = DateTime.UtcNow;
+		power = speed = aggresive = accuracy = 1;
+
+		hairID = ContentSettings.GetDefaultHair((GenderType)gender);
+		bodyID = ContentSettings.GetDefaultBody();
+		faceAccID = ContentSettings.NoFaceAccItem.Id;
+		racketID = ContentSettings.GetRandomRaket();
+		hairColor = "BLACK";
+		skinColor = "NORMAL";
+		pantsColor = "WHITE";
+		ownedHairIds.Add(hairID);
+		ownedBodyIds.Add(bodyID);
+		ownedRacketIds.Add(racketID);
+
+		SetDefaultWords();
 	}
 
 	/// <summary>

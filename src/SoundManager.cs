@@ -25,7 +25,8 @@ public class SoundManager : Manager<SoundManager> {
 	
 	private BGMType nextBGM = BGMType.BGM_NONE;
 	
-	private int[] AudioId = new int[35];
+	// One id per SoundFXType, indexed by its value, as AudioPath is.
+	private int[] AudioId = new int[System.Enum.GetValues(typeof(SoundFXType)).Length];
 	
 	private string[] AudioPath = new string[] {
 		"pukulboy_low1",
@@ -63,6 +64,20 @@ public class SoundManager : Manager<SoundManager> {
 		"specialattackboy",
 		"specialattackgirl",
 		"charge_powerup2",
+		"levelup",
+		"kalah_kejuaraan",
+		"kalah_pertandingan",
+		"menang_kejuaraan",
+		"menang_pertandingan",
+		"applauding",
+		"swipe1",
+		"swipe2",
+		"hit1",
+		"hit2",
+		"swipe_play_2",
+		"swipe_play_3",
+		"swipe_special_1",
+		"swipe_special_2",
 	};
 	
 	void Awake()
@@ -132,7 +147,8 @@ public class SoundManager : Manager<SoundManager> {
 				audioSources[BGMChannel].volume = 0;
 				if (audioSources[BGMChannel] != null && nextBGM != BGMType.BGM_NONE) {
 					audioSources[BGMChannel].clip = BGMClips[(int)nextBGM];
-					audioSources[BGMChannel].volume = ApplicationSettings.volumeMusic;
+					// The new track starts silent and fades in (state 2).
+					audioSources[BGMChannel].volume = 0;
 					audioSources[BGMChannel].Play();
 					state = 2;
 				}

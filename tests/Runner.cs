@@ -52,7 +52,6 @@ public static class Runner
 		{
 			Console.SetOut(console);
 			foreach (var s in saved) Environment.SetEnvironmentVariable(s.Key, s.Value);
-			run.Unload();
 		}
 		return output.ToString();
 	}
@@ -64,7 +63,8 @@ public sealed class GameRun : AssemblyLoadContext
 	static readonly string Dir = AppContext.BaseDirectory;
 	static readonly string[] Own = { "Host", "Badminton", "Stubs", "Newtonsoft.Json" };
 
-	public GameRun() : base("game run", isCollectible: true) { }
+	// Not collectible: XmlSerializer cannot generate its code for types of a collectible context.
+	public GameRun() : base("game run") { }
 
 	protected override Assembly Load(AssemblyName name)
 	{
