@@ -82,19 +82,31 @@ public sealed class GameRun : AssemblyLoadContext
 		throw new ArgumentException("no type " + fullName);
 	}
 
-	// Calls a static method (any visibility) of a type of the run.
-	public object Call(string type, string method, params object[] args)
+	const BindingFlags Statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
+
+	// Calls a static method (any visibility, inherited ones too) of a type of the run.
+	public dynamic Call(string type, string method, params object[] args)
 	{
-		MethodInfo m = Type(type).GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
-			.First(x => x.Name == method && x.GetParameters().Length == args.Length);
+		MethodInfo m = Type(type).GetMethods(Statics).FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length)
+			?? throw new ArgumentException("no " + type + "." + method + " with " + args.Length + " parameters");
 		return m.Invoke(null, args);
 	}
 
 	// Reads a static field or property of a type of the run.
-	public object Get(string type, string member)
+	public dynamic Get(string type, string member)
 	{
 		Type t = Type(type);
-		const BindingFlags all = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-		return t.GetField(member, all)?.GetValue(null) ?? t.GetProperty(member, all)?.GetValue(null);
+		return t.GetField(member, Statics)?.GetValue(null) ?? t.GetProperty(member, Statics)?.GetValue(null);
 	}
+
+	// Sets a static field or property of a type of the run.
+	public void Set(string type, string member, object value)
+	{
+		Type t = Type(type);
+		if (t.GetField(member, Statics) is FieldInfo f) f.SetValue(null, value);
+		else t.GetProperty(member, Statics).SetValue(null, value);
+	}
+
+	// A new object of a type of the run.
+	public dynamic New(string type, params object[] args) => Activator.CreateInstance(Type(type), args);
 }
