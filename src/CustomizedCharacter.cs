@@ -112,14 +112,11 @@ public class CustomizedCharacter : MonoBehaviour {
 		skin.color = ContentSettings.SKIN_COLORS[colorId];
 	}
 
-	/// <summary>
-	/// The pants colours are the colour choices of the BAJU locker tab.
-	/// </summary>
 	public void ChangePantsColor(string colorId) {
 		if (string.IsNullOrEmpty(colorId))
 			return;
 		currPantsColor = colorId;
-		pants.color = ContentSettings.GetColorList(InventoryCategoryType.BAJU)[colorId];
+		pants.color = ContentSettings.PANTS_COLORS[colorId];
 	}
 
 	/// <summary>
