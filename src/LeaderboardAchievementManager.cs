@@ -1,20 +1,23 @@
 using System;
+using GooglePlayGames;
 
 /// <summary>
-/// The game's leaderboards and achievements on the game service.
+/// The game's achievements on Google Play Games. An achievement's id on the service is its name.
 /// </summary>
 public class LeaderboardAchievementManager : Manager<LeaderboardAchievementManager> {
-	public bool bLoggedIn;
+	public bool bLoggedIn {
+		get { return PlayGamesPlatform.Instance.IsAuthenticated(); }
+	}
 
 	public void SignIn(Action<bool> callback) {
-		throw new System.NotImplementedException("skeleton");
+		PlayGamesPlatform.Instance.Authenticate(callback);
 	}
 
 	public void ShowAchievementUI(int code) {
-		throw new System.NotImplementedException("skeleton");
+		if (bLoggedIn) PlayGamesPlatform.Instance.ShowAchievementsUI();
 	}
 
 	public void AchieveSomething(Achievements achievement) {
-		throw new System.NotImplementedException("skeleton");
+		PlayGamesPlatform.Instance.ReportProgress(achievement.ToString(), 100, null);
 	}
 }
