@@ -13,6 +13,17 @@ using UnityEngine;
 /// </summary>
 public class AnimationController : MonoBehaviour {
 	public Dictionary<string, float> stateLengths = new Dictionary<string, float>();
+	/// <summary>
+	/// The clips' animation events: at the end of a state's first pass its message is sent to the
+	/// object (the scene fills the list).
+	/// </summary>
+	public List<StateEvent> stateEvents = new List<StateEvent>();
+
+	[Serializable]
+	public class StateEvent {
+		public string state;
+		public string message;
+	}
 	public float defaultLength = 1f;
 
 	string currState;
@@ -51,6 +62,8 @@ public class AnimationController : MonoBehaviour {
 		elapsed += Time.deltaTime * speed;
 		if (elapsed < length) return;
 		bPassed = true;
+		foreach (StateEvent ev in stateEvents)
+			if (ev.state == currState) SendMessage(ev.message);
 		Action cb = onEnd;
 		onEnd = null;
 		if (cb != null) cb();

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -15,10 +16,30 @@ public class Player : CustomizedCharacter {
 	public SpecialAttackType CurrSpecialAttackType;
 	public bool LockedHitEnabled;
 	public bool IsSlide;
-	public float AnimSpeed;
+	public float AnimSpeed = 1f;
+	/// <summary>
+	/// How many special-attack segments the gauge holds (the match's SpecialAttackMax).
+	/// </summary>
+	public int SpecialAttackMax;
+	public GameObject kilau;
 
-	public float x { get; set; }
-	public float y { get; set; }
+	string animState = "idle";
+	Coroutine blinkRoutine;
+	SpriteRenderer[] blinkParts;
+	Color[] blinkColors;
+
+	/// <summary>
+	/// The feet, in the same world units as the shuttle.
+	/// </summary>
+	public float x {
+		get { return transform.position.x; }
+		set { Vector3 p = transform.position; transform.position = new Vector3(value, p.y, p.z); }
+	}
+
+	public float y {
+		get { return transform.position.y; }
+		set { Vector3 p = transform.position; transform.position = new Vector3(p.x, value, p.z); }
+	}
 
 	/// <summary>
 	/// Dresses the character from the data: hair and its colour, shirt, face accessory, skin and
@@ -43,19 +64,67 @@ public class Player : CustomizedCharacter {
 			part.sortingOrder += depth;
 	}
 
+	/// <summary>
+	/// As CustomizedCharacter.SetAnimState, played at AnimSpeed.
+	/// </summary>
+	public new void SetAnimState(string state, bool bLoop = true, bool bForce = false, bool bHold = false) {
+		animState = state;
+		animController.SetAnimState(state, bLoop, null, AnimSpeed, false, false, bForce);
+	}
+
+	/// <summary>
+	/// Holds the pose: the current state goes on at speed 0 until another state is set.
+	/// </summary>
 	public void FreezeAnimation() {
-		throw new System.NotImplementedException("skeleton");
+		animController.SetAnimState(animState, true, null, 0f);
 	}
 
+	/// <summary>
+	/// The sparkle around the player.
+	/// </summary>
 	public void ShowKilau(bool bShow) {
-		throw new System.NotImplementedException("skeleton");
+		kilau.SetActive(bShow);
 	}
 
+	/// <summary>
+	/// Tints every part with the colour and back, times times, a tenth of a real second each, so it
+	/// blinks at any time scale; false stops a blink and gives the parts their colours back.
+	/// </summary>
 	public void SetBlink(bool bBlink, Color color, int times) {
-		throw new System.NotImplementedException("skeleton");
+		if (blinkRoutine != null) {
+			StopCoroutine(blinkRoutine);
+			for (int i = 0; i < blinkParts.Length; i++)
+				blinkParts[i].color = blinkColors[i];
+			blinkRoutine = null;
+		}
+		if (bBlink && gameObject.activeInHierarchy)
+			blinkRoutine = StartCoroutine(DoBlink(color, times));
 	}
 
+	IEnumerator DoBlink(Color color, int times) {
+		blinkParts = GetComponentsInChildren<SpriteRenderer>(true);
+		blinkColors = new Color[blinkParts.Length];
+		for (int i = 0; i < blinkParts.Length; i++)
+			blinkColors[i] = blinkParts[i].color;
+		for (int n = 0; n < times * 2; n++) {
+			for (int i = 0; i < blinkParts.Length; i++)
+				blinkParts[i].color = n % 2 == 0 ? blinkColors[i] * color : blinkColors[i];
+			yield return new WaitForSecondsRealtime(0.1f);
+		}
+		blinkRoutine = null;
+	}
+
+	/// <summary>
+	/// Arms the special attack the gauge pays for: the biggest type (1 to SpecialAttackMax) whose
+	/// cost, type times Game.SPECIALATTACK_GROUPVALUE, the gauge holds; the cost is spent. False
+	/// when the gauge holds less than one segment or an attack is already armed.
+	/// </summary>
 	public bool TurnOnSpecialAttackMode() {
-		throw new System.NotImplementedException("skeleton");
+		int type = System.Math.Min(SpecialAttackGauge / Game.SPECIALATTACK_GROUPVALUE, SpecialAttackMax);
+		if (type <= 0 || CurrSpecialAttackType != SpecialAttackType.NONE)
+			return false;
+		CurrSpecialAttackType = (SpecialAttackType)type;
+		SpecialAttackGauge -= type * Game.SPECIALATTACK_GROUPVALUE;
+		return true;
 	}
 }
