@@ -40,6 +40,9 @@ public static class Program
 		GameObject go = GameObject.Find(objectName);
 		if (go == null) { output.WriteLine("no active object " + objectName); return; }
 		bool received = false;
+		// A tap on a part with no receiver reaches the nearest parent that has one (a tile's picture
+		// is tapped as the tile).
+		for (; go != null && !received; go = go.transform.parent?.gameObject)
 		foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
 		{
 			MethodInfo m = mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
@@ -57,6 +60,7 @@ public static class Program
 	{
 		if (type.IsEnum) return Enum.Parse(type, arg);
 		if (type == typeof(string) || type == typeof(object)) return arg;
+		if (type == typeof(Vector2)) { float[] v = arg.Split(',').Select(p => float.Parse(p, System.Globalization.CultureInfo.InvariantCulture)).ToArray(); return new Vector2(v[0], v[1]); }
 		return System.Convert.ChangeType(arg, type, System.Globalization.CultureInfo.InvariantCulture);
 	}
 

@@ -242,7 +242,7 @@ public static class ApplicationManager {
 	/// so requests never overlap. Only rewards whose request succeeded are added, and AddRewards
 	/// runs once after the last one. An empty list goes straight to AddRewards, which still saves.
 	/// </summary>
-	static void CollectRewards(int idx,List<BuluTangkisAPI.Models.Reward> rewardDatas,List<global::Reward> rewardsList, bool bSucceed) {
+	public static void CollectRewards(int idx,List<BuluTangkisAPI.Models.Reward> rewardDatas,List<global::Reward> rewardsList, bool bSucceed) {
 		if (idx < rewardDatas.Count) {
 			var red = rewardDatas[idx];
 			Manager<DataSynchronizer>.GetInstance(true).GetAndTakeReward(red.Id, (res, b) => {

@@ -159,7 +159,7 @@ public class DataSynchronizer : Manager<DataSynchronizer> {
 	}
 
 	static RewardDTO ToRewardDTO(GameServer.Gift g) {
-		return new RewardDTO { rewardDatas = g.Rewards.Select(ToReward).ToList() };
+		return new RewardDTO { IdSender = g.FromPlayerId, rewardDatas = g.Rewards.Select(ToReward).ToList() };
 	}
 
 	static BuluTangkisAPI.Models.Reward ToReward(GameServer.GiftReward r) {
@@ -173,6 +173,14 @@ public class DataSynchronizer : Manager<DataSynchronizer> {
 		GameServer.GiftReward r = null;
 		Ask(() => r = server.TakeReward(PlayerId, rewardId));
 		callback(r == null ? null : ToReward(r), r != null);
+	}
+
+	/// <summary>
+	/// Sends a friend a gift picked in GiftDialog (COIN, ENERGY or POWERUP) with the player's message:
+	/// 25 coins, one energy or one always-perfect power-up, as the game's other small bonuses give.
+	/// </summary>
+	public void SendGift(int friendId, string gift, string message) {
+		Ask(() => server.SendGift(PlayerId, friendId, gift == "POWERUP" ? "ALWAYS_PERFECT" : gift, gift == "COIN" ? 25 : 1, message));
 	}
 
 	/// <summary>

@@ -64,6 +64,7 @@ public class RoomView : MonoBehaviour {
 		// into WallPrefabCollection, so enum order and prefab order must match.
 		dinding = GameObject.Instantiate(FurnitureRepository.GetInstance().WallPrefabCollection[(int)Enum.Parse(typeof(WallIds), room.wallResourceId)]) as GameObject;
 		dinding.transform.parent = this.transform;
+		dinding.transform.localPosition = Vector3.zero;
 		foreach (RoomObjectPlacement rObj in m_Room.roomObjects)
 		{
 			// Loaded objects are tagged "room" so a later cancel treats them as already owned
