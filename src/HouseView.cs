@@ -200,6 +200,8 @@ public class HouseView : UIMenu {
 				SaveGameData sender = (friends != null) ? friends.Find(f => f.id == gift.IdSender) : null;
 				FriendInRoom fr = NewVisitor("gift" + visitors.Count);
 				fr.InitAsFriend(sender != null ? sender.playerData : ApplicationManager.playerData);
+				// InitAsFriend hides the gift message, where InitAsReward looks for its button.
+				fr.giftMessage.gameObject.SetActive(true);
 				fr.InitAsReward(gift, OnGiftPress);
 				fr.transform.localPosition = new Vector3(Random.Range(0, 450), RoomView.m_bound.y, 0);
 			}

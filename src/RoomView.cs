@@ -118,9 +118,10 @@ public class RoomView : MonoBehaviour {
 				vipDiag.transform.parent = this.transform;}
 				return true;}, DialogButtonType.YES_NO, null, null, DialogIconType.ICON_VIP);
 			diag.GetComponent<CustomizableDialogWindow>().AddDepth(11);
-			// The callback fires right away with "vip" while the new wall instance stays hidden
-			// but alive.
+			// The callback fires right away with "vip", and the saved wall shows again.
 			callback(false, "vip");
+			Destroy(dindingBaru.gameObject);
+			dinding.gameObject.SetActive(true);
 		}
 		else
 		{
