@@ -57,6 +57,8 @@ public static class Program
 	{
 		if (type.IsEnum) return Enum.Parse(type, arg);
 		if (type == typeof(string) || type == typeof(object)) return arg;
+		// A drag: "x,y".
+		if (type == typeof(Vector2)) { float[] v = arg.Split(',').Select(p => float.Parse(p, System.Globalization.CultureInfo.InvariantCulture)).ToArray(); return new Vector2(v[0], v[1]); }
 		return System.Convert.ChangeType(arg, type, System.Globalization.CultureInfo.InvariantCulture);
 	}
 

@@ -1,0 +1,88 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+// Job 4 (the championship): the status rules of MatchManager on the shipped tournament data.
+public class ChampionshipTests
+{
+	PlayerDataModel player;
+
+	public ChampionshipTests()
+	{
+		System.Environment.SetEnvironmentVariable("BADMINTON_DATA", Runner.NewDataFolder());
+		ContentSettings.LoadAllItemsData(true);
+		PersistenceManager.GetInstance(true);
+		player = new PlayerDataModel(0);
+		ApplicationManager.saveGameData = new SaveGameData { playerData = player };
+		ApplicationManager.houseSaveData = new HouseSaveData();
+		player.matchesKejuaraan.AddRange(new Match[MatchManager.TotalMatches]);
+		player.kejuaraanWon.AddRange(new int[MatchManager.KEJUARAAN_COUNT + MatchManager.KEJUARAANDUNIA_COUNT]);
+		MatchManager.LoadMatches(player.matchesKejuaraan);
+	}
+
+	void Join(string id)
+	{
+		ApplicationManager.SetNewKejuaraanForPlayer(MatchManager.GetKejuaraanIndex(id), MatchManager.GetNewKejuaraanMatches(id));
+		MatchManager.RefreshedStatusAllKejuaraan();
+	}
+
+	void Play(string id, string matchId, int p1, int p2)
+	{
+		Match m = MatchManager.GetMatch(id, matchId);
+		m.Player1Score = p1;
+		m.Player2Score = p2;
+		MatchManager.SetMatchResult(id, m);
+	}
+
+	[Fact]
+	public void OnlyTheFirstTournamentIsOpenAtTheStart()
+	{
+		Assert.Equal(KejuaraanStatus.AVAILABLE, MatchManager.CheckStatusKejuaraan("KAMPUNG"));
+		Assert.Equal(KejuaraanStatus.LOCKED, MatchManager.CheckStatusKejuaraan("KOTA"));
+		Assert.Equal(KejuaraanStatus.LOCKED, MatchManager.CheckStatusKejuaraan("BRA"));
+		Assert.Equal("NASIONAL", MatchManager.GetKejuaraanIdPrev("BRA"));
+	}
+
+	[Fact]
+	public void ALostMatchLosesTheRunAndJoiningAgainStartsAnew()
+	{
+		Join("KAMPUNG");
+		Assert.Equal(KejuaraanStatus.PLAYING, MatchManager.CheckStatusKejuaraan("KAMPUNG"));
+		Assert.Equal(MatchManager.Match_Ids[0], MatchManager.GetMatch("KAMPUNG", "LAST").MatchId);
+		Play("KAMPUNG", MatchManager.Match_Ids[0], 5, 3);
+		Assert.Equal(MatchStatus.PLAYABLE, MatchManager.GetMatch("KAMPUNG", MatchManager.Match_Ids[1]).MatchStatus);
+		Play("KAMPUNG", MatchManager.Match_Ids[1], 2, 5);
+		Assert.Equal(KejuaraanStatus.LOST, MatchManager.CheckStatusKejuaraan("KAMPUNG"));
+		Assert.Equal(MatchManager.Match_Ids[1], MatchManager.GetMatch("KAMPUNG", "LAST").MatchId);
+		Assert.Equal(MatchStatus.LOCKED, MatchManager.GetMatch("KAMPUNG", MatchManager.Match_Ids[2]).MatchStatus);
+		Assert.Equal(KejuaraanStatus.LOCKED, MatchManager.CheckStatusKejuaraan("KOTA"));
+
+		Join("KAMPUNG");
+		Assert.Equal(KejuaraanStatus.PLAYING, MatchManager.CheckStatusKejuaraan("KAMPUNG"));
+		Assert.Equal(0, MatchManager.GetMatch("KAMPUNG", MatchManager.Match_Ids[1]).Player1Score);
+	}
+
+	[Fact]
+	public void AWonFinalOpensTheNextTournamentAndLeavesPrizeAndTrophy()
+	{
+		int prize = MatchManager.GetPrizeOnLevel("KAMPUNG", 1);
+		Join("KAMPUNG");
+		foreach (string id in MatchManager.Match_Ids) Play("KAMPUNG", id, 5, 1);
+		Assert.Equal(KejuaraanStatus.COMPLETE_WON, MatchManager.CheckStatusKejuaraan("KAMPUNG"));
+		Assert.Equal(KejuaraanStatus.AVAILABLE, MatchManager.CheckStatusKejuaraan("KOTA"));
+		Assert.Equal("KAMPUNG", player.lastKejuaraanId);
+		Assert.Equal(prize, player.lastKejuaraanPrize);
+		Assert.Contains("TROPHY_KAMPUNG", player.ownedFurnitures);
+		Assert.Equal(2, MatchManager.GetKejuaraanLevel("KAMPUNG"));
+
+		// The next run pays the next level's prize; the trophy is given once.
+		Join("KAMPUNG");
+		foreach (string id in MatchManager.Match_Ids) Play("KAMPUNG", id, 5, 1);
+		Assert.Equal(2 * prize, player.lastKejuaraanPrize);
+		Assert.Single(player.ownedFurnitures, "TROPHY_KAMPUNG");
+
+		// Other ids (the tutorial) are no tournament.
+		MatchManager.SetMatchResult("TUTORIAL", new Match { Player1Score = 5 });
+		Assert.Equal(2, player.kejuaraanWon[0]);
+	}
+}
