@@ -1,7 +1,7 @@
 // The match scene ("game_spesial_attack"): the object "Game" holding Game and GameEndless (one of the
 // two plays, by ApplicationManager.currMatch), GameTutorial and the special-attack minigames, with
 // the shuttle, the two players, the power bars, the HUD labels and buttons, the arenas, and the
-// dialogs the match opens (pause menu, level up, tournament win) in a UIRepository.
+// dialogs the match opens (pause menu, level up) in a UIRepository.
 // The player taps the court with `send Game OnClick`, slides up with `send Game OnDrag 0,150`, the
 // power-ups with `send btnPowerUpN OnClick`, pauses with `send btnPause OnClick`; the minigames take
 // `send BeatGame0|BeatGame1 OnClick`, `send SlasherScene OnPress True|False` and `send TapperScene
@@ -14,11 +14,11 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	// Arena classes by BackgroundId (the match's index into Game.backgrounds).
+	// Arena classes by BackgroundId (the match's index into Game.backgrounds), in name order.
 	static readonly Type[] Arenas = {
-		typeof(BackgroundOutdoorGym), typeof(BackgroundIndoor), typeof(BackgroundCity), typeof(BackgroundStadium),
-		typeof(BackgroundKampung), typeof(BackgroundBrazil), typeof(BackgroundUSA), typeof(BackgroundRusia),
-		typeof(BackgroundJerman), typeof(BackgroundIndia), typeof(BackgroundThailand), typeof(BackgroundJapan), typeof(BackgroundChina) };
+		typeof(BackgroundBrazil), typeof(BackgroundChina), typeof(BackgroundCity), typeof(BackgroundIndia),
+		typeof(BackgroundIndoor), typeof(BackgroundJapan), typeof(BackgroundJerman), typeof(BackgroundKampung),
+		typeof(BackgroundOutdoorGym), typeof(BackgroundRusia), typeof(BackgroundStadium), typeof(BackgroundThailand), typeof(BackgroundUSA) };
 
 	static partial void BuildMatch()
 	{
@@ -202,7 +202,7 @@ public static partial class Scenes
 		return c;
 	}
 
-	// The dialogs the match opens, by UIType: the pause menu, the tournament win and the level up.
+	// The dialogs the match opens, by UIType: the pause menu and the level up.
 	static void BuildMatchDialogs()
 	{
 		var repository = Add<UIRepository>("UIRepository");
@@ -222,15 +222,6 @@ public static partial class Scenes
 				item.lain2IconsPrefab = Enum.GetNames(typeof(Lain2Ids)).Select(id => Prefab<UI2DSprite>(id)).ToArray();
 			});
 			foreach (var (b, method) in new[] { (dialog.btnOk, "OnOk"), (dialog.btnHadiah, "OnHadiah"), (dialog.btnShare, "OnShare") })
-			{
-				Add<UILabel>("label", b.transform);
-				b.onClick.Add(new EventDelegate(dialog, method));
-			}
-		});
-		repository.UICollection[(int)UIType.TOURNEY_RESULT] = Prefab<KejuaraanDialog>("KejuaraanDialog", dialog =>
-		{
-			dialog.trophyCollection = new Sprite[20];
-			foreach (var (b, method) in new[] { (dialog.btnShare, "Share"), (dialog.btnCollect, "Collect") })
 			{
 				Add<UILabel>("label", b.transform);
 				b.onClick.Add(new EventDelegate(dialog, method));

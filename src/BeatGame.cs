@@ -58,7 +58,7 @@ public class BeatGame : MonoBehaviour {
 		return Mathf.Abs(elapsed - BEAT_TICKS) <= ZONE_TICKS;
 	}
 
-	public void OnTap() {
+	public void OnClick() {
 		if (!bPlaying || bAI)
 			return;
 		if (InZone(tCurr - beat.timeStart))

@@ -97,7 +97,6 @@ public class Game : MonoBehaviour {
 	bool bSpecialRunning;
 	bool bResultsShown;
 	protected int winner = -1;
-	bool bTournamentWon;
 
 	protected virtual void Awake() {
 		// Game and GameEndless sit on one object: the one that fits the match plays it.
@@ -448,8 +447,9 @@ public class Game : MonoBehaviour {
 
 	/// <summary>
 	/// The result into the player's data and the save: a won match gives its coins and exp; a
-	/// tournament match goes into the tournament (MatchManager); a friend's match keeps the local
-	/// side's points and the player's wins and losses.
+	/// tournament match goes into the tournament (MatchManager.SetMatchResult, which leaves the
+	/// tutorial alone); a friend's match keeps the local side's points and the player's wins and
+	/// losses.
 	/// </summary>
 	protected virtual void RecordResult(bool won) {
 		Match m = ApplicationManager.currMatch;
@@ -466,12 +466,10 @@ public class Game : MonoBehaviour {
 				data.winCount++;
 			else
 				data.loseCount++;
-		} else if (m.MatchId != "TUTORIAL") {
+		} else {
 			m.Player1Score = playerArr[human].Score;
 			m.Player2Score = playerArr[1 - human].Score;
-			if (won)
-				m.MatchStatus = MatchStatus.FINISHED;
-			bTournamentWon = won && MatchManager.CheckStatusKejuaraan(ApplicationManager.kejuaraanMatch) == KejuaraanStatus.COMPLETE_WON;
+			MatchManager.SetMatchResult(ApplicationManager.kejuaraanMatch, m);
 		}
 		if (won) {
 			if (m.MatchReward > 0)
@@ -483,7 +481,8 @@ public class Game : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// After the match: the level-up dialog, the tournament's dialog, then the main menu.
+	/// After the match: the level-up dialog, then the menus (a won tournament's prize waits there,
+	/// in the championship screen).
 	/// </summary>
 	IEnumerator DoResults() {
 		if (ApplicationManager.bBarusanNaikLevel) {
@@ -494,15 +493,6 @@ public class Game : MonoBehaviour {
 			while (!closed)
 				yield return null;
 			ApplicationManager.bBarusanNaikLevel = false;
-		}
-		if (bTournamentWon) {
-			bool closed = false;
-			string kejuaraanId = ApplicationManager.kejuaraanMatch;
-			GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.TOURNEY_RESULT]) as GameObject;
-			dialog.transform.parent = transform;
-			dialog.GetComponent<KejuaraanDialog>().Set(kejuaraanId, MatchManager.GetPrizeOnLevel(kejuaraanId, MatchManager.GetKejuaraanLevel(kejuaraanId)), () => { closed = true; });
-			while (!closed)
-				yield return null;
 		}
 		Manager<UIManager>.GetInstance(true).TransitionToMainMenu();
 	}
@@ -583,7 +573,7 @@ public class Game : MonoBehaviour {
 			target_mc.y = pos.y;
 		} else {
 			target_mc.gameObject.SetActive(false);
-			float err = Locked(r) && hitSettings[r].bMaxSpeed ? 0 : Mathf.Max(0, 6 - (Stat(r, "acc") + Stat(r, "spd")) / 2) + (cock.bPerfect ? 2 : 0);
+			float err = Locked(r) && hitSettings[r].bMaxSpeed ? 0 : Mathf.Max(0, 3 - (Stat(r, "acc") + Stat(r, "spd")) / 4) + (cock.bPerfect ? 1 : 0);
 			aiSwingTick = targetTick + Mathf.Round(Random.Range(-err, err));
 			// The CPU lets a shot it sees going out land.
 			if (!InCourt(cock.landX, 1 - r) && !(Locked(r) && hitSettings[r].bLockedCanHit))
@@ -618,11 +608,14 @@ public class Game : MonoBehaviour {
 			Landed();
 	}
 
+	// Run speed, units a tick.
+	float Speed(int i) {
+		return Locked(i) && hitSettings[i].bMaxSpeed ? 12 : 3 + Stat(i, "spd") * 0.5f;
+	}
+
 	void Run(int i, float goal, float dt) {
 		Player p = playerArr[i];
-		float speed = Locked(i) && hitSettings[i].bMaxSpeed ? 12 : 3 + Stat(i, "spd") * 0.5f;
-		float step = Mathf.Clamp(goal - p.x, -speed * dt, speed * dt);
-		p.x += step;
+		p.x += Mathf.Clamp(goal - p.x, -Speed(i) * dt, Speed(i) * dt);
 	}
 
 	void HumanSwing() {
@@ -635,8 +628,8 @@ public class Game : MonoBehaviour {
 
 	/// <summary>
 	/// Player i swings at the shuttle with the grade ratio: it is hit when the grade is close
-	/// enough, the racket reaches it and no banana peel trips the player; a hit of an armed player
-	/// is its special attack.
+	/// enough, the racket can reach the hit point in time and no banana peel trips the player; a
+	/// hit of an armed player is its special attack.
 	/// </summary>
 	void Swing(int i, float ratio) {
 		bSwung = true;
@@ -647,7 +640,7 @@ public class Game : MonoBehaviour {
 		if (!canHit) {
 			if (bUnreturnable || cock.Force > 80 || ratio > (i == human ? HUMAN_HIT_RATIO : AI_HIT_RATIO))
 				result = PlayerHitResult.MISS;
-			else if (Mathf.Abs(RacketX(i) - cock.x) > REACH && !(Locked(i) && hitSettings[i].bMaxSpeed))
+			else if (Mathf.Abs(RacketX(i) - cock.XTarget) > REACH + Speed(i) * Mathf.Max(0, targetTick - tCock))
 				result = PlayerHitResult.TOO_FAR;
 			else if (i != human && powerUpActive[(int)PowerUpType.BANANA_PEEL]) {
 				powerUpActive[(int)PowerUpType.BANANA_PEEL] = false;
@@ -840,7 +833,8 @@ public class Game : MonoBehaviour {
 		Player p = playerArr[human];
 		if (p.IsSlide) {
 			p.IsSlide = false;
-			ArmSpecialAttack(human);
+			if (InputEnabled)
+				ArmSpecialAttack(human);
 		}
 	}
 }

@@ -50,6 +50,8 @@ public class SpecialAttackSlasher : MonoBehaviour {
 	
 	public void OnRelease(){
 			
+		if(bFreeze)
+			return;
 		if(idxHuman == attacker){
 			// A swipe counts only with under 130 px of horizontal drift and over 100 px of
 			// vertical travel, in either vertical direction.
@@ -149,7 +151,7 @@ public class SpecialAttackSlasher : MonoBehaviour {
 			pointer.gameObject.SetActive(false);
 			arrowUp.gameObject.SetActive(false);
 			// Example: bar 100 gives floor(100/140*3) = 2, so the key is HASIL_SLASH2.
-			timeLabel.text = TextManager.GetText("HASIL_SLASH"+(int)Mathf.Floor(bar[idxAttacker]/MAX_BAR * 3),string.Empty);
+			timeLabel.text = TextManager.GetText("HASIL_SLASH"+(int)Mathf.Floor(Mathf.Clamp01(bar[idxAttacker]/MAX_BAR) * 3),string.Empty);
 			if(player[idxAttacker].y > Game.GAMESCREEN_LAND + 60){
 				player[idxAttacker].SetAnimState("pukul_lompat_freeze", true,true,false);
 			}else{

@@ -108,6 +108,8 @@ public class SpecialAttackTapper : MonoBehaviour {
 	
 	
 	public void OnTapScreen(){
+		if(bFreeze)
+			return;
 		// Example: a stat sum of 60 adds 12 per tap, so 12 taps pass 140.
 		bar[idxHuman] += incFillbar[idxHuman] /5;
 		Manager<SoundManager>.GetInstance(false).PlaySound(Random.Range(0,2) == 0?SoundFXType.SWIPE_PLAY_2:SoundFXType.SWIPE_PLAY_3);

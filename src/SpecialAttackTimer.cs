@@ -141,7 +141,7 @@ public class SpecialAttackTimer : MonoBehaviour
         messageGame.transform.localPosition = new Vector3(0, 60);
         messageGame.fontSize = 50;
 
-        if (score[attacker] <= score[defender])
+        if (score[attacker] < score[defender])
         {
             messageGame.text = TextManager.GetText("SPECIAL_ATTACK_SUCCESS");
             player[attacker].ShowKilau(true);

@@ -1,6 +1,6 @@
 // Stand-in for Unity's static services: Time (game time, 1/60 s a frame, never wall-clock),
 // Random (Unity's xorshift, seedable), Debug (prints to standard output), Application, Input
-// (a headless device: no key or touch happens).
+// (a headless device: no key happens; the pointer moves only with the host's drags).
 using System;
 using System.IO;
 
@@ -90,6 +90,7 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static bool GetKeyUp(KeyCode key) => false;
-		public static Vector3 mousePosition => Vector3.zero;
+		// The pointer: where the last drag (UIEventTrigger.OnDrag) left it.
+		public static Vector3 mousePosition { get; internal set; }
 	}
 }
