@@ -47,7 +47,7 @@ public static partial class Scenes
 			p.name = "Player" + i;
 			game.playerArr[i] = p.GetComponent<Player>();
 			game.PlayerPowerBar[i] = Add<PowerbarGroup>("PowerBar" + i, t);
-			game.PlayerPowerBar[i].powerPrefab = powerBar;
+			Share(game.PlayerPowerBar[i], "powerPrefab", powerBar);
 			game.powerup_mc[i] = Add<CScreenObject>("powerup" + i, t);
 			game.powerup_mc[i].gameObject.AddComponent<AnimationController>();
 			game.powerup_mc[i].gameObject.AddComponent<SpriteRenderer>();
@@ -55,7 +55,6 @@ public static partial class Scenes
 			game.scoreLabels[i] = Add<UILabel>("score" + i, t);
 			game.tauntLabels[i] = Add<UILabel>("taunt" + i, t);
 		}
-		game.announcement = Add<UILabel>("announcement", t);
 		game.powerUpButtons = new GameObject[3];
 		for (int i = 0; i < 3; i++)
 		{
@@ -68,15 +67,15 @@ public static partial class Scenes
 
 		game.backgrounds = Arenas.Select(type => Arena(type, t)).ToArray();
 
-		game.specialAttackBannerPrefab = Prefab<SpecialAttackBanner>("SpecialAttackBanner", banner =>
+		Share(game, "specialAttackBannerPrefab", Prefab<SpecialAttackBanner>("SpecialAttackBanner", banner =>
 		{
 			var anim = banner.gameObject.AddComponent<AnimationController>();
 			anim.stateLengths["banner_slidein"] = 1.5f;
 			anim.stateEvents.Add(new AnimationController.StateEvent { state = "banner_slidein", message = "CallCallback" });
-		});
+		}));
 
 		// GameEndless shares Game's scene references.
-		var endless = Share(root.AddComponent<GameEndless>(), typeof(Game), game);
+		var endless = Share(root.AddComponent<GameEndless>(), game);
 		// The buttons call both; the one not playing ignores them.
 		foreach (Game target in new[] { game, endless })
 		{
@@ -112,18 +111,11 @@ public static partial class Scenes
 		return arena;
 	}
 
-	// Points the component's fields declared by type (and its bases) at another component's values,
-	// dropping the blank children AddComponent made for them.
-	static T Share<T>(T c, Type type, object from) where T : Component
+	// Points the component's public fields that Game declares at Game's values.
+	static GameEndless Share(GameEndless c, Game from)
 	{
-		for (; type != typeof(MonoBehaviour); type = type.BaseType)
-			foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
-			{
-				object made = f.GetValue(c), value = f.GetValue(from);
-				GameObject blank = made is Component mc ? mc.gameObject : made as GameObject;
-				if (blank != null && !ReferenceEquals(made, value) && blank.transform.parent == c.transform) UnityEngine.Object.DestroyImmediate(blank);
-				f.SetValue(c, value);
-			}
+		foreach (FieldInfo f in typeof(Game).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+			Share(c, f.Name, f.GetValue(from));
 		return c;
 	}
 
@@ -165,8 +157,7 @@ public static partial class Scenes
 			timer.beatGame[i] = beat;
 		}
 		timer.playerFillbar = new Fillbar[0];
-		UnityEngine.Object.DestroyImmediate(timer.targetPrefab);
-		timer.targetPrefab = Prefab<CScreenObject>("target");
+		Share(timer, "targetPrefab", Prefab<CScreenObject>("target"));
 		Within(scene, timer.messageGame, timer.pointer);
 		timer.pointer.gameObject.AddComponent<CScreenObject>();
 
@@ -193,11 +184,12 @@ public static partial class Scenes
 		return new[] { Add<Fillbar>("fillbar0", scene), Add<Fillbar>("fillbar1", scene) };
 	}
 
+	// Points a field at a shared object or a prefab, dropping the blank child AddComponent made for it.
 	static T Share<T>(T c, string field, object value) where T : Component
 	{
 		FieldInfo f = c.GetType().GetField(field);
-		object made = f.GetValue(c);
-		if (made is Component mc && mc.transform.parent == c.transform) UnityEngine.Object.DestroyImmediate(mc.gameObject);
+		GameObject made = f.GetValue(c) is Component mc ? mc.gameObject : f.GetValue(c) as GameObject;
+		if (made != null && made.transform.parent == c.transform) UnityEngine.Object.DestroyImmediate(made);
 		f.SetValue(c, value);
 		return c;
 	}
@@ -214,13 +206,13 @@ public static partial class Scenes
 		});
 		repository.UICollection[(int)UIType.LEVEL_UP] = Prefab<LevelUpDialog>("LevelUpDialog", dialog =>
 		{
-			dialog.shopItemPrefab = Prefab<ShopItem>("ShopItem", item =>
+			Share(dialog, "shopItemPrefab", Prefab<ShopItem>("ShopItem", item =>
 			{
 				item.hairIconsPrefab = HairPrefabs();
 				item.faceAccIconsPrefab = FaceAccPrefabs();
 				item.bajuIconsPrefab = Enum.GetNames(typeof(BodyIds)).Select(id => Prefab<UI2DSprite>(id)).ToArray();
 				item.lain2IconsPrefab = Enum.GetNames(typeof(Lain2Ids)).Select(id => Prefab<UI2DSprite>(id)).ToArray();
-			});
+			}));
 			foreach (var (b, method) in new[] { (dialog.btnOk, "OnOk"), (dialog.btnHadiah, "OnHadiah"), (dialog.btnShare, "OnShare") })
 			{
 				Add<UILabel>("label", b.transform);

@@ -158,7 +158,7 @@ public class Game : MonoBehaviour {
 	/// </summary>
 	protected virtual int BuildPlayers() {
 		Match m = ApplicationManager.currMatch;
-		int localSide = ApplicationManager.kejuaraanMatch == "MULTIPLAYER" && m.Player2Id == ApplicationManager.PlayerId.ToString() ? 2 : 1;
+		int localSide = ApplicationManager.kejuaraanMatch == "MULTIPLAYER" && m.Player1Id != ApplicationManager.PlayerId.ToString() ? 2 : 1;
 		SetPlayer(0, SideData(m, localSide), localSide == 1 ? m.Player1SpecialAttackMax : m.Player2SpecialAttackMax,
 			localSide == 1 ? m.Player1HappyWords : m.Player2HappyWords, localSide == 1 ? m.Player1SadWords : m.Player2SadWords, localSide == 1 ? m.Player1HitWords : m.Player2HitWords);
 		SetPlayer(1, SideData(m, 3 - localSide), localSide == 1 ? m.Player2SpecialAttackMax : m.Player1SpecialAttackMax,
