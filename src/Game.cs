@@ -67,7 +67,7 @@ public class Game : MonoBehaviour {
 	public int GiliranSiapa { get; set; }
 	public bool IsSlide { get { return playerArr[human].IsSlide; } }
 
-	protected int human = 0;
+	protected const int human = 0;
 	protected Background bg;
 	protected GameTutorial tutorial;
 	protected bool bTutorial;
@@ -96,7 +96,7 @@ public class Game : MonoBehaviour {
 	int lastHitter;
 	bool bSpecialRunning;
 	bool bResultsShown;
-	protected int winner = -1;
+	int winner = -1;
 
 	protected virtual void Awake() {
 		// Game and GameEndless sit on one object: the one that fits the match plays it.
@@ -159,30 +159,29 @@ public class Game : MonoBehaviour {
 	protected virtual int BuildPlayers() {
 		Match m = ApplicationManager.currMatch;
 		int localSide = ApplicationManager.kejuaraanMatch == "MULTIPLAYER" && m.Player1Id != ApplicationManager.PlayerId.ToString() ? 2 : 1;
-		SetPlayer(0, SideData(m, localSide), localSide == 1 ? m.Player1SpecialAttackMax : m.Player2SpecialAttackMax,
-			localSide == 1 ? m.Player1HappyWords : m.Player2HappyWords, localSide == 1 ? m.Player1SadWords : m.Player2SadWords, localSide == 1 ? m.Player1HitWords : m.Player2HitWords);
-		SetPlayer(1, SideData(m, 3 - localSide), localSide == 1 ? m.Player2SpecialAttackMax : m.Player1SpecialAttackMax,
-			localSide == 1 ? m.Player2HappyWords : m.Player1HappyWords, localSide == 1 ? m.Player2SadWords : m.Player1SadWords, localSide == 1 ? m.Player2HitWords : m.Player1HitWords);
+		SetSide(0, m, localSide);
+		SetSide(1, m, 3 - localSide);
 		int arena;
 		if (!int.TryParse(m.BackgroundId, out arena) || arena < 0 || arena >= backgrounds.Length)
 			arena = 0;
 		return arena;
 	}
 
-	static PlayerDataModel SideData(Match m, int side) {
+	void SetSide(int i, Match m, int side) {
 		PlayerDataModel d = new PlayerDataModel();
 		if (side == 1) {
 			d.screenName = m.Player1Name; d.Gender = m.Player1Gender;
 			d.hairID = m.Player1HairId; d.hairColor = m.Player1HairColor; d.bodyID = m.Player1BodyId; d.faceAccID = m.Player1FaceAccId;
 			d.racketID = m.Player1RaketId; d.skinColor = m.Player1SkinColor; d.pantsColor = m.Player1PantsColor;
 			d.power = m.Player1Power; d.speed = m.Player1Speed; d.aggresive = m.Player1Aggresive; d.accuracy = m.Player1Accuracy;
+			SetPlayer(i, d, m.Player1SpecialAttackMax, m.Player1HappyWords, m.Player1SadWords, m.Player1HitWords);
 		} else {
 			d.screenName = m.Player2Name; d.Gender = m.Player2Gender;
 			d.hairID = m.Player2HairId; d.hairColor = m.Player2HairColor; d.bodyID = m.Player2BodyId; d.faceAccID = m.Player2FaceAccId;
 			d.racketID = m.Player2RaketId; d.skinColor = m.Player2SkinColor; d.pantsColor = m.Player2PantsColor;
 			d.power = m.Player2Power; d.speed = m.Player2Speed; d.aggresive = m.Player2Aggresive; d.accuracy = m.Player2Accuracy;
+			SetPlayer(i, d, m.Player2SpecialAttackMax, m.Player2HappyWords, m.Player2SadWords, m.Player2HitWords);
 		}
-		return d;
 	}
 
 	/// <summary>

@@ -28,6 +28,14 @@ public class MatchTests
 
 	static void Frame(GameRun r) => r.Call("UnityEngine.EngineLoop", "RunFrames", 1);
 
+	// What the player sees now (the host's show).
+	static string Show(GameRun r)
+	{
+		var w = new System.IO.StringWriter();
+		r.Call("Program", "Show", w);
+		return w.ToString();
+	}
+
 	// The match as it loads, its tutorial switched off before it starts (the rules are played without it).
 	static dynamic Match(GameRun r)
 	{
@@ -187,5 +195,36 @@ public class MatchTests
 			Assert.Equal(score, (int)game.playerArr[0].Score);
 			Assert.Equal(other, (int)game.playerArr[1].Score);
 		});
+	}
+
+	[Fact]
+	public void AWonMatchGivesItsExpAndTheLevelUpDialogShowsTheRewards()
+	{
+		string shown = "";
+		dynamic data = null;
+		Runner.Run(PickBoy, after: r =>
+		{
+			dynamic game = Match(r, 0);
+			r.Get("ApplicationManager", "currMatch").ExpReward = 100;
+			data = r.Get("ApplicationManager", "playerData");
+			int coins = data.coins;
+			while (Find(r, "LevelUpDialog(Clone)") == null)
+			{
+				if (game.gameState.ToString() == "GAME_STATE_WAITFORSERVE" || game.GetHitRatio() <= 0) game.OnClick();
+				Frame(r);
+			}
+			Assert.Equal(5, (int)game.playerArr[0].Score);
+			foreach (string button in new[] { "btnHadiah", "btnOk" })
+			{
+				Frame(r);
+				shown += Show(r);
+				Find(r, button).SendMessage("OnClick", null);
+			}
+			Assert.Equal(coins + 100, (int)data.coins);
+		});
+		Assert.Equal(2, (int)data.level);
+		Assert.Equal(1, (int)data.specialAttackMax);
+		Assert.Contains("Level 2", shown);
+		Assert.Contains("Here are your rewards", shown);
 	}
 }
