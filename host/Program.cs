@@ -37,7 +37,7 @@ public static class Program
 	// with ARG converted to the method's parameter type.
 	static void Send(TextWriter output, string objectName, string method, string arg)
 	{
-		GameObject go = GameObject.Find(objectName);
+		GameObject go = Find(objectName);
 		if (go == null) { output.WriteLine("no active object " + objectName); return; }
 		bool received = false;
 		// A tap on a part with no receiver reaches the nearest parent that has one (a tile's picture
@@ -54,6 +54,16 @@ public static class Program
 			if (result is System.Collections.IEnumerator routine) mb.StartCoroutine(routine);
 		}
 		if (!received) output.WriteLine(objectName + " has no " + method);
+	}
+
+	// OBJECT#N: the N-th active object of that name (from 1, in the order they were made, e.g. the
+	// tiles of a list or the second of two open dialogs).
+	static GameObject Find(string name)
+	{
+		int at = name.LastIndexOf('#');
+		if (at < 0) return GameObject.Find(name);
+		return UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.name == name.Substring(0, at))
+			.ElementAtOrDefault(int.Parse(name.Substring(at + 1)) - 1)?.gameObject;
 	}
 
 	static object Convert(string arg, Type type)

@@ -504,11 +504,17 @@ public static class ApplicationManager {
 
 		// Energy regenerates one unit per ENERGY_RECHARGE_TIMES seconds since lastEnergyAdded.
 		// With a 300 s period and 750 s elapsed, 2 units are added and 300 - 150 = 150 s is
-		// returned. AddEnergy stamps the current time, so the next count starts from now.
+		// returned. The clock moves on by the whole periods counted, so the 150 s already waited
+		// still count toward the next unit.
 		var ts = DateTime.UtcNow - playerData.lastEnergyAdded.ToUniversalTime();
 		double timesElapsed = ts.TotalSeconds;
 		int endergiNambah = (int)Mathf.Floor((float)timesElapsed / ContentSettings.ENERGY_RECHARGE_TIMES);
-		if (endergiNambah > 0 && playerData.energy < playerData.maxEnergy) AddEnergy(endergiNambah);
+		if (endergiNambah > 0 && playerData.energy < playerData.maxEnergy) {
+			DateTime counted = playerData.lastEnergyAdded.ToUniversalTime().AddSeconds(endergiNambah * ContentSettings.ENERGY_RECHARGE_TIMES);
+			AddEnergy(endergiNambah);
+			playerData.lastEnergyAdded = counted;
+			PersistenceManager.GetInstance().Save();
+		}
 		int remainingTime = (int)timesElapsed % ContentSettings.ENERGY_RECHARGE_TIMES;
 		remainingTime = ContentSettings.ENERGY_RECHARGE_TIMES - remainingTime;
 		// When energy is full the countdown shows a whole period.

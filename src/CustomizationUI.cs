@@ -101,6 +101,8 @@ public class CustomizationUI : UIMenu
 
 		// The words panel calls VIPWarning when a non-pro player tries a restricted action.
 		aturKataPanel.callbackVIP = VIPWarning;
+		// Apply and Cancel on the skill panel hand back here; it then shows the saved stats again.
+		charPanelController.SetCallback((data) => charPanelController.InitWithPlayerData(ApplicationManager.playerData));
 		playerMock.InitWithData (ApplicationManager.playerData);
 		originalColors [0] = ApplicationManager.playerData.skinColor;
 		originalColors [1] = ApplicationManager.playerData.hairColor;

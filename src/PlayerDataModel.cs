@@ -84,6 +84,7 @@ public class PlayerDataModel {
 		energy = maxEnergy;
 		lastEnergyAdded = DateTime.UtcNow;
 		power = speed = aggresive = accuracy = 1;
+		skillPoints = power + speed + aggresive + accuracy;
 
 		hairID = ContentSettings.GetDefaultHair((GenderType)gender);
 		bodyID = ContentSettings.GetDefaultBody();

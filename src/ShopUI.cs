@@ -93,6 +93,7 @@ public class ShopUI : UIMenu {
 					currDialogWindow = go;
 				} else {
 					ApplicationManager.playerData.jumlahPowerUp[(int)System.Enum.Parse(typeof(PowerUpType), currShopItem.itemData.Category)] += currShopItem.itemData.AmountAdd;
+					Manager<PersistenceManager>.GetInstance().Save();
 				}
 			}
 		}

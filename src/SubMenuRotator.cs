@@ -117,7 +117,7 @@ public class SubMenuRotator : MonoBehaviour {
 				break;
 		case SubRotatorType.INVITE_OFFER:
 				GoogleAnalyticsV4.getInstance().LogEvent("VIRAL", "SHARE", "SUBMENU", 1);
-				Manager<UIManager>.GetInstance().InviteYourFriends(null);
+				InviteYourFriends(null);
 				SetNewType();				
 				break;
 		}
