@@ -37,9 +37,12 @@ public static class Program
 	// with ARG converted to the method's parameter type.
 	static void Send(TextWriter output, string objectName, string method, string arg)
 	{
-		GameObject go = GameObject.Find(objectName);
+		GameObject go = Find(objectName);
 		if (go == null) { output.WriteLine("no active object " + objectName); return; }
 		bool received = false;
+		// A tap on a part with no receiver reaches the nearest parent that has one (a tile's picture
+		// is tapped as the tile).
+		for (; go != null && !received; go = go.transform.parent?.gameObject)
 		foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
 		{
 			MethodInfo m = mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
@@ -53,10 +56,22 @@ public static class Program
 		if (!received) output.WriteLine(objectName + " has no " + method);
 	}
 
+	// OBJECT#N: the N-th active object of that name (from 1, in the order they were made, e.g. the
+	// tiles of a list or the second of two open dialogs).
+	static GameObject Find(string name)
+	{
+		int at = name.LastIndexOf('#');
+		if (at < 0) return GameObject.Find(name);
+		return UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.name == name.Substring(0, at))
+			.ElementAtOrDefault(int.Parse(name.Substring(at + 1)) - 1)?.gameObject;
+	}
+
 	static object Convert(string arg, Type type)
 	{
 		if (type.IsEnum) return Enum.Parse(type, arg);
 		if (type == typeof(string) || type == typeof(object)) return arg;
+		// A drag: "x,y".
+		if (type == typeof(Vector2)) { float[] v = arg.Split(',').Select(p => float.Parse(p, System.Globalization.CultureInfo.InvariantCulture)).ToArray(); return new Vector2(v[0], v[1]); }
 		return System.Convert.ChangeType(arg, type, System.Globalization.CultureInfo.InvariantCulture);
 	}
 

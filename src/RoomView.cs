@@ -64,6 +64,7 @@ public class RoomView : MonoBehaviour {
 		// into WallPrefabCollection, so enum order and prefab order must match.
 		dinding = GameObject.Instantiate(FurnitureRepository.GetInstance().WallPrefabCollection[(int)Enum.Parse(typeof(WallIds), room.wallResourceId)]) as GameObject;
 		dinding.transform.parent = this.transform;
+		dinding.transform.localPosition = Vector3.zero;
 		foreach (RoomObjectPlacement rObj in m_Room.roomObjects)
 		{
 			// Loaded objects are tagged "room" so a later cancel treats them as already owned
@@ -117,9 +118,10 @@ public class RoomView : MonoBehaviour {
 				vipDiag.transform.parent = this.transform;}
 				return true;}, DialogButtonType.YES_NO, null, null, DialogIconType.ICON_VIP);
 			diag.GetComponent<CustomizableDialogWindow>().AddDepth(11);
-			// The callback fires right away with "vip" while the new wall instance stays hidden
-			// but alive.
+			// The callback fires right away with "vip", and the saved wall shows again.
 			callback(false, "vip");
+			Destroy(dindingBaru.gameObject);
+			dinding.gameObject.SetActive(true);
 		}
 		else
 		{
