@@ -20,4 +20,42 @@ public class BootTests
 		Assert.Equal(1, (int)save.playerData.Gender);
 		Assert.True(File.Exists(Path.Combine(data, "savegame.json")));
 	}
+
+	[Fact]
+	public void RestartKeepsTheSaveAndGoesToTheMainMenu()
+	{
+		string data = Runner.NewDataFolder();
+		Runner.Run(PickGirl, data);
+		dynamic before = null, house = null;
+		string second = Runner.Run("frames 120\nshow\n", data, after: r =>
+		{
+			r.Call("ApplicationManager", "ChangePlayerCoins", 400);
+			Assert.True((bool)r.Call("ApplicationManager", "BuyItem", r.Call("ContentSettings", "GetItemById", "HAIR_AFRO")));
+			r.Call("ApplicationManager", "AddEnergy", -2, false);
+			r.Set("ApplicationManager", "bSudahPernahMasukCrib", true);
+			r.Set("ApplicationManager", "bBarusanDapetSpecialAttack", true);
+			r.Set("ApplicationManager", "bSudahLike", true);
+			house = r.Get("ApplicationManager", "houseSaveData");
+			house.houseModel.rooms.Add(r.New("Room"));
+			r.Call("HousePrefsPersistenceManager", "GetInstance", false).Save();
+			before = r.Get("ApplicationManager", "saveGameData");
+		});
+		Assert.Contains("scene: main_menu_NGUI\n", second);
+
+		dynamic after = null;
+		string third = Runner.Run("frames 120\nshow\n", data, after: r =>
+		{
+			after = r.Get("ApplicationManager", "saveGameData");
+			Assert.True((bool)r.Get("ApplicationManager", "bSudahPernahMasukCrib"));
+			Assert.True((bool)r.Get("ApplicationManager", "bBarusanDapetSpecialAttack"));
+			Assert.Equal(2, (int)r.Get("ApplicationManager", "houseSaveData").houseModel.rooms.Count);
+		});
+		Assert.Contains("scene: main_menu_NGUI\n", third);
+		Assert.Equal((int)before.playerData.coins, (int)after.playerData.coins);
+		Assert.Equal((int)before.playerData.energy, (int)after.playerData.energy);
+		Assert.Equal((System.DateTime)before.playerData.lastEnergyAdded, (System.DateTime)after.playerData.lastEnergyAdded);
+		Assert.Equal(new[] { "HAIR_PONYTAIL", "HAIR_AFRO" }, (System.Collections.Generic.List<string>)after.playerData.ownedHairIds);
+		Assert.True((bool)after.bSudahLike);
+		Assert.Equal(5, (int)after.playerData.ownedFurnitures.Count);
+	}
 }
