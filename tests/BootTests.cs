@@ -10,12 +10,13 @@ public class BootTests
 	public void NewPlayerPicksACharacterAndPlaysTheTutorial()
 	{
 		string data = Runner.NewDataFolder();
-		dynamic save = null;
-		string output = Runner.Run(PickGirl, data, after: r => save = r.Get("ApplicationManager", "saveGameData"));
+		dynamic save = null, match = null;
+		string output = Runner.Run(PickGirl, data, after: r => { save = r.Get("ApplicationManager", "saveGameData"); match = r.Get("ApplicationManager", "currMatch"); });
 
 		foreach (string label in new[] { "title1", "title2", "labelWaiting", "labelTips", "title", "msg1", "btnLabel" })
 			Assert.Matches("\n" + label + ": [^_]+\n", output);
 		Assert.Contains("\nscene: game_spesial_attack\n", output);
+		Assert.Equal("TUTORIAL", (string)match.MatchId);
 		Assert.Equal("none", (string)save.socialId);
 		Assert.Equal(1, (int)save.playerData.Gender);
 		Assert.True(File.Exists(Path.Combine(data, "savegame.json")));
