@@ -40,5 +40,9 @@ public static partial class Scenes
 		var sm = sound.AddComponent<SoundManager>();
 		sm.AudioClips = Enum.GetNames(typeof(SoundFXType)).Select(n => Resources.Load<AudioClip>(n.ToLowerInvariant())).ToArray();
 		sm.BGMClips = Enum.GetNames(typeof(BGMType)).Select(n => Resources.Load<AudioClip>(n.ToLowerInvariant())).ToArray();
+		// The music channel holds the menu music and plays it on awake, as a scene's AudioSource does.
+		AudioSource music = sound.GetComponent<AudioSource>();
+		music.clip = sm.BGMClips[(int)BGMType.BGM_MAINMENU];
+		music.Play();
 	}
 }
