@@ -120,10 +120,9 @@ public static partial class Scenes
 		// Every screen (the others' too) shares the mock; each gets its avatar background and back
 		// button, and its customize button on the mock leads to the locker.
 		ui.menus = new UIMenu[Enum.GetValues(typeof(MenuType)).Length];
-		foreach (var screen in Screens)
+		foreach (var screen in Screens) ui.menus[(int)screen.Key] = screen.Value;
+		foreach (UIMenu m in Screens.Values.Distinct())
 		{
-			UIMenu m = screen.Value;
-			ui.menus[(int)screen.Key] = m;
 			UnityEngine.Object.DestroyImmediate(m.playerMock.gameObject);
 			UnityEngine.Object.DestroyImmediate(m.playerMockAnchor.gameObject);
 			m.playerMock = ui.playerMock;

@@ -1,0 +1,153 @@
+using System;
+using System.IO;
+using System.Text.Json.Nodes;
+using Xunit;
+
+// Jobs 2 (main menu), 9 (shop), 12 (locker) and 15 (energy) from the start command with a saved player,
+// then the rules they rest on.
+public class ScreensTests
+{
+	// Past the preloader and the mock's walk into the main menu.
+	const string ToMenu = "frames 250\n";
+
+	// A saved guest (the first start's character select, then a start that makes the house), its
+	// player data then changed by edit.
+	static string SavedPlayer(Action<JsonNode> edit)
+	{
+		string data = Runner.NewDataFolder();
+		Runner.Run("frames 120\nsend pic0 OnClick\nsend btnSaveAndExit OnClick\nframes 10\n", data);
+		Runner.Run("frames 30\n", data);
+		string file = Path.Combine(data, "savegame.json");
+		JsonNode save = JsonNode.Parse(File.ReadAllText(file));
+		edit(save["playerData"]);
+		File.WriteAllText(file, save.ToJsonString());
+		return data;
+	}
+
+	// Runs the commands, then a restart; returns what the first run printed and the player's data as
+	// the restart loaded it.
+	static (string, dynamic) RunAndRestart(string data, string commands)
+	{
+		string output = Runner.Run(commands, data);
+		dynamic player = null;
+		Runner.Run(ToMenu, data, after: r => player = r.Get("ApplicationManager", "playerData"));
+		return (output, player);
+	}
+
+	[Fact]
+	public void MainMenuShowsLabelsBadgesMessageAndOffersAndStartsTheEndlessMatch()
+	{
+		string data = SavedPlayer(p => p["ownedFurnitures"].AsArray().Add("BED"));
+		bool furnitureBadge = false, giftBadge = true;
+		string output = Runner.Run(ToMenu + "show\n", data, after: r =>
+		{
+			furnitureBadge = r.Call("UnityEngine.GameObject", "Find", "furniturePic") != null;
+			giftBadge = r.Call("UnityEngine.GameObject", "Find", "giftPic") != null;
+		});
+		Assert.Contains("btnKejuaraanLabel: Tournament\nbtnMultiLabel: Multiplayer\nbtnCribLabel: My Crib\n", output);
+		Assert.Contains("btnShopLabel: Shop\n", output);
+		Assert.Contains("title: Welcome!\n", output);
+		Assert.Contains("message: Connect to play with friends\n", output);
+		Assert.True(furnitureBadge);
+		Assert.False(giftBadge);
+
+		// Signed in from the banner, it offers VIP.
+		output = Runner.Run(ToMenu + "send buttonMid OnClick\nsend subMenu OnClick\nframes 200\nshow\nsend btnEndless OnClick\nframes 120\nshow\n",
+			data, new[] { "BADMINTON_PROFILE_ID=p1", "BADMINTON_PROFILE_NAME=Ana" });
+		Assert.Contains("message: Become a VIP\n", output);
+		Assert.Contains("scene: game_spesial_attack\n", output);
+	}
+
+	[Fact]
+	public void ShopPreviewsBuysWearsAndSellsPowerUps()
+	{
+		string data = SavedPlayer(p => p["coins"] = 1000);
+		var (output, player) = RunAndRestart(data, ToMenu + "send btnShop OnClick\nframes 5\nsend tabBaju OnClick\n"
+			+ "send KAOS_MERAH(Clone) OnClick\nsend KAOS_MERAH(Clone) OnClick\nshow\nsend buttonR OnClick\nframes 1\nsend buttonR OnClick\nframes 1\n"
+			+ "send tabLain2 OnClick\nsend ALWAYS_PERFECT(Clone) OnClick\nsend buttonR OnClick\nframes 20\nshow\n");
+		Assert.Contains("ket2: Tap again to buy.\n", output);
+		Assert.Contains("messageSide: Buy this item?\n", output);
+		Assert.Contains("coinLabel: 700\n", output);
+		Assert.Equal("KAOS_MERAH", (string)player.bodyID);
+		Assert.Contains("KAOS_MERAH", player.ownedBodyIds);
+		Assert.Equal(3, (int)player.jumlahPowerUp[0]);
+		Assert.Equal(700, (int)player.coins);
+	}
+
+	[Fact]
+	public void LockerWearsColoursWordsGenderResetAndSkillPoints()
+	{
+		string data = SavedPlayer(p => { p["coins"] = 1000; p["bProMember"] = true; p["bodyID"] = "KAOS_MERAH"; p["ownedFaceAccIds"].AsArray().Add("KACAMATA"); p["ownedRacketIds"] = new JsonArray(); });
+		var (output, player) = RunAndRestart(data, ToMenu + "send buttonOnCharacter OnClick\nframes 5\n"
+			+ "send btnAddSkillPoint OnClick\nsend powerSlider set_value 0.2\nsend buttonApply OnClick\n"
+			+ "send speedSlider set_value 0\nsend buttonCancel OnClick\n"
+			+ "send tabHair OnClick\nsend ColorItem(Clone)#8 OnPress True\n"
+			+ "send tabWords OnClick\nsend word0 set_value Boom!\nsend btnSaveWords OnClick\n"
+			+ "send tabSkills OnClick\nsend genderButton OnClick\nframes 2\nsend pic1 OnClick\nsend btnSaveAndExit OnClick\nframes 2\n"
+			+ "send tabLain2 OnClick\nsend btnReset OnClick\nsend buttonR OnClick\nframes 1\n"
+			+ "send tabFaceAcc OnClick\nsend KACAMATA(Clone) OnPress True\nsend btnBack OnClick\nframes 5\nshow\n");
+		Assert.Contains("btnShopLabel: Shop\n", output);
+		Assert.Equal(5, (int)player.skillPoints);
+		Assert.Equal(2, (int)player.power);
+		Assert.Equal(1, (int)player.speed);
+		Assert.Equal(750, (int)player.coins);
+		Assert.Equal("LIGHT_GREEN", (string)player.hairColor);
+		Assert.Equal("Boom!", (string)player.hitWords[0]);
+		Assert.Equal(1, (int)player.Gender);
+		Assert.Equal("HAIR_PONYTAIL", (string)player.hairID);
+		Assert.Equal("KAOS_PUTIH", (string)player.bodyID);
+		Assert.Equal("KACAMATA", (string)player.faceAccID);
+	}
+
+	[Fact]
+	public void EnergyComesBackOverTimeFasterForVIP()
+	{
+		DateTime last = DateTime.UtcNow.AddSeconds(-650);
+		foreach (var (vip, energy) in new[] { (false, 2), (true, 4) })
+		{
+			string data = SavedPlayer(p => { p["energy"] = 0; p["lastEnergyAdded"] = last; p["bProMember"] = vip; });
+			dynamic player = null;
+			Runner.Run(ToMenu, data, after: r => player = r.Get("ApplicationManager", "playerData"));
+			Assert.Equal(energy, (int)player.energy);
+			// The part of a period already waited still counts.
+			Assert.Equal(last.AddSeconds(energy * (vip ? 150 : 300)), ((DateTime)player.lastEnergyAdded).ToUniversalTime(), TimeSpan.FromSeconds(1));
+		}
+	}
+
+	[Fact]
+	public void CoinsGateTheShop()
+	{
+		string data = SavedPlayer(p => p["coins"] = 149);
+		var (output, player) = RunAndRestart(data, ToMenu + "send btnShop OnClick\nframes 5\nsend tabBaju OnClick\n"
+			+ "send KAOS_MERAH(Clone) OnClick\nsend KAOS_MERAH(Clone) OnClick\nsend buttonR OnClick\nshow\nsend buttonR#2 OnClick\nframes 5\nshow\n");
+		Assert.Contains("messageSide: Not enough coins. Buy more?\n", output);
+		Assert.Contains("title: Coins\n", output);
+		Assert.Equal(149, (int)player.coins);
+		Assert.DoesNotContain("KAOS_MERAH", player.ownedBodyIds);
+	}
+
+	[Fact]
+	public void VIPColoursAreRefusedToANonVIPPlayer()
+	{
+		string data = SavedPlayer(p => { });
+		var (output, player) = RunAndRestart(data, ToMenu + "send buttonOnCharacter OnClick\nframes 5\nsend tabHair OnClick\n"
+			+ "send ColorItem(Clone)#8 OnPress True\nshow\nsend btnBack OnClick\nframes 5\nshow\nsend buttonL OnClick\nframes 10\nshow\n");
+		Assert.Contains("ketPilihanColor: VIP only colour\n", output);
+		Assert.Contains("messageSide: VIP colours were reset. Become a VIP to keep them?\n", output);
+		Assert.Contains("btnShopLabel: Shop\n", output);
+		Assert.Equal("BLACK", (string)player.hairColor);
+	}
+
+	[Fact]
+	public void ASkillPointCostsMoreThanItsPrice()
+	{
+		// The fifth point costs 250: 250 coins are not enough, 251 are.
+		foreach (var (coins, points) in new[] { (250, 4), (251, 5) })
+		{
+			string data = SavedPlayer(p => p["coins"] = coins);
+			var (output, player) = RunAndRestart(data, ToMenu + "send buttonOnCharacter OnClick\nframes 5\nsend btnAddSkillPoint OnClick\nshow\n");
+			Assert.Equal(points, (int)player.skillPoints);
+			Assert.Equal(points == 4, output.Contains("messageSide: Not enough coins. Buy more?\n"));
+		}
+	}
+}
