@@ -18,11 +18,11 @@ public class ServicesTests
 		return new[] { "BADMINTON_PROFILE_ID=" + id, "BADMINTON_PROFILE_NAME=" + id.ToUpper(), "BADMINTON_SERVER_FILE=" + server };
 	}
 
-	// A saved guest: the first start's character select.
-	static string Guest()
+	// A saved guest: the first start's character select (0 boy, 1 girl).
+	static string Guest(int pick = 0)
 	{
 		string data = Runner.NewDataFolder();
-		Runner.Run("frames 120\nsend pic0 OnClick\nsend btnSaveAndExit OnClick\nframes 10\n", data);
+		Runner.Run("frames 120\nsend pic" + pick + " OnClick\nsend btnSaveAndExit OnClick\nframes 10\n", data);
 		return data;
 	}
 
@@ -52,6 +52,21 @@ public class ServicesTests
 		Assert.Contains("coinLabel: 200\n", output);
 		Assert.Contains("multiplayerCounterLabel: 1\n", output);
 		Assert.True(giftBadge);
+
+		// The next sign-in keeps what the player got since the last upload.
+		dynamic player = null;
+		Runner.Run("frames 720\n", a, Profile("p1", server), after: r => player = r.Get("ApplicationManager", "playerData"));
+		Assert.Equal(200, (int)player.coins);
+	}
+
+	[Fact]
+	public void ASaveNewToTheAccountTakesTheAccountsDataFromTheServer()
+	{
+		string a = Guest(1), server = Path.Combine(a, "server.json");
+		Runner.Run(Connect, a, Profile("p1", server));
+		dynamic player = null;
+		Runner.Run(Connect, Guest(0), Profile("p1", server), after: r => player = r.Get("ApplicationManager", "playerData"));
+		Assert.Equal(1, (int)player.Gender);
 	}
 
 	[Fact]
