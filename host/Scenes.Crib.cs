@@ -1,6 +1,6 @@
 // The crib (MenuType.ROOM) of the main menu scene: HouseView with its room prefab, the furniture shop
 // and inventory (ShopFurnitureDialog and its tile prefab), the help, the visitor and gift dialog
-// prefabs, its buttons; and FurnitureRepository with one wall prefab per WallIds and one furniture
+// prefabs, its buttons (UIManager's builder adds the back button); and FurnitureRepository with one wall prefab per WallIds and one furniture
 // prefab (a RoomObject) per FurnitureIds. The crib starts hidden; UIManager shows it.
 using System;
 using System.Linq;
@@ -17,9 +17,7 @@ public static partial class Scenes
 
 		var crib = Add<HouseView>("crib");
 		Screens[MenuType.ROOM] = crib;
-		Transform avatar = Add<UI2DSprite>("avatarbg", crib.avatarBG.transform).transform;
-		Obj("VIPAvatarBG", avatar);
-		crib.buttons = new[] { "btnBack", "btnEdit", "btnShop", "btnInventory", "btnPaint", "btnBuyRoom", "btnHelp" }
+		crib.buttons = new[] { "btnEdit", "btnShop", "btnInventory", "btnPaint", "btnBuyRoom", "btnHelp" }
 			.Select(b => Add<UIButton>(b, crib.transform)).ToArray();
 
 		UnityEngine.Object.Destroy(crib.roomPrefab.gameObject);

@@ -14,7 +14,6 @@ public class HouseView : UIMenu {
 	public HelpDialog helpDialog;
 	public FriendInRoom friendPrefab;
 	public GiftDialog giftDialogPrefab;
-	public CoinHUD coinHUD;
 	public UILabel roomCostLabel;
 	public UIButton[] buttons;
 
@@ -23,7 +22,6 @@ public class HouseView : UIMenu {
 	private GiftDialog giftDialog;
 	private int currFloor;
 	private bool bEdit;
-	private int shownCoins = -1;
 
 	void Awake() {
 		for (int i = 0; i < buttons.Length; i++) {
@@ -64,18 +62,8 @@ public class HouseView : UIMenu {
 		roomCostLabel.text = ApplicationManager.RoomCost.ToString();
 	}
 
-	void Update() {
-		if (shownCoins != ApplicationManager.playerData.coins) {
-			shownCoins = ApplicationManager.playerData.coins;
-			coinHUD.ChangeCoinAmount(shownCoins);
-		}
-	}
-
 	void OnButton(string name) {
-		if (name == "btnBack") {
-			Manager<UIManager>.GetInstance().TransitionToMainMenu();
-		}
-		else if (name == "btnEdit") {
+		if (name == "btnEdit") {
 			bEdit = !bEdit;
 			foreach (RoomView rv in roomViews) rv.EditRoom(bEdit);
 		}
@@ -196,9 +184,10 @@ public class HouseView : UIMenu {
 		if (!ApplicationManager.bOnlineAvailable) return;
 		Manager<DataSynchronizer>.GetInstance(true).GetGiftsFromFriends((gifts, bSuccess) => {
 			if (!bSuccess) return;
-			foreach (RewardDTO gift in gifts) {
+			for (int i = 0; i < gifts.Count; i++) {
+				RewardDTO gift = gifts[i];
 				SaveGameData sender = (friends != null) ? friends.Find(f => f.id == gift.IdSender) : null;
-				FriendInRoom fr = NewVisitor("gift" + visitors.Count);
+				FriendInRoom fr = NewVisitor("gift" + i);
 				fr.InitAsFriend(sender != null ? sender.playerData : ApplicationManager.playerData);
 				// InitAsFriend hides the gift message, where InitAsReward looks for its button.
 				fr.giftMessage.gameObject.SetActive(true);
