@@ -21,16 +21,12 @@ public static partial class Scenes
 		screen.bDunia = bDunia;
 		Object.Destroy(screen.mapPrefab);
 		screen.mapPrefab = mapPrefab;
-		Add<UILabel>("avatarLabel", screen.avatarBG.transform);
-		Add<UI2DSprite>("avatarbg", screen.avatarBG.transform);
-		Obj("VIPAvatarBG", screen.avatarBG.transform.Find("avatarbg"));
 
 		KejuaraanInfoPanel card = screen.infoPanel;
 		card.difficultyStars = Enumerable.Range(0, 3).Select(i => Add<UI2DSprite>("star" + i, card.transform)).ToArray();
-		Add<UILabel>("btnAction1Label", card.btnAction1.transform);
-		Add<UILabel>("btnAction2Label", card.btnAction2.transform).text = TextManager.GetText("OK");
-		EventDelegate.Set(card.btnAction1.onClick, new EventDelegate(screen, "OnJoin"));
-		EventDelegate.Set(card.btnAction2.onClick, new EventDelegate(screen, "OnCloseInfo"));
+		Wire(card.btnAction1, screen, "OnJoin");
+		Wire(card.btnAction2, screen, "OnCloseInfo");
+		card.btnAction2.GetComponentInChildren<UILabel>().text = TextManager.GetText("OK");
 		MatchPanel panel = card.matchpanel;
 		panel.player1Name = Add<UILabel>("player1Name", panel.transform);
 		panel.player2Name = Add<UILabel>("player2Name", panel.transform);

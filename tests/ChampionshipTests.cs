@@ -1,10 +1,48 @@
-using System.Collections.Generic;
+using System;
 using UnityEngine;
 using Xunit;
 
-// Job 4 (the championship): the status rules of MatchManager on the shipped tournament data.
+// Job 4 (the championship) from the start command with a saved player, then the status rules of
+// MatchManager on the shipped tournament data.
 public class ChampionshipTests
 {
+	[Fact]
+	public void JoinPlayWinTheFinalThenNoEnergy()
+	{
+		string data = Runner.NewDataFolder();
+		Runner.Run("frames 120\nsend pic0 OnClick\nsend btnSaveAndExit OnClick\nframes 10\n", data);
+		const string toMap = "frames 250\nsend btnNational OnClick\nframes 5\nshow\n";
+		int energy = 0, coins = 0;
+		// What the match scene does at the end of a won match.
+		Action<GameRun> win = r =>
+		{
+			dynamic m = r.Get("ApplicationManager", "currMatch");
+			m.Player1Score = 5;
+			r.Call("MatchManager", "SetMatchResult", "KAMPUNG", m);
+			energy = r.Get("ApplicationManager", "playerData").energy;
+			coins = r.Get("ApplicationManager", "playerData").coins;
+		};
+		string output = Runner.Run(toMap + "send KejuaraanUI OnDrag -2800,0\nsend KOTA_LOCK OnClick\nshow\nsend btnAction2 OnClick\nsend KejuaraanUI OnDrag 2800,0\nsend KAMPUNG_JOIN OnClick\nsend btnAction1 OnClick\nsend KAMPUNG_QUARTER OnClick\nframes 120\nshow\n", data, after: win);
+		Assert.Contains("KAMPUNG_JOIN: Join\n", output);
+		Assert.Contains("kejuaraanLockedDetail: Win KAMPUNG first.\n", output);
+		Assert.Contains("scene: game_spesial_attack\n", output);
+		Runner.Run(toMap + "send KAMPUNG_SEMI OnClick\nframes 120\n", data, after: win);
+		output = Runner.Run(toMap + "send KAMPUNG_FINAL OnClick\nframes 120\n", data, after: r => { win(r); r.Call("ApplicationManager", "AddEnergy", -energy, false); });
+		Assert.Contains("KAMPUNG_SEMI: Sri 5-0\n", output);
+		Assert.Equal(2, energy);
+
+		dynamic player = null;
+		output = Runner.Run(toMap + "send btnCollect OnClick\nsend KOTA_JOIN OnClick\nsend btnAction1 OnClick\nsend KOTA_QUARTER OnClick\nframes 5\nshow\n",
+			data, after: r => player = r.Get("ApplicationManager", "playerData"));
+		Assert.Contains("Kejuaraan_title: Village Cup\n", output);
+		Assert.Contains("Kejuaraan_prize: 150 + ( 0 )\n", output);
+		Assert.Equal(coins + 150, (int)player.coins);
+		Assert.Contains("TROPHY_KAMPUNG", player.ownedFurnitures);
+		Assert.Contains("KOTA_QUARTER: Rudi\n", output);
+		Assert.DoesNotContain("game_spesial_attack", output);
+		Assert.Equal(0, (int)player.energy);
+	}
+
 	PlayerDataModel player;
 
 	public ChampionshipTests()
