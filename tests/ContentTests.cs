@@ -1,9 +1,25 @@
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using Xunit;
 
-// The content lookups on the shipped data, through the game's classes directly.
+// The texts and item data from the start; the content lookups on the shipped data, through the
+// game's classes directly.
 public class ContentTests
 {
+	[Fact]
+	public void StartShowsTextsAndTheShopItsItems()
+	{
+		string data = Runner.NewDataFolder();
+		string first = Runner.Run("frames 120\nshow\nsend pic1 OnClick\nsend btnSaveAndExit OnClick\nframes 120\n", data);
+		string menu = Runner.Run("frames 600\nshow\nsend buttonMid OnClick\nsend btnCrib OnClick\nsend btnShop OnClick\nframes 200\nshow\n", data);
+		Assert.Contains("title1: BADMINTON\n", first);
+		Assert.Contains("btnKejuaraanLabel: Tournament\n", menu);
+		Assert.Contains("categoryHeader: Hair\n", menu);
+		Assert.Contains("price: 300\n", menu);
+		// No label shows a raw text key.
+		Assert.DoesNotMatch(new Regex(": [A-Z0-9]+_[A-Z0-9_]*\n"), first + menu);
+	}
+
 	public ContentTests()
 	{
 		ContentSettings.LoadAllItemsData(true);
