@@ -63,6 +63,7 @@ public static partial class Scenes
 		// The locker: category tabs (SKILLS, WORDS, HAIR, FACE_ACC, BAJU, LAIN2) and their views.
 		var locker = Add<CustomizationUI>("CustomizationUI");
 		Screens[MenuType.CUSTOM] = locker;
+		locker.PLAYERMOCK_PLACEX = 200;
 		locker.shopItemPrefab = shopItem;
 		locker.colorPanelPrefab = Prefab<ColorItem>("ColorItem", c =>
 		{

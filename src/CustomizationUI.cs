@@ -617,7 +617,6 @@ public class CustomizationUI : UIMenu
 							playerMock.InitWithData(ApplicationManager.playerData);
 							ShowHideAvatar(false, () => { bExitSelesai = true;}, true);
 
-							bExitSelesai = false;
 							categoriesPanelAnimController.SetAnimState ("slideOutLeftToRight", true, null);
 							inventoryItemPanelAnimController.SetAnimState ("slideOutRightToLeft", true, Deactivate);
 							headerAnimController.SetAnimState ("header_slideup", true);

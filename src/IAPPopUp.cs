@@ -42,8 +42,8 @@ public class IAPPopUp : MonoBehaviour {
 	public void Init(string tipe = "coin", Action<string> cb = null) {
 		//utk keluar control keluar dialog
 		if (Manager<UIManager>.GetInstance()) {
-			// Disables the global dialog-exit control while the store is open; OnClose re-enables
-			// it, so every exit path must go through OnClose or restore it itself.
+			// Disables the global dialog-exit control while the store is open; OnDestroy re-enables
+			// it, whichever way the popup closes.
 			Manager<UIManager>.GetInstance().bolehKeluarDialog = false;
 			Manager<UIManager>.GetInstance().LockCurrUI(false);
 		}
@@ -70,6 +70,13 @@ public class IAPPopUp : MonoBehaviour {
 		footer.text = TextManager.GetText("SALES_PITCH"+UnityEngine.Random.Range(1,4));
 
 		GoogleAnalyticsV4.getInstance().LogEvent("IAP", "SHOW", type.ToUpper(), 1);
+	}
+
+	void OnDestroy() {
+		if (Manager<UIManager>.GetInstance()) {
+			Manager<UIManager>.GetInstance().bolehKeluarDialog = true;
+			Manager<UIManager>.GetInstance().LockCurrUI(true);
+		}
 	}
 
 	public void OnClose() {

@@ -482,8 +482,8 @@ public class ShopUI : UIMenu {
 		shopItemPanelAnimController.SetAnimState("slideOutRightToLeft", true, Deactivate);
 		categoriesPanelAnimController.SetAnimState("slideOutLeftToRight", true);
 		headerAnimController.SetAnimState("header_slideup", true);
-		ShowHideAvatar(false, SetExitSelesai);
 		bExitSelesai = false;
+		ShowHideAvatar(false, SetExitSelesai);
 
 		playerMock.InitWithData(ApplicationManager.playerData);
 		return true;

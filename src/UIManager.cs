@@ -59,9 +59,9 @@ public class UIManager : Manager<UIManager> {
 	/// <summary>
 	/// The screen switch (the menu buttons call it). The current screen may not be left while it is
 	/// locked (LockCurrUI). Its OnExit decides: false keeps it, unless it goes on to finish its exit
-	/// itself (bExitSelesai back to true, e.g. after its dialog). The next screen shows once the exit
-	/// has ended and gets OnEnter a frame later, after its Start. A new request replaces one still
-	/// waiting on an exit.
+	/// itself (bExitSelesai back to true, e.g. after its dialog); what it was still doing stops first.
+	/// The next screen shows once the exit has ended and gets OnEnter a frame later, after its Start.
+	/// A new request replaces one still waiting on an exit.
 	/// </summary>
 	public void ChangeMenu(MenuType menu) {
 		if (bEntering) return;
@@ -74,6 +74,8 @@ public class UIManager : Manager<UIManager> {
 		if (next == null || next == currMenu) yield break;
 		if (currMenu != null) {
 			if (!currMenu.bBolehExit) yield break;
+			// A walk or fade still going would undo the exit's own fade.
+			currMenu.StopWhateverDoing();
 			if (!currMenu.OnExit() && currMenu.bExitSelesai) yield break;
 			while (!currMenu.bExitSelesai) yield return null;
 			currMenu.gameObject.SetActive(false);
