@@ -46,8 +46,10 @@ public class UIManager : Manager<UIManager> {
 
 	/// <summary>
 	/// Energy comes back over time while the game runs; the coin display follows the player's coins.
+	/// The back key leaves a screen for the main menu unless a dialog or popup is open.
 	/// </summary>
 	void Update() {
+		if (Input.GetKeyUp(KeyCode.Escape) && bolehDialog && bolehKeluarDialog) TransitionToMainMenu();
 		if (ApplicationManager.playerData == null) return;
 		ApplicationManager.RefreshCurrentEnergy();
 		if (coinHUD != null && shownCoins != ApplicationManager.playerData.coins) {
