@@ -343,7 +343,7 @@ public static class ApplicationManager {
 			});
 		}else {
 			PokktManager.ShowToast("Authentication error! " + payload);
-			onSynchDataFinished("error");
+			onSynchDataFinished("onSynchFailed");
 		}
 	}
 

@@ -40,9 +40,10 @@ public class DataSynchronizer : Manager<DataSynchronizer> {
 	}
 
 	/// <summary>
-	/// Answers "onLoginFinished" when the save (and with bSynchAll the house) is synched: the local
-	/// copy is uploaded, unless bSaveToOnline is off and the account is new to this save while the
-	/// server holds its data, which then replaces the local copy. The VIP end is the server's.
+	/// Answers "onLoginFinished" when the save (and with bSynchAll the house) is synched, else
+	/// "onSynchFailed": the local copy is uploaded, unless bSaveToOnline is off and the account is
+	/// new to this save while the server holds its data, which then replaces the local copy. The VIP
+	/// end is the server's.
 	/// </summary>
 	public void SynchData(SaveGameData data, Action<string> callback, bool bSynchAll, bool bSaveToOnline) {
 		bool bRestore = bNewAccount && !bSaveToOnline;
@@ -61,17 +62,17 @@ public class DataSynchronizer : Manager<DataSynchronizer> {
 			HousePrefsPersistenceManager.GetInstance(true).Save();
 		}
 		PersistenceManager.GetInstance().Save();
-		callback(ok ? ResponseCode.LOGIN_FINISHED : ResponseCode.ERROR);
+		callback(ok ? ResponseCode.LOGIN_FINISHED : ResponseCode.SYNCH_FAILED);
 	}
 
 	/// <summary>
 	/// Answers "onHouseSynched" when the house is uploaded (or, without bSaveToOnline, taken from
-	/// the server when it holds one).
+	/// the server when it holds one), else "onSynchFailed".
 	/// </summary>
 	public void SynchHouseData(HouseSaveData data, Action<string> callback, bool bSynchAll, bool bSaveToOnline) {
 		bool ok = Ask(() => Synch(data, !bSaveToOnline, server.LoadHouse, server.SaveHouse));
 		if (!bSaveToOnline) HousePrefsPersistenceManager.GetInstance(true).Save();
-		callback(ok ? ResponseCode.HOUSE_SYNCHED : ResponseCode.ERROR);
+		callback(ok ? ResponseCode.HOUSE_SYNCHED : ResponseCode.SYNCH_FAILED);
 	}
 
 	// Uploads the local copy; on a restore the server's copy, when there is one, fills it instead.

@@ -103,17 +103,17 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void WithoutAProfileLoginFailsAndWithoutTheServerTheStartGoesOnOffline()
+	public void WithoutAProfileLoginFailsAndWithoutTheServerTheSyncFails()
 	{
 		string data = Guest();
 		string output = Runner.Run(Connect + "frames 5\nshow\n", data);
 		Assert.Contains("messageSide: Login failed.\n", output);
 
-		Runner.Run(Connect, data, Profile("p1"));
 		dynamic online = null;
-		output = Runner.Run("frames 720\nshow\n", data, Profile("p1", Path.GetTempPath()), after: r => online = r.Get("ApplicationManager", "bOnlineAvailable"));
+		output = Runner.Run(Connect + "frames 5\nshow\n", data, Profile("p1", Path.GetTempPath()), after: r => online = r.Get("ApplicationManager", "bOnlineAvailable"));
 		Assert.Contains("[Pokkt] toast: Authentication error! Error\n", output);
-		Assert.Contains("btnShopLabel: Shop\n", output);
+		Assert.Contains("messageSide: Connection failed. Try again later.\n", output);
+		Assert.DoesNotContain("message: Please wait...\n", output);
 		Assert.False((bool)online);
 	}
 }
