@@ -93,6 +93,7 @@ public class ShopUI : UIMenu {
 					currDialogWindow = go;
 				} else {
 					ApplicationManager.playerData.jumlahPowerUp[(int)System.Enum.Parse(typeof(PowerUpType), currShopItem.itemData.Category)] += currShopItem.itemData.AmountAdd;
+					Manager<PersistenceManager>.GetInstance().Save();
 				}
 			}
 		}
@@ -481,8 +482,8 @@ public class ShopUI : UIMenu {
 		shopItemPanelAnimController.SetAnimState("slideOutRightToLeft", true, Deactivate);
 		categoriesPanelAnimController.SetAnimState("slideOutLeftToRight", true);
 		headerAnimController.SetAnimState("header_slideup", true);
-		ShowHideAvatar(false, SetExitSelesai);
 		bExitSelesai = false;
+		ShowHideAvatar(false, SetExitSelesai);
 
 		playerMock.InitWithData(ApplicationManager.playerData);
 		return true;
