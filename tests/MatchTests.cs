@@ -47,6 +47,20 @@ public class MatchTests
 
 	static bool Ended(dynamic game) => game.gameState.ToString() == "GAME_STATE_END";
 
+	// A data folder with a saved player (a boy who skipped the tutorial), changed by change.
+	static string SavedPlayer(Action<GameRun, dynamic> change)
+	{
+		string data = Runner.NewDataFolder();
+		Runner.Run(PickBoy + "frames 10\n", data, after: r =>
+		{
+			change(r, r.Get("ApplicationManager", "playerData"));
+			r.Call("PersistenceManager", "GetInstance", false).Save();
+		});
+		return data;
+	}
+
+	const string ToMatch = "frames 250\nsend btnNational OnClick\nframes 5\nsend KejuaraanUI OnDrag 2800,0\nsend KAMPUNG_JOIN OnClick\nsend btnAction1 OnClick\nsend KAMPUNG_QUARTER OnClick\nframes 200\n";
+
 	static bool Playing(dynamic game) => game.gameState.ToString() == "GAME_STATE_PLAY";
 
 	// The rules' match with the player's gauge of specialAttackMax segments, once it has started.
@@ -63,15 +77,17 @@ public class MatchTests
 	static int PlaySpecialAttack(GameRun r, dynamic game)
 	{
 		dynamic me = game.playerArr[0];
-		while (me.CurrSpecialAttackType.ToString() == "NONE")
+		for (int f = 0; me.CurrSpecialAttackType.ToString() == "NONE"; f++)
 		{
+			Assert.True(f < 5000, "not armed " + game.gameState + " " + me.SpecialAttackGauge);
 			if (Playing(game)) game.OnDrag(r.New("UnityEngine.Vector2", 0f, 150f));
 			game.OnClick();
 			Frame(r);
 		}
-		while (Find(r, "SpecialAttackBanner(Clone)") == null)
+		for (int f = 0; Find(r, "SpecialAttackBanner(Clone)") == null; f++)
 		{
-			if (game.GetHitRatio() <= 0) game.OnClick();
+			Assert.True(f < 5000, "no banner " + game.gameState + " " + game.GiliranSiapa);
+			if (game.gameState.ToString() == "GAME_STATE_WAITFORSERVE" || game.GetHitRatio() <= 0) game.OnClick();
 			Frame(r);
 		}
 		return me.Score;
@@ -226,5 +242,69 @@ public class MatchTests
 		Assert.Equal(1, (int)data.specialAttackMax);
 		Assert.Contains("Level 2", shown);
 		Assert.Contains("Here are your rewards", shown);
+	}
+
+	[Fact]
+	public void ATournamentMatchPlaysToAResultThenExpAndTheLevelUp()
+	{
+		string data = SavedPlayer((r, player) => player.exp = 95);
+		dynamic player = null, match = null;
+		string output = Runner.Run(ToMatch + Taps(1800) + "frames 200\nshow\nsend btnHadiah OnClick\nframes 2\nshow\nsend btnOk OnClick\nframes 200\nshow\n", data, after: r =>
+		{
+			player = r.Get("ApplicationManager", "playerData");
+			match = player.matchesKejuaraan[0];
+		});
+		Assert.Contains("name1: Ujang\n", output);
+		Assert.Contains("announcement: In!\n", output);
+		Assert.Contains("score0: 5\n", output);
+		Assert.Contains("announcement: You win!\n", output);
+		Assert.Contains("levelLabel: Level 2\n", output);
+		Assert.Contains("levelLabel: Here are your rewards.\n", output);
+		Assert.Contains("scene: main_menu_NGUI\n", output.Substring(output.LastIndexOf("Here are your rewards")));
+		Assert.Equal("FINISHED", match.MatchStatus.ToString());
+		Assert.Equal(5, (int)match.Player1Score);
+		Assert.Equal(105, (int)player.exp);
+		Assert.Equal(2, (int)player.level);
+	}
+
+	[Fact]
+	public void ASpecialAttackRunsThroughEachMinigame()
+	{
+		string data = SavedPlayer((r, player) => player.specialAttackMax = 3);
+		var results = new List<string>();
+		Runner.Run(ToMatch, data, after: r =>
+		{
+			dynamic game = Find(r, "Game").GetComponent("Game");
+			while (!game.IsInitialized) Frame(r);
+			dynamic me = game.playerArr[0];
+			var attacks = new[] { ("ATOMIC_SHOT", "SpecialAttackTimer"), ("SUPER_LOB", "SpecialAttackSlasher"), ("BATTLE_ROYALE", "SpecialAttackTapper") };
+			for (int type = 1; type <= 3; type++)
+			{
+				me.SpecialAttackGauge = type * 10;
+				int score = PlaySpecialAttack(r, game);
+				Assert.Equal(attacks[type - 1].Item1, me.CurrSpecialAttackType.ToString());
+				dynamic minigame = game.GetComponent(attacks[type - 1].Item2);
+				while (!minigame.enabled) Frame(r);
+				for (int f = 0; minigame.enabled; f++)
+				{
+					Assert.True(f < 5000, "minigame " + type);
+					dynamic marker = Find(r, "BeatGame0/marker");
+					if (marker != null && marker.GetComponent("CScreenObject").xlocal >= -12) Find(r, "BeatGame0").SendMessage("OnClick", null);
+					if (Find(r, "SlasherScene") != null)
+					{
+						Find(r, "SlasherScene").SendMessage("OnPress", true);
+						Find(r, "SlasherScene").SendMessage("OnDrag", r.New("UnityEngine.Vector2", 0f, 150f));
+						Find(r, "SlasherScene").SendMessage("OnPress", false);
+					}
+					if (Find(r, "TapperScene") != null) Find(r, "TapperScene").SendMessage("OnClick", null);
+					Frame(r);
+				}
+				results.Add(type == 1 ? minigame.messageGame.text : type == 2 ? minigame.timeLabel.text : minigame.messageLabel.text);
+			}
+		});
+		Assert.Equal(3, results.Count);
+		Assert.Contains(results[0], new[] { "Special attack!", "Missed!" });
+		Assert.Equal("Perfect", results[1]);
+		Assert.Equal("Special attack!", results[2]);
 	}
 }
