@@ -307,4 +307,73 @@ public class MatchTests
 		Assert.Equal("Perfect", results[1]);
 		Assert.Equal("Special attack!", results[2]);
 	}
+
+	[Fact]
+	public void AnEndlessMatchGoesOnUntilTheCpuScoresAndKeepsTheBest()
+	{
+		string data = SavedPlayer((r, player) => { });
+		dynamic save = null;
+		string output = Runner.Run("frames 250\nsend btnEndless OnClick\n" + Taps(2000), data, after: r => save = r.Get("ApplicationManager", "saveGameData"));
+		Assert.Contains("announcement: You lose!\n", output);
+		Assert.Contains("score1: 1\n", output);
+		string best = System.Text.RegularExpressions.Regex.Matches(output, "\nscore0: (\\d+)\n").Last().Groups[1].Value;
+		Assert.Equal(int.Parse(best), (int)save.personalBest);
+		Assert.Contains("scene: main_menu_NGUI\n", output.Substring(output.LastIndexOf("You lose!")));
+	}
+
+	[Fact]
+	public void AFriendsMatchPlaysWithBothLooksAndFilteredWords()
+	{
+		string data = SavedPlayer((r, player) => player.hairID = "HAIR_PUNK");
+		string[] looks = null;
+		dynamic player = null;
+		string output = Runner.Run("frames 400\n" + Taps(2500), data, before: r =>
+		{
+			// The friend's match, as the multiplayer screen would hand it over (the friend on side 1).
+			r.Call("MovementEffects.Timing", "CallDelayed", 5f, (Action)(() =>
+			{
+				dynamic m = r.New("Match");
+				m.MatchId = "MP1";
+				m.MatchPoints = 3;
+				m.BackgroundId = "2";
+				m.Player1Id = "77";
+				m.Player1Name = "Budi";
+				m.Player1HairId = "HAIR_AFRO";
+				m.Player1HairColor = "RED";
+				m.Player1BodyId = "KAOS_MERAH";
+				m.Player1SkinColor = "TAN";
+				m.Player1PantsColor = "BLACK";
+				m.Player1HappyWords = m.Player1SadWords = m.Player1HitWords = "[\"You SHIT\"]";
+				m.Player2HappyWords = m.Player2SadWords = m.Player2HitWords = "[\"Yes!\"]";
+				m.Player2Id = r.Get("ApplicationManager", "PlayerId").ToString();
+				r.Call("ApplicationManager", "PlayMultiplayerMatch", m, "MULTIPLAYER");
+			}));
+			r.Call("MovementEffects.Timing", "CallDelayed", 12f, (Action)(() =>
+			{
+				dynamic game = Find(r, "Game").GetComponent("Game");
+				looks = new string[] { game.playerArr[0].currHairId, game.playerArr[1].currHairId, game.playerArr[1].currSkinColor };
+			}));
+		}, after: r => player = r.Get("ApplicationManager", "playerData"));
+		Assert.Equal(new[] { "HAIR_PUNK", "HAIR_AFRO", "TAN" }, looks);
+		Assert.Contains("name1: Budi\n", output);
+		Assert.Contains(": you ***\n", output);
+		Assert.Matches("\nscore[01]: 3\n", output);
+		Assert.Equal(1, (int)player.winCount + (int)player.loseCount);
+		Assert.Contains("Count\":1", System.IO.File.ReadAllText(System.IO.Path.Combine(data, "savegame.json")));
+	}
+
+	[Fact]
+	public void TheFirstMatchWithASpecialAttackTeachesIt()
+	{
+		string data = SavedPlayer((r, player) =>
+		{
+			player.specialAttackMax = 1;
+			r.Set("ApplicationManager", "bBarusanDapetSpecialAttack", true);
+		});
+		dynamic save = null;
+		string output = Runner.Run(ToMatch + Taps(2600, "send Game OnDrag 0,150", "send BeatGame0 OnClick"), data, after: r => save = r.Get("ApplicationManager", "saveGameData"));
+		foreach (string text in new[] { "You got a special attack!", "Hitting fills the special gauge.", "Slide up now!", "Stop the timer at the right moment.", "Play the special attack game.", "Great! Use it in your matches." })
+			Assert.Contains(text, output);
+		Assert.False((bool)save.bBarusanDapetSpecialAttack);
+	}
 }
