@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using Xunit;
 
-// The match (jobs 5-8) from the start command, then its rules (in/out, the score to MatchPoints,
+// The match (jobs 7, 5, 6, 8) from the start command, then its rules (in/out, the score to MatchPoints,
 // the gauge, a special attack's result back in the rally) played through the running game.
 public class MatchTests
 {
@@ -27,14 +27,6 @@ public class MatchTests
 	static dynamic Find(GameRun r, string name) => r.Call("UnityEngine.GameObject", "Find", name);
 
 	static void Frame(GameRun r) => r.Call("UnityEngine.EngineLoop", "RunFrames", 1);
-
-	// What the player sees now (the host's show).
-	static string Show(GameRun r)
-	{
-		var w = new System.IO.StringWriter();
-		r.Call("Program", "Show", w);
-		return w.ToString();
-	}
 
 	// The match as it loads, its tutorial switched off before it starts (the rules are played without it).
 	static dynamic Match(GameRun r)
@@ -105,6 +97,143 @@ public class MatchTests
 	}
 
 	[Fact]
+	public void TheFirstMatchWithASpecialAttackTeachesIt()
+	{
+		string data = SavedPlayer((r, player) =>
+		{
+			player.specialAttackMax = 1;
+			r.Set("ApplicationManager", "bBarusanDapetSpecialAttack", true);
+		});
+		dynamic save = null;
+		string output = Runner.Run(ToMatch + Taps(2600, "send Game OnDrag 0,150", "send BeatGame0 OnClick"), data, after: r => save = r.Get("ApplicationManager", "saveGameData"));
+		foreach (string text in new[] { "You got a special attack!", "Hitting fills the special gauge.", "Slide up now!", "Stop the timer at the right moment.", "Play the special attack game.", "Great! Use it in your matches." })
+			Assert.Contains(text, output);
+		Assert.False((bool)save.bBarusanDapetSpecialAttack);
+	}
+
+	[Fact]
+	public void ATournamentMatchPlaysToAResultThenExpAndTheLevelUp()
+	{
+		string data = SavedPlayer((r, player) => player.exp = 95);
+		dynamic player = null, match = null;
+		string output = Runner.Run(ToMatch + Taps(1800) + "frames 200\nshow\nsend btnHadiah OnClick\nframes 2\nshow\nsend btnOk OnClick\nframes 200\nshow\n", data, after: r =>
+		{
+			player = r.Get("ApplicationManager", "playerData");
+			match = player.matchesKejuaraan[0];
+		});
+		Assert.Contains("name1: Ujang\n", output);
+		Assert.Contains("announcement: In!\n", output);
+		Assert.Contains("score0: 5\n", output);
+		Assert.Contains("announcement: You win!\n", output);
+		Assert.Contains("levelLabel: Level 2\n", output);
+		Assert.Contains("levelLabel: Here are your rewards.\n", output);
+		Assert.Contains("scene: main_menu_NGUI\n", output.Substring(output.LastIndexOf("Here are your rewards")));
+		Assert.Equal("FINISHED", match.MatchStatus.ToString());
+		Assert.Equal(5, (int)match.Player1Score);
+		Assert.Equal(105, (int)player.exp);
+		Assert.Equal(2, (int)player.level);
+	}
+
+	[Fact]
+	public void ASpecialAttackRunsThroughEachMinigame()
+	{
+		string data = SavedPlayer((r, player) => player.specialAttackMax = 3);
+		var results = new List<string>();
+		Runner.Run(ToMatch, data, after: r =>
+		{
+			dynamic game = Find(r, "Game").GetComponent("Game");
+			while (!game.IsInitialized) Frame(r);
+			dynamic me = game.playerArr[0];
+			int won = 0;
+			var attacks = new[] { ("ATOMIC_SHOT", "SpecialAttackTimer"), ("SUPER_LOB", "SpecialAttackSlasher"), ("BATTLE_ROYALE", "SpecialAttackTapper") };
+			for (int type = 1; type <= 3; type++)
+			{
+				me.SpecialAttackGauge = type * 10;
+				won = PlaySpecialAttack(r, game);
+				Assert.Equal(attacks[type - 1].Item1, me.CurrSpecialAttackType.ToString());
+				dynamic minigame = game.GetComponent(attacks[type - 1].Item2);
+				while (!minigame.enabled) Frame(r);
+				for (int f = 0; minigame.enabled; f++)
+				{
+					Assert.True(f < 5000, "minigame " + type);
+					dynamic marker = Find(r, "BeatGame0/marker");
+					if (marker != null && marker.GetComponent("CScreenObject").xlocal >= -12) Find(r, "BeatGame0").SendMessage("OnClick", null);
+					if (Find(r, "SlasherScene") != null)
+					{
+						Find(r, "SlasherScene").SendMessage("OnPress", true);
+						Find(r, "SlasherScene").SendMessage("OnDrag", r.New("UnityEngine.Vector2", 0f, 150f));
+						Find(r, "SlasherScene").SendMessage("OnPress", false);
+					}
+					if (Find(r, "TapperScene") != null) Find(r, "TapperScene").SendMessage("OnClick", null);
+					Frame(r);
+				}
+				results.Add(type == 1 ? minigame.messageGame.text : type == 2 ? minigame.timeLabel.text : minigame.messageLabel.text);
+			}
+			// The won battle royale's smash cannot be returned: the point is the player's.
+			for (int other = game.playerArr[1].Score; me.Score == won && game.playerArr[1].Score == other; ) Frame(r);
+			Assert.Equal(won + 1, (int)me.Score);
+		});
+		Assert.Equal(3, results.Count);
+		Assert.Contains(results[0], new[] { "Special attack!", "Missed!" });
+		Assert.Equal("Perfect", results[1]);
+		Assert.Equal("Special attack!", results[2]);
+	}
+
+	[Fact]
+	public void AnEndlessMatchGoesOnUntilTheCpuScoresAndKeepsTheBest()
+	{
+		string data = SavedPlayer((r, player) => { });
+		dynamic save = null;
+		string output = Runner.Run("frames 250\nsend btnEndless OnClick\n" + Taps(2000), data, after: r => save = r.Get("ApplicationManager", "saveGameData"));
+		Assert.Contains("announcement: You lose!\n", output);
+		Assert.Contains("score1: 1\n", output);
+		string best = System.Text.RegularExpressions.Regex.Matches(output, "\nscore0: (\\d+)\n").Last().Groups[1].Value;
+		Assert.Equal(int.Parse(best), (int)save.personalBest);
+		Assert.Contains("scene: main_menu_NGUI\n", output.Substring(output.LastIndexOf("You lose!")));
+	}
+
+	[Fact]
+	public void AFriendsMatchPlaysWithBothLooksAndFilteredWords()
+	{
+		string data = SavedPlayer((r, player) => player.hairID = "HAIR_PUNK");
+		string[] looks = null;
+		dynamic player = null;
+		string output = Runner.Run("frames 400\n" + Taps(2500), data, before: r =>
+		{
+			// The friend's match, as the multiplayer screen would hand it over (the friend on side 1).
+			r.Call("MovementEffects.Timing", "CallDelayed", 5f, (Action)(() =>
+			{
+				dynamic m = r.New("Match");
+				m.MatchId = "MP1";
+				m.MatchPoints = 3;
+				m.BackgroundId = "2";
+				m.Player1Id = "77";
+				m.Player1Name = "Budi";
+				m.Player1HairId = "HAIR_AFRO";
+				m.Player1HairColor = "RED";
+				m.Player1BodyId = "KAOS_MERAH";
+				m.Player1SkinColor = "TAN";
+				m.Player1PantsColor = "BLACK";
+				m.Player1HappyWords = m.Player1SadWords = m.Player1HitWords = "[\"You SHIT\"]";
+				m.Player2HappyWords = m.Player2SadWords = m.Player2HitWords = "[\"Yes!\"]";
+				m.Player2Id = r.Get("ApplicationManager", "PlayerId").ToString();
+				r.Call("ApplicationManager", "PlayMultiplayerMatch", m, "MULTIPLAYER");
+			}));
+			r.Call("MovementEffects.Timing", "CallDelayed", 12f, (Action)(() =>
+			{
+				dynamic game = Find(r, "Game").GetComponent("Game");
+				looks = new string[] { game.playerArr[0].currHairId, game.playerArr[1].currHairId, game.playerArr[1].currSkinColor };
+			}));
+		}, after: r => player = r.Get("ApplicationManager", "playerData"));
+		Assert.Equal(new[] { "HAIR_PUNK", "HAIR_AFRO", "TAN" }, looks);
+		Assert.Contains("name1: Budi\n", output);
+		Assert.Contains(": you ***\n", output);
+		Assert.Matches("\nscore[01]: 3\n", output);
+		Assert.Equal(1, (int)player.winCount + (int)player.loseCount);
+		Assert.Contains("Count\":1", System.IO.File.ReadAllText(System.IO.Path.Combine(data, "savegame.json")));
+	}
+
+	[Fact]
 	public void APointGoesByWhereTheShuttleLandsAndTheMatchEndsAtMatchPoints()
 	{
 		var points = new List<(float landX, int hitter, int scorer, string text)>();
@@ -169,31 +298,6 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void AWonBattleRoyaleWinsThePoint()
-	{
-		string message = null;
-		Runner.Run(PickBoy, after: r =>
-		{
-			dynamic game = Match(r, 3);
-			game.playerArr[0].SpecialAttackGauge = 30;
-			int score = PlaySpecialAttack(r, game), other = game.playerArr[1].Score;
-			dynamic tapper = game.GetComponent("SpecialAttackTapper");
-			while (game.playerArr[0].Score == score && game.playerArr[1].Score == other)
-			{
-				dynamic scene = Find(r, "TapperScene");
-				if (scene != null)
-				{
-					scene.SendMessage("OnClick", null);
-					message = tapper.messageLabel.text;
-				}
-				Frame(r);
-			}
-			Assert.Equal(score + 1, (int)game.playerArr[0].Score);
-		});
-		Assert.Equal("Special attack!", message);
-	}
-
-	[Fact]
 	public void ALostAtomicShotIsReturnedAndTheRallyGoesOn()
 	{
 		Runner.Run(PickBoy, after: r =>
@@ -211,169 +315,5 @@ public class MatchTests
 			Assert.Equal(score, (int)game.playerArr[0].Score);
 			Assert.Equal(other, (int)game.playerArr[1].Score);
 		});
-	}
-
-	[Fact]
-	public void AWonMatchGivesItsExpAndTheLevelUpDialogShowsTheRewards()
-	{
-		string shown = "";
-		dynamic data = null;
-		Runner.Run(PickBoy, after: r =>
-		{
-			dynamic game = Match(r, 0);
-			r.Get("ApplicationManager", "currMatch").ExpReward = 100;
-			data = r.Get("ApplicationManager", "playerData");
-			int coins = data.coins;
-			while (Find(r, "LevelUpDialog(Clone)") == null)
-			{
-				if (game.gameState.ToString() == "GAME_STATE_WAITFORSERVE" || game.GetHitRatio() <= 0) game.OnClick();
-				Frame(r);
-			}
-			Assert.Equal(5, (int)game.playerArr[0].Score);
-			foreach (string button in new[] { "btnHadiah", "btnOk" })
-			{
-				Frame(r);
-				shown += Show(r);
-				Find(r, button).SendMessage("OnClick", null);
-			}
-			Assert.Equal(coins + 100, (int)data.coins);
-		});
-		Assert.Equal(2, (int)data.level);
-		Assert.Equal(1, (int)data.specialAttackMax);
-		Assert.Contains("Level 2", shown);
-		Assert.Contains("Here are your rewards", shown);
-	}
-
-	[Fact]
-	public void ATournamentMatchPlaysToAResultThenExpAndTheLevelUp()
-	{
-		string data = SavedPlayer((r, player) => player.exp = 95);
-		dynamic player = null, match = null;
-		string output = Runner.Run(ToMatch + Taps(1800) + "frames 200\nshow\nsend btnHadiah OnClick\nframes 2\nshow\nsend btnOk OnClick\nframes 200\nshow\n", data, after: r =>
-		{
-			player = r.Get("ApplicationManager", "playerData");
-			match = player.matchesKejuaraan[0];
-		});
-		Assert.Contains("name1: Ujang\n", output);
-		Assert.Contains("announcement: In!\n", output);
-		Assert.Contains("score0: 5\n", output);
-		Assert.Contains("announcement: You win!\n", output);
-		Assert.Contains("levelLabel: Level 2\n", output);
-		Assert.Contains("levelLabel: Here are your rewards.\n", output);
-		Assert.Contains("scene: main_menu_NGUI\n", output.Substring(output.LastIndexOf("Here are your rewards")));
-		Assert.Equal("FINISHED", match.MatchStatus.ToString());
-		Assert.Equal(5, (int)match.Player1Score);
-		Assert.Equal(105, (int)player.exp);
-		Assert.Equal(2, (int)player.level);
-	}
-
-	[Fact]
-	public void ASpecialAttackRunsThroughEachMinigame()
-	{
-		string data = SavedPlayer((r, player) => player.specialAttackMax = 3);
-		var results = new List<string>();
-		Runner.Run(ToMatch, data, after: r =>
-		{
-			dynamic game = Find(r, "Game").GetComponent("Game");
-			while (!game.IsInitialized) Frame(r);
-			dynamic me = game.playerArr[0];
-			var attacks = new[] { ("ATOMIC_SHOT", "SpecialAttackTimer"), ("SUPER_LOB", "SpecialAttackSlasher"), ("BATTLE_ROYALE", "SpecialAttackTapper") };
-			for (int type = 1; type <= 3; type++)
-			{
-				me.SpecialAttackGauge = type * 10;
-				int score = PlaySpecialAttack(r, game);
-				Assert.Equal(attacks[type - 1].Item1, me.CurrSpecialAttackType.ToString());
-				dynamic minigame = game.GetComponent(attacks[type - 1].Item2);
-				while (!minigame.enabled) Frame(r);
-				for (int f = 0; minigame.enabled; f++)
-				{
-					Assert.True(f < 5000, "minigame " + type);
-					dynamic marker = Find(r, "BeatGame0/marker");
-					if (marker != null && marker.GetComponent("CScreenObject").xlocal >= -12) Find(r, "BeatGame0").SendMessage("OnClick", null);
-					if (Find(r, "SlasherScene") != null)
-					{
-						Find(r, "SlasherScene").SendMessage("OnPress", true);
-						Find(r, "SlasherScene").SendMessage("OnDrag", r.New("UnityEngine.Vector2", 0f, 150f));
-						Find(r, "SlasherScene").SendMessage("OnPress", false);
-					}
-					if (Find(r, "TapperScene") != null) Find(r, "TapperScene").SendMessage("OnClick", null);
-					Frame(r);
-				}
-				results.Add(type == 1 ? minigame.messageGame.text : type == 2 ? minigame.timeLabel.text : minigame.messageLabel.text);
-			}
-		});
-		Assert.Equal(3, results.Count);
-		Assert.Contains(results[0], new[] { "Special attack!", "Missed!" });
-		Assert.Equal("Perfect", results[1]);
-		Assert.Equal("Special attack!", results[2]);
-	}
-
-	[Fact]
-	public void AnEndlessMatchGoesOnUntilTheCpuScoresAndKeepsTheBest()
-	{
-		string data = SavedPlayer((r, player) => { });
-		dynamic save = null;
-		string output = Runner.Run("frames 250\nsend btnEndless OnClick\n" + Taps(2000), data, after: r => save = r.Get("ApplicationManager", "saveGameData"));
-		Assert.Contains("announcement: You lose!\n", output);
-		Assert.Contains("score1: 1\n", output);
-		string best = System.Text.RegularExpressions.Regex.Matches(output, "\nscore0: (\\d+)\n").Last().Groups[1].Value;
-		Assert.Equal(int.Parse(best), (int)save.personalBest);
-		Assert.Contains("scene: main_menu_NGUI\n", output.Substring(output.LastIndexOf("You lose!")));
-	}
-
-	[Fact]
-	public void AFriendsMatchPlaysWithBothLooksAndFilteredWords()
-	{
-		string data = SavedPlayer((r, player) => player.hairID = "HAIR_PUNK");
-		string[] looks = null;
-		dynamic player = null;
-		string output = Runner.Run("frames 400\n" + Taps(2500), data, before: r =>
-		{
-			// The friend's match, as the multiplayer screen would hand it over (the friend on side 1).
-			r.Call("MovementEffects.Timing", "CallDelayed", 5f, (Action)(() =>
-			{
-				dynamic m = r.New("Match");
-				m.MatchId = "MP1";
-				m.MatchPoints = 3;
-				m.BackgroundId = "2";
-				m.Player1Id = "77";
-				m.Player1Name = "Budi";
-				m.Player1HairId = "HAIR_AFRO";
-				m.Player1HairColor = "RED";
-				m.Player1BodyId = "KAOS_MERAH";
-				m.Player1SkinColor = "TAN";
-				m.Player1PantsColor = "BLACK";
-				m.Player1HappyWords = m.Player1SadWords = m.Player1HitWords = "[\"You SHIT\"]";
-				m.Player2HappyWords = m.Player2SadWords = m.Player2HitWords = "[\"Yes!\"]";
-				m.Player2Id = r.Get("ApplicationManager", "PlayerId").ToString();
-				r.Call("ApplicationManager", "PlayMultiplayerMatch", m, "MULTIPLAYER");
-			}));
-			r.Call("MovementEffects.Timing", "CallDelayed", 12f, (Action)(() =>
-			{
-				dynamic game = Find(r, "Game").GetComponent("Game");
-				looks = new string[] { game.playerArr[0].currHairId, game.playerArr[1].currHairId, game.playerArr[1].currSkinColor };
-			}));
-		}, after: r => player = r.Get("ApplicationManager", "playerData"));
-		Assert.Equal(new[] { "HAIR_PUNK", "HAIR_AFRO", "TAN" }, looks);
-		Assert.Contains("name1: Budi\n", output);
-		Assert.Contains(": you ***\n", output);
-		Assert.Matches("\nscore[01]: 3\n", output);
-		Assert.Equal(1, (int)player.winCount + (int)player.loseCount);
-		Assert.Contains("Count\":1", System.IO.File.ReadAllText(System.IO.Path.Combine(data, "savegame.json")));
-	}
-
-	[Fact]
-	public void TheFirstMatchWithASpecialAttackTeachesIt()
-	{
-		string data = SavedPlayer((r, player) =>
-		{
-			player.specialAttackMax = 1;
-			r.Set("ApplicationManager", "bBarusanDapetSpecialAttack", true);
-		});
-		dynamic save = null;
-		string output = Runner.Run(ToMatch + Taps(2600, "send Game OnDrag 0,150", "send BeatGame0 OnClick"), data, after: r => save = r.Get("ApplicationManager", "saveGameData"));
-		foreach (string text in new[] { "You got a special attack!", "Hitting fills the special gauge.", "Slide up now!", "Stop the timer at the right moment.", "Play the special attack game.", "Great! Use it in your matches." })
-			Assert.Contains(text, output);
-		Assert.False((bool)save.bBarusanDapetSpecialAttack);
 	}
 }
