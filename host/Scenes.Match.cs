@@ -2,10 +2,11 @@
 // two plays, by ApplicationManager.currMatch), GameTutorial and the special-attack minigames, with
 // the shuttle, the two players, the power bars, the HUD labels and buttons, the arenas, and the
 // dialogs the match opens (pause menu, level up) in a UIRepository.
-// The player taps the court with `send Game OnClick`, slides up with `send Game OnDrag 0,150`, the
-// power-ups with `send btnPowerUpN OnClick`, pauses with `send btnPause OnClick`; the minigames take
-// `send BeatGame0|BeatGame1 OnClick`, `send SlasherScene OnPress True|False` and `send TapperScene
-// OnClick`; the tutorial's overlay `send blocker OnClick`.
+// The player taps the court with `send Game OnClick` (serve, swing), slides up with `send Game OnDrag
+// 0,150`, uses a power-up with `send btnPowerUpN OnClick`, pauses with `send btnPause OnClick`; the
+// minigames take `send BeatGame0|BeatGame1 OnClick` (in the zone), a slash `send SlasherScene OnPress
+// True`, `send SlasherScene OnDrag 0,150`, `send SlasherScene OnPress False`, and `send TapperScene
+// OnClick`; the tutorial's overlay takes `send blocker OnClick`.
 using System;
 using System.Collections.Generic;
 using System.Linq;
