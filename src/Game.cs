@@ -637,7 +637,7 @@ public class Game : MonoBehaviour {
 		bool canHit = Locked(i) && hitSettings[i].bLockedCanHit;
 		PlayerHitResult result = PlayerHitResult.SUCCESS;
 		if (!canHit) {
-			if (bUnreturnable || cock.Force > 80 || ratio > (i == human ? HUMAN_HIT_RATIO : AI_HIT_RATIO))
+			if (bUnreturnable || cock.Force > 80 || cock.y <= GAMESCREEN_LAND || ratio > (i == human ? HUMAN_HIT_RATIO : AI_HIT_RATIO))
 				result = PlayerHitResult.MISS;
 			else if (Mathf.Abs(RacketX(i) - cock.XTarget) > REACH + Speed(i) * Mathf.Max(0, targetTick - tCock))
 				result = PlayerHitResult.TOO_FAR;
