@@ -845,9 +845,9 @@ public static class ApplicationManager {
 	}
 
 	public static bool BuySkillPoints(int amount = 1) {
-		// The check uses the price at the new skill total with a strict greater-than, so coins
-		// equal to the price are not enough. The charge after the increment uses that same price.
-		if (playerData.coins > ContentSettings.GetSkillPrice(playerData.skillPoints + amount)) {
+		// The check uses the price at the new skill total, the price the skill panel shows. The
+		// charge after the increment uses that same price.
+		if (playerData.coins >= ContentSettings.GetSkillPrice(playerData.skillPoints + amount)) {
 			playerData.skillPoints += amount;
 			playerData.coins -= ContentSettings.GetSkillPrice(playerData.skillPoints);
 			bDataSynched = false;

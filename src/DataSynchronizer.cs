@@ -42,8 +42,7 @@ public class DataSynchronizer : Manager<DataSynchronizer> {
 	/// <summary>
 	/// Answers "onLoginFinished" when the save (and with bSynchAll the house) is synched, else
 	/// "onSynchFailed": the local copy is uploaded, unless bSaveToOnline is off and the account is
-	/// new to this save while the server holds its data, which then replaces the local copy. The VIP
-	/// end is the server's.
+	/// new to this save while the server holds its data, which then replaces the local copy.
 	/// </summary>
 	public void SynchData(SaveGameData data, Action<string> callback, bool bSynchAll, bool bSaveToOnline) {
 		bool bRestore = bNewAccount && !bSaveToOnline;
@@ -51,11 +50,6 @@ public class DataSynchronizer : Manager<DataSynchronizer> {
 		bool ok = Ask(() => {
 			Synch(data, bRestore, server.LoadPlayerData, server.SavePlayerData);
 			if (bSynchAll) Synch(ApplicationManager.houseSaveData, bRestore, server.LoadHouse, server.SaveHouse);
-			DateTime vipEnd = server.GetPlayer(PlayerId).VipUntil;
-			if (vipEnd != default(DateTime)) {
-				data.playerData.bProMember = vipEnd > DateTime.UtcNow;
-				data.VIPLastDate = vipEnd.ToLocalTime();
-			}
 		});
 		if (bRestore) {
 			MatchManager.LoadMatches(data.playerData.matchesKejuaraan);

@@ -72,8 +72,8 @@ public class PlayerDataModel {
 
 	/// <summary>
 	/// A new player of the given gender (0 boy, 1 girl) with the starting values: level 1, full
-	/// energy, the default hair and shirt for the gender, a racket, no face accessory, owning what
-	/// it wears, and the default taunt words.
+	/// energy, the default hair and shirt for the gender, a racket, no face accessory, owning the
+	/// hair and shirt it wears, and the default taunt words.
 	/// </summary>
 	public PlayerDataModel(int gender) : this() {
 		screenName = "";
@@ -95,7 +95,6 @@ public class PlayerDataModel {
 		pantsColor = "WHITE";
 		ownedHairIds.Add(hairID);
 		ownedBodyIds.Add(bodyID);
-		ownedRacketIds.Add(racketID);
 
 		SetDefaultWords();
 	}

@@ -77,7 +77,7 @@ public class ScreensTests
 	[Fact]
 	public void LockerWearsColoursWordsGenderResetAndSkillPoints()
 	{
-		string data = SavedPlayer(p => { p["coins"] = 1000; p["bProMember"] = true; p["bodyID"] = "KAOS_MERAH"; p["ownedFaceAccIds"].AsArray().Add("KACAMATA"); p["ownedRacketIds"] = new JsonArray(); });
+		string data = SavedPlayer(p => { p["coins"] = 1000; p["bProMember"] = true; p["bodyID"] = "KAOS_MERAH"; p["ownedFaceAccIds"].AsArray().Add("KACAMATA"); });
 		var (output, player) = RunAndRestart(data, ToMenu + "send buttonOnCharacter OnClick\nframes 5\n"
 			+ "send btnAddSkillPoint OnClick\nsend powerSlider set_value 0.2\nsend buttonApply OnClick\n"
 			+ "send speedSlider set_value 0\nsend buttonCancel OnClick\n"
@@ -139,10 +139,10 @@ public class ScreensTests
 	}
 
 	[Fact]
-	public void ASkillPointCostsMoreThanItsPrice()
+	public void ASkillPointCostsItsPrice()
 	{
-		// The fifth point costs 250: 250 coins are not enough, 251 are.
-		foreach (var (coins, points) in new[] { (250, 4), (251, 5) })
+		// The fifth point costs 250: 249 coins are not enough, 250 are.
+		foreach (var (coins, points) in new[] { (249, 4), (250, 5) })
 		{
 			string data = SavedPlayer(p => p["coins"] = coins);
 			var (output, player) = RunAndRestart(data, ToMenu + "send buttonOnCharacter OnClick\nframes 5\nsend btnAddSkillPoint OnClick\nshow\n");
