@@ -24,7 +24,7 @@ public class AnimationController : MonoBehaviour {
 		public string state;
 		public string message;
 	}
-	public float defaultLength = 1f;
+	float defaultLength = 1f;
 
 	string currState;
 	bool bLooping;

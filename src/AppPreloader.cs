@@ -71,7 +71,7 @@ public class AppPreloader : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
 	{
-		ContentSettings.LoadAllItemsData (true);
+		ApplicationManager.InitAllApplicationResources ();
 		TextManager.LoadAllTexts ();
 		TextManager.LoadDirtyWords ();
 		bgGradasi.transform.localScale = new Vector3 (12f, 10f);

@@ -8,7 +8,7 @@ using UnityEngine;
 /// that part as it is, except the face accessory, where the empty id means none. Parts dressed with
 /// bShow false stay hidden until ShowAllParts.
 /// </summary>
-public class CustomizedCharacter : MonoBehaviour {
+public class CustomizedCharacter : CScreenObject {
 	public SpriteRenderer skin;
 	public SpriteRenderer hair;
 	public SpriteRenderer baju;

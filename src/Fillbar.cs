@@ -4,19 +4,9 @@ using UnityEngine;
 /// A minigame's fill bar at a screen position; fillValue runs from 0 (empty) to 1 (full) and shows as
 /// the bar sprite's fill (a value past 1 shows full).
 /// </summary>
-public class Fillbar : MonoBehaviour {
+public class Fillbar : CScreenObject {
 	public UI2DSprite bar;
 	float fill;
-
-	public float x {
-		get { return transform.position.x; }
-		set { Vector3 p = transform.position; transform.position = new Vector3(value, p.y, p.z); }
-	}
-
-	public float y {
-		get { return transform.position.y; }
-		set { Vector3 p = transform.position; transform.position = new Vector3(p.x, value, p.z); }
-	}
 
 	public float fillValue {
 		get { return fill; }

@@ -185,7 +185,8 @@ public class Game : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Words are the match's JSON lists; the local player without any in the match uses its own.
+	/// Words are the match's JSON lists; a side without any in the match uses its data's, the local
+	/// player the saved ones.
 	/// </summary>
 	protected void SetPlayer(int i, PlayerDataModel data, int specialAttackMax, string happy, string sad, string hit) {
 		Player p = playerArr[i];
@@ -195,14 +196,15 @@ public class Game : MonoBehaviour {
 		p.properties["spd"] = data.speed;
 		p.properties["acc"] = data.accuracy;
 		p.properties["sty"] = data.aggresive;
-		happyWords[i] = Words(happy, i == human ? ApplicationManager.playerData.happyWords : null);
-		sadWords[i] = Words(sad, i == human ? ApplicationManager.playerData.sadWords : null);
-		hitWords[i] = Words(hit, i == human ? ApplicationManager.playerData.hitWords : null);
+		PlayerDataModel own = i == human ? ApplicationManager.playerData : data;
+		happyWords[i] = Words(happy, own.happyWords);
+		sadWords[i] = Words(sad, own.sadWords);
+		hitWords[i] = Words(hit, own.hitWords);
 	}
 
 	static List<string> Words(string json, List<string> own) {
 		List<string> words = string.IsNullOrEmpty(json) ? null : JsonConvert.DeserializeObject<List<string>>(json);
-		return words ?? own ?? new List<string>();
+		return words ?? own;
 	}
 
 	// The stat the player plays with now (All Max makes the human's stats full).

@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using Newtonsoft.Json;
 using UnityEngine;
 
 /// <summary>
@@ -22,13 +20,8 @@ public class GameEndless : Game {
 		cpu.pantsColor = ContentSettings.GetRandomPantsColor(false);
 		cpu.racketID = ContentSettings.GetRandomRaket();
 		cpu.skinColor = "NORMAL";
-		List<string> words = new List<string>();
-		ContentSettings.SetDefaultWords("HAPPY", ref words);
-		string happy = JsonConvert.SerializeObject(words);
-		ContentSettings.SetDefaultWords("SAD", ref words);
-		string sad = JsonConvert.SerializeObject(words);
-		ContentSettings.SetDefaultWords("HIT", ref words);
-		SetPlayer(1, cpu, 0, happy, sad, JsonConvert.SerializeObject(words));
+		cpu.SetDefaultWords();
+		SetPlayer(1, cpu, 0, null, null, null);
 		return Random.Range(0, backgrounds.Length);
 	}
 

@@ -5,7 +5,7 @@ using System.Collections;
 /// A stadium light: Kelap shows its flash for a moment, then hides it again.
 /// </summary>
 public class KelapKelip : MonoBehaviour {
-	public float flashTime = 0.15f;
+	float flashTime = 0.15f;
 	Renderer flash;
 
 	void Awake() {

@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// A dressed-up character: in a match the player that serves and hits, in the menus the mock that
-/// shows the player's look.
+/// shows the player's look. Its x and y are the feet, in the same world units as the shuttle.
 /// </summary>
 public class Player : CustomizedCharacter {
 	public PlayerDataModel playerData;
@@ -27,19 +27,6 @@ public class Player : CustomizedCharacter {
 	Coroutine blinkRoutine;
 	SpriteRenderer[] blinkParts;
 	Color[] blinkColors;
-
-	/// <summary>
-	/// The feet, in the same world units as the shuttle.
-	/// </summary>
-	public float x {
-		get { return transform.position.x; }
-		set { Vector3 p = transform.position; transform.position = new Vector3(value, p.y, p.z); }
-	}
-
-	public float y {
-		get { return transform.position.y; }
-		set { Vector3 p = transform.position; transform.position = new Vector3(p.x, value, p.z); }
-	}
 
 	/// <summary>
 	/// Dresses the character from the data: hair and its colour, shirt, face accessory, skin and

@@ -147,8 +147,6 @@ public class SoundManager : Manager<SoundManager> {
 				audioSources[BGMChannel].volume = 0;
 				if (audioSources[BGMChannel] != null && nextBGM != BGMType.BGM_NONE) {
 					audioSources[BGMChannel].clip = BGMClips[(int)nextBGM];
-					// The new track starts silent and fades in (state 2).
-					audioSources[BGMChannel].volume = 0;
 					audioSources[BGMChannel].Play();
 					state = 2;
 				}

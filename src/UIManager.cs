@@ -146,10 +146,10 @@ public class UIManager : Manager<UIManager> {
 	}
 
 	/// <summary>
-	/// Gives one of the prizes (code picks it; -1 at random) and tells the player.
+	/// Gives one of the prizes at random and tells the player.
 	/// </summary>
 	public void GetRandomReward(int code = -1) {
-		Reward reward = randomRewards[code >= 0 ? code : Random.Range(0, randomRewards.Length)];
+		Reward reward = randomRewards[Random.Range(0, randomRewards.Length)];
 		ApplicationManager.AddRewards(new List<Reward> { reward });
 		GameObject go = Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
 		if (currMenu != null) go.transform.parent = currMenu.transform;
