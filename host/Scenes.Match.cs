@@ -1,7 +1,7 @@
 // The match scene ("game_spesial_attack"): the object "Game" holding Game and GameEndless (one of the
 // two plays, by ApplicationManager.currMatch), GameTutorial and the special-attack minigames, with
 // the shuttle, the two players, the power bars, the HUD labels and buttons, the arenas, and the
-// dialogs the match opens (pause menu, level up) in a UIRepository.
+// dialogs the match opens (pause menu, level up) in the UIRepository the main menu has too.
 // The player taps the court with `send Game OnClick` (serve, swing), slides up with `send Game OnDrag
 // 0,150`, uses a power-up with `send btnPowerUpN OnClick`, pauses with `send btnPause OnClick`; the
 // minigames take `send BeatGame0|BeatGame1 OnClick` (in the zone), a slash `send SlasherScene OnPress
@@ -91,7 +91,7 @@ public static partial class Scenes
 
 		BuildTutorial(root.AddComponent<GameTutorial>());
 		BuildMinigames(game);
-		BuildMatchDialogs();
+		AddUIRepository();
 	}
 
 	static Background Arena(Type type, Transform parent)
@@ -193,32 +193,5 @@ public static partial class Scenes
 		if (made != null && made.transform.parent == c.transform) UnityEngine.Object.DestroyImmediate(made);
 		f.SetValue(c, value);
 		return c;
-	}
-
-	// The dialogs the match opens, by UIType: the pause menu and the level up.
-	static void BuildMatchDialogs()
-	{
-		var repository = Add<UIRepository>("UIRepository");
-		repository.UICollection = new GameObject[Enum.GetValues(typeof(UIType)).Length];
-		repository.UICollection[(int)UIType.INGAME_MENU] = Prefab<InGameMenu>("InGameMenu", menu =>
-		{
-			foreach (UIButton b in new[] { menu.buttonKeluar, menu.buttonConfig, menu.buttonResume })
-				Add<UILabel>("label", b.transform);
-		});
-		repository.UICollection[(int)UIType.LEVEL_UP] = Prefab<LevelUpDialog>("LevelUpDialog", dialog =>
-		{
-			Share(dialog, "shopItemPrefab", Prefab<ShopItem>("ShopItem", item =>
-			{
-				item.hairIconsPrefab = HairPrefabs();
-				item.faceAccIconsPrefab = FaceAccPrefabs();
-				item.bajuIconsPrefab = Enum.GetNames(typeof(BodyIds)).Select(id => Prefab<UI2DSprite>(id)).ToArray();
-				item.lain2IconsPrefab = Enum.GetNames(typeof(Lain2Ids)).Select(id => Prefab<UI2DSprite>(id)).ToArray();
-			}));
-			foreach (var (b, method) in new[] { (dialog.btnOk, "OnOk"), (dialog.btnHadiah, "OnHadiah"), (dialog.btnShare, "OnShare") })
-			{
-				Add<UILabel>("label", b.transform);
-				b.onClick.Add(new EventDelegate(dialog, method));
-			}
-		});
 	}
 }
