@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Plays one animation state at a time, by name or by index (an index is the state named by its
-/// number). A state lasts its length from stateLengths (the scene fills the table; defaultLength
+/// number). A state lasts its length from stateLengths (the scene fills the table; one second
 /// otherwise), counted in game time times the speed, so a caller that passes 1/Time.timeScale still
 /// sees it end in slow motion. At the end of the first pass the callback runs once; a state that
 /// does not loop is then finished. Setting the state that is already running keeps it going (only
