@@ -92,7 +92,7 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void PaidPurchasesGrantCoinsEnergyAndVIP()
+	public void PaidPurchasesGrantCoinsAndVIP()
 	{
 		string data = Guest();
 		dynamic player = null;
