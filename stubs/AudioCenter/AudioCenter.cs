@@ -1,12 +1,11 @@
 // Stand-in for the AudioCenter native audio plugin: sounds are loaded by name (ids from 1) and each play is
-// printed ("[audio] play NAME") and recorded in Played, for tests to read.
+// printed ("[audio] play NAME").
 using System;
 using System.Collections.Generic;
 
 public static class AudioCenter
 {
 	static readonly List<string> loaded = new List<string>();
-	public static readonly List<string> Played = new List<string>();
 
 	public static int loadSound(string soundName)
 	{
@@ -17,7 +16,6 @@ public static class AudioCenter
 	public static int playSound(int soundId, float volume = 1f)
 	{
 		if (soundId < 1 || soundId > loaded.Count) return -1;
-		Played.Add(loaded[soundId - 1]);
 		Console.WriteLine("[audio] play " + loaded[soundId - 1]);
 		return soundId;
 	}

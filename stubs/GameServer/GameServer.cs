@@ -44,19 +44,17 @@ public class GameServer
 
 	public class Score
 	{
-		public int PlayerId;
 		public string PlayerName;
 		public int Value;
 		public int Rank;
 		public int TotalPlayers;
 	}
 
-	public class MultiplayerMatch
+	class MultiplayerMatch
 	{
 		public int Id;
 		public int Player1Id;
 		public int Player2Id;
-		public bool Finished;
 		public string MatchData;
 	}
 
@@ -68,12 +66,11 @@ public class GameServer
 		public List<MultiplayerMatch> Matches = new List<MultiplayerMatch>();
 	}
 
-	public const int Gamemaster = 0;
-	public readonly string FilePath;
+	const int Gamemaster = 0;
+	readonly string FilePath;
 
-	public GameServer() : this(Environment.GetEnvironmentVariable("BADMINTON_SERVER_FILE")) { }
-
-	public GameServer(string filePath) {
+	public GameServer() {
+		string filePath = Environment.GetEnvironmentVariable("BADMINTON_SERVER_FILE");
 		if (string.IsNullOrEmpty(filePath)) {
 			string data = Environment.GetEnvironmentVariable("BADMINTON_DATA");
 			filePath = Path.Combine(string.IsNullOrEmpty(data) ? "data" : data, "server.json");
@@ -100,10 +97,6 @@ public class GameServer
 
 	public List<Player> ListPlayers() {
 		return Use(false, d => d.Players);
-	}
-
-	public Player GetPlayer(int playerId) {
-		return Use(false, d => Find(d, playerId));
 	}
 
 	public List<Player> GetPlayers(IEnumerable<string> socialIds) {
@@ -140,11 +133,6 @@ public class GameServer
 
 	// Scores: one leaderboard of each player's best score
 
-	/// <summary>Keeps the better of the score and the player's best; returns the best, or -1 for an unknown player.</summary>
-	public int SubmitScore(int playerId, int score) {
-		return Use(true, d => { Player p = Find(d, playerId); if (p == null) return -1; p.BestScore = Math.Max(p.BestScore, score); return p.BestScore; });
-	}
-
 	public Score GetPersonalScore(int playerId) {
 		return Use(false, d => { Player p = Find(d, playerId); return p == null ? null : ScoreOf(d, p); });
 	}
@@ -154,7 +142,7 @@ public class GameServer
 	}
 
 	static Score ScoreOf(Data d, Player p) {
-		return new Score { PlayerId = p.Id, PlayerName = p.Name, Value = p.BestScore, Rank = 1 + d.Players.Count(x => x.BestScore > p.BestScore), TotalPlayers = d.Players.Count };
+		return new Score { PlayerName = p.Name, Value = p.BestScore, Rank = 1 + d.Players.Count(x => x.BestScore > p.BestScore), TotalPlayers = d.Players.Count };
 	}
 
 	// Gifts
@@ -221,23 +209,9 @@ public class GameServer
 		});
 	}
 
-	public bool UpdateMatch(int matchId, string matchData, bool finished) {
-		return Use(true, d => {
-			MultiplayerMatch m = d.Matches.Find(x => x.Id == matchId);
-			if (m == null) return false;
-			m.MatchData = matchData;
-			m.Finished = finished;
-			return true;
-		});
-	}
-
-	/// <summary>The player's matches not finished yet.</summary>
-	public List<MultiplayerMatch> GetActiveMatches(int playerId) {
-		return Use(false, d => d.Matches.FindAll(m => !m.Finished && (m.Player1Id == playerId || m.Player2Id == playerId)));
-	}
-
+	/// <summary>The player's matches.</summary>
 	public int CountActiveMatches(int playerId) {
-		return GetActiveMatches(playerId).Count;
+		return Use(false, d => d.Matches.Count(m => m.Player1Id == playerId || m.Player2Id == playerId));
 	}
 
 	static Player Find(Data d, int playerId) {

@@ -2,7 +2,7 @@
 // AnimationOrTween/Enums.cs name.
 namespace GooglePlayGames.BasicApi
 {
-	public enum CommonStatusCodes { Success }
+	public enum CommonStatusCodes { }
 	public class PlayerStats { }
 }
 

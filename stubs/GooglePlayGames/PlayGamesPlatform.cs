@@ -8,7 +8,7 @@ namespace GooglePlayGames
 	public class PlayGamesPlatform
 	{
 		public static readonly PlayGamesPlatform Instance = new PlayGamesPlatform();
-		public readonly List<string> UnlockedAchievements = new List<string>();
+		readonly List<string> unlocked = new List<string>();
 		bool authenticated;
 
 		public void Authenticate(Action<bool> callback) {
@@ -23,15 +23,15 @@ namespace GooglePlayGames
 
 		/// <summary>Progress 100 unlocks the achievement; needs a signed-in player.</summary>
 		public void ReportProgress(string achievementId, double progress, Action<bool> callback) {
-			if (authenticated && progress >= 100 && !UnlockedAchievements.Contains(achievementId)) {
-				UnlockedAchievements.Add(achievementId);
+			if (authenticated && progress >= 100 && !unlocked.Contains(achievementId)) {
+				unlocked.Add(achievementId);
 				Console.WriteLine("[PlayGames] achievement unlocked: " + achievementId);
 			}
 			if (callback != null) callback(authenticated);
 		}
 
 		public void ShowAchievementsUI() {
-			Console.WriteLine("[PlayGames] achievements: " + string.Join(", ", UnlockedAchievements));
+			Console.WriteLine("[PlayGames] achievements: " + string.Join(", ", unlocked));
 		}
 	}
 }

@@ -1,18 +1,14 @@
-// Stands in for the Pokkt ads SDK: toasts are recorded and printed; a rewarded video is ready once the
+// Stands in for the Pokkt ads SDK: toasts are printed; a rewarded video is ready once the
 // SDK is initialized and plays to completion at once. The setting BADMINTON_ADS=none makes none ready.
 using System;
-using System.Collections.Generic;
 
 namespace Pokkt
 {
 	public static class PokktManager
 	{
-		public static readonly List<string> Toasts = new List<string>();
-		public static int VideosPlayed;
 		static bool initialized;
 
 		public static void ShowToast(string message) {
-			Toasts.Add(message);
 			Console.WriteLine("[Pokkt] toast: " + message);
 		}
 
@@ -31,7 +27,6 @@ namespace Pokkt
 				if (onFailed != null) onFailed(screenName);
 				return;
 			}
-			VideosPlayed++;
 			Console.WriteLine("[Pokkt] video played to the end: " + screenName);
 			if (onCompleted != null) onCompleted(screenName);
 		}

@@ -7,20 +7,17 @@ using System.Globalization;
 
 namespace UnityEngine.Purchasing
 {
-	public enum ProductType { Consumable, NonConsumable, Subscription }
+	public enum ProductType { Consumable, Subscription }
 	public enum InitializationFailureReason { NoProductsAvailable }
 	public enum PurchaseFailureReason { PaymentDeclined, ProductUnavailable }
 
 	public class ProductDefinition
 	{
 		public string id;
-		public ProductType type;
 	}
 
 	public class ProductMetadata
 	{
-		public decimal localizedPrice;
-		public string isoCurrencyCode;
 		public string localizedPriceString;
 	}
 
@@ -28,20 +25,17 @@ namespace UnityEngine.Purchasing
 	{
 		public ProductDefinition definition;
 		public ProductMetadata metadata;
-		public bool availableToPurchase;
-		public string transactionID;
 	}
 
 	public class ConfigurationBuilder
 	{
-		public readonly List<Product> products = new List<Product>();
+		internal readonly List<Product> products = new List<Product>();
 
 		/// <summary>Registers a product with the price the store lists it at (in US dollars).</summary>
 		public ConfigurationBuilder AddProduct(string id, ProductType type, decimal price) {
 			products.Add(new Product {
-				definition = new ProductDefinition { id = id, type = type },
-				metadata = new ProductMetadata { localizedPrice = price, isoCurrencyCode = "USD", localizedPriceString = "$" + price.ToString("0.00", CultureInfo.InvariantCulture) },
-				availableToPurchase = true
+				definition = new ProductDefinition { id = id },
+				metadata = new ProductMetadata { localizedPriceString = "$" + price.ToString("0.00", CultureInfo.InvariantCulture) }
 			});
 			return this;
 		}
@@ -59,7 +53,6 @@ namespace UnityEngine.Purchasing
 	{
 		readonly IStoreListener listener;
 		public readonly List<Product> all;
-		int transactions;
 
 		internal StoreController(IStoreListener listener, List<Product> products) {
 			this.listener = listener;
@@ -78,7 +71,6 @@ namespace UnityEngine.Purchasing
 				Console.WriteLine("[Store] purchase of " + productId + " not paid");
 				listener.OnPurchaseFailed(p, PurchaseFailureReason.PaymentDeclined);
 			} else {
-				p.transactionID = "T" + (++transactions);
 				Console.WriteLine("[Store] purchase of " + productId + " paid");
 				listener.OnPurchased(p);
 			}

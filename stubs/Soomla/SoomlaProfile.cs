@@ -16,7 +16,6 @@ namespace Soomla.Profile
 
 	public class UserProfile
 	{
-		public Provider Provider;
 		public string ProfileId;
 		public string Username;
 		public Dictionary<string, string> Extra = new Dictionary<string, string>();
@@ -63,14 +62,14 @@ namespace Soomla.Profile
 				Later(() => { if (ProfileEvents.OnLoginFailed != null) ProfileEvents.OnLoginFailed(provider, "no profile set (BADMINTON_PROFILE_ID)", false, payload); });
 				return;
 			}
-			var profile = new UserProfile { Provider = provider, ProfileId = id, Username = string.IsNullOrEmpty(name) ? id : name };
+			var profile = new UserProfile { ProfileId = id, Username = string.IsNullOrEmpty(name) ? id : name };
 			profile.Extra["access_token"] = IssueToken(profile);
 			loggedIn = profile;
 			Later(() => { if (ProfileEvents.OnLoginFinished != null) ProfileEvents.OnLoginFinished(profile, false, payload); });
 		}
 
 		public static bool IsLoggedIn(Provider provider) {
-			return loggedIn != null && loggedIn.Provider == provider;
+			return loggedIn != null;
 		}
 
 		/// <summary>The other players the game server stand-in knows, in one page.</summary>
@@ -79,7 +78,7 @@ namespace Soomla.Profile
 			var page = new SocialPageData<UserProfile>();
 			foreach (var p in new GameServer().ListPlayers())
 				if (p.SocialId != loggedIn.ProfileId)
-					page.PageData.Add(new UserProfile { Provider = provider, ProfileId = p.SocialId, Username = p.Name });
+					page.PageData.Add(new UserProfile { ProfileId = p.SocialId, Username = p.Name });
 			Later(() => { if (ProfileEvents.OnGetContactsFinished != null) ProfileEvents.OnGetContactsFinished(provider, page, payload); });
 		}
 
