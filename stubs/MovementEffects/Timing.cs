@@ -11,15 +11,13 @@ namespace MovementEffects
 	{
 		static readonly List<(IEnumerator<float> routine, float resumeAt, int frame)> running = new List<(IEnumerator<float>, float, int)>();
 
-		public static float LocalTime => Time.time;
-
 		public static IEnumerator<float> RunCoroutine(IEnumerator<float> coroutine)
 		{
 			Step(coroutine);
 			return coroutine;
 		}
 
-		public static float WaitForSeconds(float waitTime) => LocalTime + waitTime;
+		public static float WaitForSeconds(float waitTime) => Time.time + waitTime;
 
 		public static IEnumerator<float> CallDelayed(float delay, Action action) => RunCoroutine(Delayed(delay, action));
 
@@ -44,7 +42,7 @@ namespace MovementEffects
 		{
 			foreach (var entry in running.ToList())
 			{
-				if (!running.Contains(entry) || entry.resumeAt > LocalTime || entry.frame == Time.frameCount) continue;
+				if (!running.Contains(entry) || entry.resumeAt > Time.time || entry.frame == Time.frameCount) continue;
 				running.Remove(entry);
 				Step(entry.routine);
 			}

@@ -18,13 +18,11 @@ public class UISlider : MonoBehaviour
 
 public class UIInput : MonoBehaviour
 {
-	public UILabel label;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
-	public List<EventDelegate> onSubmit = new List<EventDelegate>();
 	public Color defaultColor { get; set; } = Color.white;
 	string mValue = "";
 
-	UILabel Label => label ? label : GetComponent<UILabel>();
+	UILabel Label => GetComponent<UILabel>();
 
 	public string value
 	{
@@ -41,16 +39,11 @@ public class UIInput : MonoBehaviour
 
 	// The project's addition: the label's current colour becomes the input's default colour.
 	public void ChangeDefaultColor() { if (Label) defaultColor = Label.color; }
-
-	// Typing (the host's `send OBJECT Insert TEXT`) and the enter key.
-	protected void Insert(string text) => value += text;
-	public void Submit() => EventDelegate.Execute(onSubmit);
 }
 
 public class UIGrid : MonoBehaviour
 {
 	public float cellWidth = 200f;
-	public float cellHeight = 200f;
 
 	public void Reposition()
 	{
@@ -100,7 +93,7 @@ public class UIDragScrollView : MonoBehaviour
 
 public static class NGUIText
 {
-	public enum Alignment { Automatic, Left, Center, Right, Justified }
+	public enum Alignment { Center }
 }
 
 public static class NGUITools

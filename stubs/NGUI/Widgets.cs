@@ -9,7 +9,7 @@ public class UIRect : MonoBehaviour
 
 public class UIWidget : UIRect
 {
-	public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
+	public enum Pivot { Left, Center }
 
 	public Color color { get; set; } = Color.white;
 	public override float alpha { get => color.a; set { Color c = color; c.a = value; color = c; } }
@@ -22,10 +22,9 @@ public class UIWidget : UIRect
 	// x, y: the rectangle's bottom-left corner in the parent's space.
 	public void SetRect(float x, float y, float width, float height)
 	{
-		int p = (int)pivot;
 		this.width = Mathf.RoundToInt(width);
 		this.height = Mathf.RoundToInt(height);
-		transform.localPosition = new Vector3(x + p % 3 * 0.5f * width, y + (2 - p / 3) * 0.5f * height, transform.localPosition.z);
+		transform.localPosition = new Vector3(x + (pivot == Pivot.Center ? 0.5f * width : 0), y + 0.5f * height, transform.localPosition.z);
 	}
 
 	public void MakePixelPerfect()

@@ -10,12 +10,12 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		public readonly Type type;
+		internal readonly Type type;
 		public RequireComponent(Type requiredComponent) { type = requiredComponent; }
 	}
 }
 
 namespace UnityEngine.UI
 {
-	public class Graphic : MonoBehaviour { }
+	public class Graphic { }
 }

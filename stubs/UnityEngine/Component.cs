@@ -19,7 +19,6 @@ namespace UnityEngine
 		public string tag { get => go.tag; set => go.tag = value; }
 
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public Component GetComponent(Type type) => go.GetComponent(type);
 		public Component GetComponent(string type) => go.GetComponent(type);
 		public T[] GetComponents<T>() => go.GetComponents<T>();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
@@ -53,7 +52,6 @@ namespace UnityEngine
 		}
 
 		public void StopCoroutine(string methodName) => EngineLoop.StopCoroutines(c => c.owner == this && c.methodName == methodName);
-		public void StopCoroutine(IEnumerator routine) => EngineLoop.StopCoroutines(c => c.owner == this && c.routine == routine);
 		public void StopCoroutine(Coroutine routine) => EngineLoop.StopCoroutines(c => c == routine);
 		public void StopAllCoroutines() => EngineLoop.StopCoroutines(c => c.owner == this);
 	}

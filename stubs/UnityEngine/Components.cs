@@ -40,7 +40,7 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		public readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		public void SetColor(string name, Color value) => colors[name] = value;
 	}
 

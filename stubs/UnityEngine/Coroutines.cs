@@ -1,5 +1,5 @@
 // Stand-in for Unity's coroutine types (Coroutine, YieldInstruction, WaitForSeconds,
-// WaitForSecondsRealtime, WaitForEndOfFrame) and the stepping of a coroutine on the frame loop.
+// WaitForSecondsRealtime) and the stepping of a coroutine on the frame loop.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,18 +20,13 @@ namespace UnityEngine
 		public WaitForSecondsRealtime(float time) { seconds = time; }
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal IEnumerator routine;
 		internal string methodName;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal bool done;
-		Func<bool, bool> ready;
-
-		internal bool Ready(bool endOfFrame) => ready(endOfFrame);
+		internal Func<bool> ready;
 
 		// Runs the coroutine up to its next wait; a yielded IEnumerator runs nested at once.
 		internal void Step()
@@ -54,12 +49,11 @@ namespace UnityEngine
 				float due;
 				switch (y)
 				{
-					case WaitForSeconds w: due = Time.time + w.seconds; ready = end => !end && Time.time >= due; break;
-					case WaitForSecondsRealtime w: due = Time.realtimeSinceStartup + w.seconds; ready = end => !end && Time.realtimeSinceStartup >= due; break;
-					case WaitForEndOfFrame: ready = end => end; break;
-					case Coroutine other: ready = end => !end && other.done; break;
-					case AsyncOperation op: ready = end => !end && op.isDone; break;
-					default: ready = end => !end && Time.frameCount > frame; break;
+					case WaitForSeconds w: due = Time.time + w.seconds; ready = () => Time.time >= due; break;
+					case WaitForSecondsRealtime w: due = Time.realtimeSinceStartup + w.seconds; ready = () => Time.realtimeSinceStartup >= due; break;
+					case Coroutine other: ready = () => other.done; break;
+					case AsyncOperation op: ready = () => op.isDone; break;
+					default: ready = () => Time.frameCount > frame; break;
 				}
 				return;
 			}

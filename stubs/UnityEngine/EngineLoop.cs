@@ -1,6 +1,6 @@
 // Stand-in for the Unity player's loop: the objects alive, the lifecycle messages (Awake, OnEnable,
 // Start, Update, LateUpdate, OnDisable, OnDestroy) in Unity's order, coroutines, delayed
-// destruction and scene switching. The host drives it: RegisterScene, RunFrames/Frame, Reset.
+// destruction and scene switching. The host drives it: RegisterScene, RunFrames.
 // One frame is 1/60 s of game time.
 using System;
 using System.Collections;
@@ -30,32 +30,19 @@ namespace UnityEngine
 
 		public static void RunFrames(int n) { for (int i = 0; i < n; i++) Frame(); }
 
-		public static void Frame()
+		static void Frame()
 		{
 			inFrame = true;
 			Time.Advance();
 			foreach (MonoBehaviour mb in Behaviours()) if (mb.onEnabled && !mb.started) { mb.started = true; Call(mb, "Start"); }
 			foreach (MonoBehaviour mb in Behaviours()) if (mb.onEnabled && mb.started) Call(mb, "Update");
-			RunCoroutines(false);
+			RunCoroutines();
 			MovementEffects.Timing.Tick();
 			foreach (MonoBehaviour mb in Behaviours()) if (mb.onEnabled && mb.started) Call(mb, "LateUpdate");
-			RunCoroutines(true);
 			foreach (var d in doomed.ToList()) if (d.at <= Time.time) { doomed.Remove(d); DestroyNow(d.obj); }
 			inFrame = false;
 			if (pendingAsync != null) pendingAsync.Step();
 			else if (pendingScene != null) { string s = pendingScene; pendingScene = null; LoadScene(s); }
-		}
-
-		// Destroys everything, forgets scenes, coroutines and prefs, and sets time back to 0.
-		public static void Reset()
-		{
-			foreach (GameObject go in objects.ToList()) if (go.transform.parent == null) DestroyNow(go);
-			objects.Clear(); coroutines.Clear(); doomed.Clear(); scenes.Clear();
-			MovementEffects.Timing.KillAllCoroutines();
-			activeScene = ""; pendingScene = null; pendingAsync = null; deferred = 0; inFrame = loading = false;
-			Time.Reset();
-			Random.InitState(0);
-			PlayerPrefs.Forget();
 		}
 
 		// Prefabs: marks a tree the host built as an asset, out of the scene; only its clones
@@ -182,7 +169,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine { owner = owner, routine = routine, methodName = methodName };
+			var co = new Coroutine { owner = owner, methodName = methodName };
 			co.stack.Push(routine);
 			coroutines.Add(co);
 			co.Step();
@@ -194,10 +181,10 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines.Where(which).ToList()) { c.done = true; coroutines.Remove(c); }
 		}
 
-		static void RunCoroutines(bool endOfFrame)
+		static void RunCoroutines()
 		{
 			foreach (Coroutine c in coroutines.ToList())
-				if (!c.done && c.Ready(endOfFrame)) c.Step();
+				if (!c.done && c.ready()) c.Step();
 			coroutines.RemoveAll(c => c.done);
 		}
 	}

@@ -117,7 +117,7 @@ namespace UnityEngine
 		}
 
 		// Calls the named method (any visibility, no argument or one) on every MonoBehaviour of
-		// the object. A text argument is converted to the parameter's type ("x,y" for a Vector2).
+		// the object.
 		public void SendMessage(string methodName, object value = null)
 		{
 			bool received = false;
@@ -126,24 +126,9 @@ namespace UnityEngine
 				MethodInfo m = EngineLoop.FindMethod(mb.GetType(), methodName, value != null);
 				if (m == null) continue;
 				received = true;
-				object[] args = null;
-				if (m.GetParameters().Length == 1)
-				{
-					Type pt = m.GetParameters()[0].ParameterType;
-					args = new[] { value is string s && pt != typeof(string) && pt != typeof(object) ? FromText(s, pt) : value };
-				}
-				EngineLoop.Invoke(mb, m, args);
+				EngineLoop.Invoke(mb, m, m.GetParameters().Length == 1 ? new[] { value } : null);
 			}
 			if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
-		static object FromText(string s, Type t)
-		{
-			var inv = System.Globalization.CultureInfo.InvariantCulture;
-			if (t.IsEnum) return Enum.Parse(t, s);
-			if (t != typeof(Vector2)) return Convert.ChangeType(s, t, inv);
-			float[] v = s.Split(',').Select(p => float.Parse(p, inv)).ToArray();
-			return new Vector2(v[0], v[1]);
 		}
 	}
 }

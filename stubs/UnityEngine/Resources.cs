@@ -11,8 +11,7 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		public byte[] bytes { get; internal set; } = new byte[0];
-		public string text => new UTF8Encoding(false).GetString(bytes).TrimStart('\uFEFF');
-		public override string ToString() => text;
+		public override string ToString() => new UTF8Encoding(false).GetString(bytes).TrimStart('\uFEFF');
 	}
 
 	public class Texture2D : Object { }
@@ -26,7 +25,7 @@ namespace UnityEngine
 		public static Object Load(string path) => Load(path, typeof(Object));
 		public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
 
-		public static Object Load(string path, Type type)
+		static Object Load(string path, Type type)
 		{
 			string dir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path) ?? "");
 			string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").OrderBy(f => f).FirstOrDefault() : null;

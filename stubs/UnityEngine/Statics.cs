@@ -11,7 +11,6 @@ namespace UnityEngine
 		static double gameTime, realTime;
 		public static float timeScale { get; set; } = 1f;
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
 		public static float time => (float)gameTime;
 		public static float realtimeSinceStartup => (float)realTime;
 		public static int frameCount { get; private set; }
@@ -19,23 +18,18 @@ namespace UnityEngine
 		internal static void Advance()
 		{
 			frameCount++;
-			unscaledDeltaTime = EngineLoop.FrameTime;
 			deltaTime = EngineLoop.FrameTime * timeScale;
-			realTime += unscaledDeltaTime;
+			realTime += EngineLoop.FrameTime;
 			gameTime += deltaTime;
 		}
-
-		internal static void Reset() { gameTime = realTime = 0; timeScale = 1f; deltaTime = unscaledDeltaTime = 0; frameCount = 0; }
 	}
 
 	public static class Random
 	{
 		static uint x, y, z, w;
-		static Random() => InitState(0);
-
-		public static void InitState(int seed)
+		// Seeded with 0.
+		static Random()
 		{
-			x = (uint)seed;
 			y = x * 1812433253u + 1;
 			z = y * 1812433253u + 1;
 			w = z * 1812433253u + 1;
@@ -63,7 +57,7 @@ namespace UnityEngine
 		public static void LogException(Exception e) => Console.WriteLine("[exception] " + e);
 	}
 
-	public enum RuntimePlatform { OSXEditor, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
+	public enum RuntimePlatform { Android }
 
 	public static class Application
 	{
@@ -85,7 +79,7 @@ namespace UnityEngine
 		public static void OpenURL(string url) => Console.WriteLine("[url] " + url);
 	}
 
-	public enum KeyCode { None = 0, Escape = 27 }
+	public enum KeyCode { Escape = 27 }
 
 	public static class Input
 	{
