@@ -13,7 +13,7 @@ public static class AudioCenter
 		return loaded.IndexOf(soundName) + 1;
 	}
 
-	public static int playSound(int soundId, float volume = 1f)
+	public static int playSound(int soundId, float volume)
 	{
 		if (soundId < 1 || soundId > loaded.Count) return -1;
 		Console.WriteLine("[audio] play " + loaded[soundId - 1]);

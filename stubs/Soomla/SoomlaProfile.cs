@@ -54,18 +54,18 @@ namespace Soomla.Profile
 			});
 		}
 
-		public static void Login(Provider provider, string payload = "") {
+		public static void Login(Provider provider) {
 			string id = Environment.GetEnvironmentVariable("BADMINTON_PROFILE_ID");
 			string name = Environment.GetEnvironmentVariable("BADMINTON_PROFILE_NAME");
 			if (string.IsNullOrEmpty(id)) {
 				loggedIn = null;
-				Later(() => { if (ProfileEvents.OnLoginFailed != null) ProfileEvents.OnLoginFailed(provider, "no profile set (BADMINTON_PROFILE_ID)", false, payload); });
+				Later(() => { if (ProfileEvents.OnLoginFailed != null) ProfileEvents.OnLoginFailed(provider, "no profile set (BADMINTON_PROFILE_ID)", false, ""); });
 				return;
 			}
 			var profile = new UserProfile { ProfileId = id, Username = string.IsNullOrEmpty(name) ? id : name };
 			profile.Extra["access_token"] = IssueToken(profile);
 			loggedIn = profile;
-			Later(() => { if (ProfileEvents.OnLoginFinished != null) ProfileEvents.OnLoginFinished(profile, false, payload); });
+			Later(() => { if (ProfileEvents.OnLoginFinished != null) ProfileEvents.OnLoginFinished(profile, false, ""); });
 		}
 
 		public static bool IsLoggedIn(Provider provider) {
@@ -73,17 +73,17 @@ namespace Soomla.Profile
 		}
 
 		/// <summary>The other players the game server stand-in knows, in one page.</summary>
-		public static void GetContacts(Provider provider, string payload = "") {
+		public static void GetContacts(Provider provider) {
 			if (loggedIn == null) return;
 			var page = new SocialPageData<UserProfile>();
 			foreach (var p in new GameServer().ListPlayers())
 				if (p.SocialId != loggedIn.ProfileId)
 					page.PageData.Add(new UserProfile { ProfileId = p.SocialId, Username = p.Name });
-			Later(() => { if (ProfileEvents.OnGetContactsFinished != null) ProfileEvents.OnGetContactsFinished(provider, page, payload); });
+			Later(() => { if (ProfileEvents.OnGetContactsFinished != null) ProfileEvents.OnGetContactsFinished(provider, page, ""); });
 		}
 
 		/// <summary>Shows the story dialog; a signed-in player always posts it.</summary>
-		public static void UpdateStoryDialog(Provider provider, string name, string caption, string description, string link, string pictureUrl, string payload = "") {
+		public static void UpdateStoryDialog(Provider provider, string name, string caption, string description, string link, string pictureUrl, string payload) {
 			if (!IsLoggedIn(provider)) {
 				Console.WriteLine("[SoomlaProfile] story dialog needs a login: " + name);
 				return;

@@ -43,11 +43,11 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) => EngineLoop.StartCoroutine(this, routine, null);
 
-		public Coroutine StartCoroutine(string methodName, object value = null)
+		public Coroutine StartCoroutine(string methodName)
 		{
-			MethodInfo m = EngineLoop.FindMethod(GetType(), methodName, value != null);
+			MethodInfo m = EngineLoop.FindMethod(GetType(), methodName, false);
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null);
+			var routine = (IEnumerator)m.Invoke(this, null);
 			return EngineLoop.StartCoroutine(this, routine, methodName);
 		}
 

@@ -7,7 +7,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -17,7 +16,7 @@ namespace UnityEngine
 
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		static readonly List<(Object obj, float at)> doomed = new List<(Object, float)>();
+		static readonly List<Object> doomed = new List<Object>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
 		static int deferred;
@@ -39,7 +38,7 @@ namespace UnityEngine
 			RunCoroutines();
 			MovementEffects.Timing.Tick();
 			foreach (MonoBehaviour mb in Behaviours()) if (mb.onEnabled && mb.started) Call(mb, "LateUpdate");
-			foreach (var d in doomed.ToList()) if (d.at <= Time.time) { doomed.Remove(d); DestroyNow(d.obj); }
+			foreach (Object o in doomed.ToList()) { doomed.Remove(o); DestroyNow(o); }
 			inFrame = false;
 			if (pendingAsync != null) pendingAsync.Step();
 			else if (pendingScene != null) { string s = pendingScene; pendingScene = null; LoadScene(s); }
@@ -84,7 +83,7 @@ namespace UnityEngine
 		}
 
 		// Done at the end of the frame (the next one when called between frames).
-		internal static void QueueDestroy(Object obj, float t) => doomed.Add((obj, Time.time + t));
+		internal static void QueueDestroy(Object obj) => doomed.Add(obj);
 
 		internal static void DestroyNow(Object obj)
 		{
@@ -125,7 +124,6 @@ namespace UnityEngine
 			}
 			if (inFrame || loading) { pendingScene = name; return; }
 			foreach (GameObject go in LiveObjects()) if (go.transform.parent == null && !go.keep) DestroyNow(go);
-			foreach (var d in doomed.ToList()) if (d.obj.destroyed) doomed.Remove(d);
 			activeScene = name;
 			loading = true;
 			try { using (Defer()) build(); }

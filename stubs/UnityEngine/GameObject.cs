@@ -45,10 +45,10 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
-			string[] path = name.Trim('/').Split('/');
+			string[] path = name.Split('/');
 			foreach (GameObject go in EngineLoop.LiveObjects())
 			{
-				if (go.name != path[0] || !go.activeInHierarchy || (name.StartsWith("/") && go.transform.parent != null)) continue;
+				if (go.name != path[0] || !go.activeInHierarchy) continue;
 				Transform t = path.Length == 1 ? go.transform : go.transform.Find(string.Join("/", path.Skip(1)));
 				if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
 			}
@@ -99,7 +99,7 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { foreach (Component c in components) if (c is T t) return t; return default; }
 		public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
-		public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type || c.GetType().FullName == type);
+		public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type);
 		public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
 		public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();

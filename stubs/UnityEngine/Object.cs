@@ -29,8 +29,8 @@ namespace UnityEngine
 		public override int GetHashCode() => base.GetHashCode();
 		public override string ToString() => name + " (" + GetType().Name + ")";
 
-		public static void Destroy(Object obj, float t = 0f) { if (obj is not null) EngineLoop.QueueDestroy(obj, t); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets = false) { if (obj is not null) EngineLoop.DestroyNow(obj); }
+		public static void Destroy(Object obj) { if (obj is not null) EngineLoop.QueueDestroy(obj); }
+		public static void DestroyImmediate(Object obj) { if (obj is not null) EngineLoop.DestroyNow(obj); }
 
 		// Keeps the root of the object's tree through scene loads.
 		public static void DontDestroyOnLoad(Object target)
@@ -45,24 +45,15 @@ namespace UnityEngine
 			foreach (GameObject go in EngineLoop.LiveObjects())
 			{
 				if (!go.activeInHierarchy) continue;
-				if (go is T g) found.Add(g);
 				foreach (Component c in go.components) if (c is T t && !c.destroyed) found.Add(t);
 			}
 			return found.ToArray();
 		}
 
-		public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
-
-		public static Object Instantiate(Object original)
+		public static T Instantiate<T>(T original) where T : Object
 		{
 			if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-			GameObject src = original as GameObject ?? (original as Component)?.gameObject;
-			if (src == null)
-			{
-				var copy = (Object)original.MemberwiseClone();
-				copy.name = original.name + "(Clone)";
-				return copy;
-			}
+			GameObject src = original as GameObject ?? (original as Component).gameObject;
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			GameObject root;
 			using (EngineLoop.Defer())
@@ -72,7 +63,7 @@ namespace UnityEngine
 				foreach (var pair in map.ToList())
 					if (pair.Key is Component from && from is not Transform) CopyFields(from, (Component)pair.Value, map);
 			}
-			return (Object)map[original];
+			return (T)map[original];
 		}
 
 		static GameObject CloneTree(GameObject src, Dictionary<object, object> map)

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Resources and the asset types it hands out (TextAsset, Sprite,
-// Texture2D, AudioClip) plus WWW. Resources are the files under Resources/ beside the program:
-// text files load as TextAsset; art and sound load as blank placeholders, also when missing.
+// Texture2D, AudioClip) plus WWW. Resources are the text files under Resources/ beside the program;
+// art and sound load as blank placeholders.
 using System;
 using System.IO;
 using System.Linq;
@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	public class TextAsset : Object
 	{
-		public byte[] bytes { get; internal set; } = new byte[0];
+		public byte[] bytes { get; internal set; }
 		public override string ToString() => new UTF8Encoding(false).GetString(bytes).TrimStart('\uFEFF');
 	}
 
@@ -20,40 +20,22 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		static readonly string[] TextKinds = { ".txt", ".xml", ".json", ".csv", ".bytes", ".html", ".htm", ".yaml" };
-
-		public static Object Load(string path) => Load(path, typeof(Object));
-		public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
-
-		static Object Load(string path, Type type)
+		// The file name.* as a TextAsset, or null.
+		public static Object Load(string path)
 		{
-			string dir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path) ?? "");
+			string dir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path));
 			string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").OrderBy(f => f).FirstOrDefault() : null;
-			bool text = file != null && TextKinds.Contains(Path.GetExtension(file).ToLowerInvariant());
-			string name = Path.GetFileName(path);
-			if (text && type.IsAssignableFrom(typeof(TextAsset))) return new TextAsset { name = name, bytes = File.ReadAllBytes(file) };
-			if (type == typeof(GameObject)) return EngineLoop.Prefab(new GameObject(name));
-			if (type == typeof(Sprite) || type == typeof(Texture2D) || type == typeof(AudioClip)) return Placeholder(type, name);
-			if (file != null && !text) return Placeholder(typeof(Texture2D), name);
-			return null;
+			return file == null ? null : new TextAsset { name = Path.GetFileName(path), bytes = File.ReadAllBytes(file) };
 		}
 
-		static Object Placeholder(Type type, string name)
-		{
-			var o = (Object)Activator.CreateInstance(type);
-			o.name = name;
-			return o;
-		}
+		// Art and sound: a blank placeholder, also when missing.
+		public static T Load<T>(string path) where T : Object, new() => new T { name = Path.GetFileName(path) };
 	}
 
-	// Stand-in for WWW: reads file:// addresses; there is no network here.
+	// Stand-in for WWW: there is no network here, so a download has no text.
 	public class WWW
 	{
-		public WWW(string url)
-		{
-			if (url.StartsWith("file://") && File.Exists(url.Substring(7))) text = File.ReadAllText(url.Substring(7));
-			else Debug.LogWarning("no network: " + url);
-		}
-		public string text { get; } = "";
+		public WWW(string url) => Debug.LogWarning("no network: " + url);
+		public string text => "";
 	}
 }
