@@ -109,7 +109,7 @@ public class GameServer
 	}
 
 	public string LoadPlayerData(int playerId) {
-		return Use(false, d => { Player p = Find(d, playerId); return p == null ? null : p.SaveData; });
+		return Use(false, d => Find(d, playerId)?.SaveData);
 	}
 
 	public bool SaveHouse(int playerId, string houseData) {
@@ -117,7 +117,7 @@ public class GameServer
 	}
 
 	public string LoadHouse(int playerId) {
-		return Use(false, d => { Player p = Find(d, playerId); return p == null ? null : p.HouseData; });
+		return Use(false, d => Find(d, playerId)?.HouseData);
 	}
 
 	/// <summary>Extends VIP by the days from its current end, or from now; returns the end (UTC), or null for an unknown player.</summary>
