@@ -19,7 +19,6 @@ namespace UnityEngine
 		public string tag { get => go.tag; set => go.tag = value; }
 
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public Component GetComponent(Type type) => go.GetComponent(type);
 		public Component GetComponent(string type) => go.GetComponent(type);
 		public T[] GetComponents<T>() => go.GetComponents<T>();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
@@ -44,16 +43,15 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) => EngineLoop.StartCoroutine(this, routine, null);
 
-		public Coroutine StartCoroutine(string methodName, object value = null)
+		public Coroutine StartCoroutine(string methodName)
 		{
-			MethodInfo m = EngineLoop.FindMethod(GetType(), methodName, value != null);
+			MethodInfo m = EngineLoop.FindMethod(GetType(), methodName, false);
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null);
+			var routine = (IEnumerator)m.Invoke(this, null);
 			return EngineLoop.StartCoroutine(this, routine, methodName);
 		}
 
 		public void StopCoroutine(string methodName) => EngineLoop.StopCoroutines(c => c.owner == this && c.methodName == methodName);
-		public void StopCoroutine(IEnumerator routine) => EngineLoop.StopCoroutines(c => c.owner == this && c.routine == routine);
 		public void StopCoroutine(Coroutine routine) => EngineLoop.StopCoroutines(c => c == routine);
 		public void StopAllCoroutines() => EngineLoop.StopCoroutines(c => c.owner == this);
 	}
