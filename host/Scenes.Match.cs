@@ -1,7 +1,7 @@
 // The match scene ("game_spesial_attack"): the object "Game" holding Game and GameEndless (one of the
 // two plays, by ApplicationManager.currMatch), GameTutorial and the special-attack minigames, with
 // the shuttle, the two players, the power bars, the HUD labels and buttons, the arenas, and the
-// dialogs the match opens (pause menu, level up) in the UIRepository the main menu has too.
+// dialogs the match opens (pause menu, its settings, level up) in the UIRepository the menu has too.
 // The player taps the court with `send Game OnClick` (serve, swing), slides up with `send Game OnDrag
 // 0,150`, uses a power-up with `send btnPowerUpN OnClick`, pauses with `send btnPause OnClick`; the
 // minigames take `send BeatGame0|BeatGame1 OnClick` (in the zone), a slash `send SlasherScene OnPress

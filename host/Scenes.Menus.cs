@@ -156,6 +156,11 @@ public static partial class Scenes
 			m.gameObject.AddComponent<UIPanel>();
 			foreach (UIButton b in new[] { m.buttonKeluar, m.buttonConfig, m.buttonResume }) Add<UILabel>(b.name + "Label", b.transform);
 		});
+		repo.UICollection[(int)UIType.CONFIG_MENU] = Prefab<ConfigMenu>("ConfigMenu", c =>
+		{
+			c.gameObject.AddComponent<UIPanel>();
+			foreach (Component part in new Component[] { c.sliderMusic, c.sliderSFX, c.buttonClose }) Add<UILabel>(part.name + "Label", part.transform);
+		});
 		repo.UICollection[(int)UIType.TOURNEY_RESULT] = Prefab<KejuaraanDialog>("KejuaraanDialog", k =>
 		{
 			Wire(k.btnShare, k, "OnShare");

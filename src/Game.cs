@@ -83,7 +83,7 @@ public class Game : MonoBehaviour {
 	float tState;
 	GameStateType pausedState;
 	float pausedTimeScale;
-	GameObject inGameMenu;
+	GameObject inGameMenu, configMenu;
 	bool bSlow;
 	float slowScale;
 
@@ -143,6 +143,7 @@ public class Game : MonoBehaviour {
 		InputEnabled = true;
 		GiliranSiapa = 0;
 		StartPrepare();
+		Manager<SoundManager>.GetInstance().PlayBGM(ApplicationManager.isPlayerPro() ? BGMType.BGM_INGAME_VIP : BGMType.BGM_INGAME, true);
 
 		// The first point starts once the loading screen has faded out.
 		LoadingScreen loading = Manager<LoadingScreen>.GetInstance(false);
@@ -340,6 +341,20 @@ public class Game : MonoBehaviour {
 		InGameMenu menu = inGameMenu.GetComponent<InGameMenu>();
 		EventDelegate.Set(menu.buttonResume.onClick, new EventDelegate(this, "OnResumeClick"));
 		EventDelegate.Set(menu.buttonKeluar.onClick, new EventDelegate(this, "OnExitClick"));
+		EventDelegate.Set(menu.buttonConfig.onClick, new EventDelegate(this, "OnConfigClick"));
+	}
+
+	// The pause menu's settings: the dialog takes the menu's place until it is closed.
+	void OnConfigClick() {
+		inGameMenu.SetActive(false);
+		configMenu = Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.CONFIG_MENU]) as GameObject;
+		configMenu.transform.parent = transform;
+		EventDelegate.Set(configMenu.GetComponent<ConfigMenu>().buttonClose.onClick, new EventDelegate(this, "OnConfigClose"));
+	}
+
+	void OnConfigClose() {
+		Destroy(configMenu);
+		inGameMenu.SetActive(true);
 	}
 
 	void OnResumeClick() {
@@ -418,6 +433,9 @@ public class Game : MonoBehaviour {
 			EndMatch(MatchWinner());
 			return;
 		}
+		// Match point: the climax music (the endless match has none).
+		if (ApplicationManager.currMatch != null && p.Score == ApplicationManager.currMatch.MatchPoints - 1 && loser.Score < p.Score)
+			Manager<SoundManager>.GetInstance().PlayBGM(ApplicationManager.isPlayerPro() ? BGMType.BGM_INGAME_VIP_CLIMAX : BGMType.BGM_INGAME_CLIMAX, true);
 		gameState = GameStateType.GAME_STATE_EJEK2AN;
 		tState = 0;
 		ShowWord(scorer, happyWords[scorer]);

@@ -30,14 +30,16 @@ public class UIManager : Manager<UIManager> {
 	int shownCoins = -1;
 
 	/// <summary>
-	/// The menu scene opens on ApplicationManager.gotoMenu, once the loading screen fades out. A
-	/// player who is not VIP and comes back from matches gets the VIP ad (AdsOffer).
+	/// The menu scene opens on ApplicationManager.gotoMenu, once the loading screen fades out, and
+	/// plays the menu's music (its VIP form for a VIP). A player who is not VIP and comes back from
+	/// matches gets the VIP ad (AdsOffer).
 	/// </summary>
 	void Start() {
 		if (menus == null || menus.Length == 0) return;
 		if (Manager<LoadingScreen>.GetInstance(false) != null) Manager<LoadingScreen>.GetInstance(false).FadeOut();
 		ChangeMenu(ApplicationManager.gotoMenu);
 		ApplicationManager.gotoMenu = MenuType.MAIN_MENU;
+		Manager<SoundManager>.GetInstance().PlayBGM(ApplicationManager.isPlayerPro() ? BGMType.BGM_MAINMENU_VIP : BGMType.BGM_MAINMENU, true);
 		if (ApplicationManager.countMultiPlayerMatch > 0 && !ApplicationManager.isPlayerPro()) {
 			ApplicationManager.countMultiPlayerMatch = 0;
 			Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.ADS_OFFER]);

@@ -111,16 +111,30 @@ public class MatchTests
 		Assert.False((bool)save.bBarusanDapetSpecialAttack);
 	}
 
+	// The pause menu's settings set the volumes, which a restart keeps; the music follows the match
+	// (its climax at match point) and the menu, and a VIP hears the VIP tracks.
 	[Fact]
 	public void ATournamentMatchPlaysToAResultThenExpAndTheLevelUp()
 	{
 		string data = SavedPlayer((r, player) => player.exp = 95);
 		dynamic player = null, match = null;
-		string output = Runner.Run(ToMatch + Taps(1800) + "frames 200\nshow\nsend btnHadiah OnClick\nframes 2\nshow\nsend btnOk OnClick\nframes 200\nshow\n", data, after: r =>
+		const string settings = "send btnPause OnClick\nsend buttonConfig OnClick\nframes 1\nshow\nsend sliderMusic set_value 0.3\nsend sliderSFX set_value 0\nsend buttonClose OnClick\nsend buttonResume OnClick\n";
+		string output = Runner.Run(ToMatch + settings + Taps(1800) + "frames 200\nshow\nsend btnHadiah OnClick\nframes 2\nshow\nsend btnOk OnClick\nframes 200\nshow\n", data, after: r =>
 		{
 			player = r.Get("ApplicationManager", "playerData");
 			match = player.matchesKejuaraan[0];
+			player.bProMember = true;
+			r.Call("PersistenceManager", "GetInstance", false).Save();
 		});
+		Assert.Contains("sliderMusicLabel: Music\n", output);
+		Assert.Contains("[audio] play swinghit1 (volume 0)\n", output);
+		int climax = output.IndexOf("[audio] source play bgm_ingame_climax");
+		Assert.InRange(output.IndexOf("[audio] source play bgm_ingame ("), 0, climax);
+		Assert.InRange(output.LastIndexOf("[audio] source play bgm_mainmenu ("), climax, output.Length);
+		Assert.DoesNotContain("volume 0.35\n", output.Substring(climax));
+		string restart = Runner.Run("frames 250\n", data, after: r => Assert.Equal(0f, (float)r.Get("ApplicationSettings", "volumeSFX")));
+		Assert.Contains("[audio] source play bgm_mainmenu_vip (volume 0)\n", restart);
+		Assert.EndsWith("[audio] source bgm_mainmenu_vip volume 0.3\n", restart);
 		Assert.Contains("name1: Ujang\n", output);
 		Assert.Contains("announcement: In!\n", output);
 		Assert.Contains("score0: 5\n", output);

@@ -1,7 +1,8 @@
 // Stand-in for the AudioCenter native audio plugin: sounds are loaded by name (ids from 1) and each play is
-// printed ("[audio] play NAME").
+// printed with its volume ("[audio] play NAME (volume V)").
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 public static class AudioCenter
 {
@@ -16,7 +17,7 @@ public static class AudioCenter
 	public static int playSound(int soundId, float volume)
 	{
 		if (soundId < 1 || soundId > loaded.Count) return -1;
-		Console.WriteLine("[audio] play " + loaded[soundId - 1]);
+		Console.WriteLine("[audio] play " + loaded[soundId - 1] + " (volume " + volume.ToString("0.##", CultureInfo.InvariantCulture) + ")");
 		return soundId;
 	}
 }

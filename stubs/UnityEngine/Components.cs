@@ -1,9 +1,10 @@
 // Stand-ins for Unity's built-in components and assets that only keep what is set on them
-// (AudioSource.Play also prints the clip it plays):
+// (AudioSource prints the clip it plays and each change of its volume, which Unity keeps within 0..1):
 // Animator, AudioSource, Camera (a fixed orthographic view), Renderer, SpriteRenderer,
 // TrailRenderer, ParticleSystem, BoxCollider, MeshFilter, Mesh, Material, StateMachineBehaviour.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace UnityEngine
@@ -13,8 +14,14 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip { get; set; }
-		public float volume { get; set; } = 1f;
-		public void Play() { if (clip != null) Console.WriteLine("[audio] source play " + clip.name); }
+		float mVolume = 1f;
+		public float volume
+		{
+			get => mVolume;
+			set { float v = Mathf.Clamp01(value); if (Text(v) != Text(mVolume)) Console.WriteLine("[audio] source " + clip?.name + " volume " + Text(v)); mVolume = v; }
+		}
+		public void Play() { if (clip != null) Console.WriteLine("[audio] source play " + clip.name + " (volume " + Text(volume) + ")"); }
+		static string Text(float v) => v.ToString("0.##", CultureInfo.InvariantCulture);
 	}
 
 	// The view is 10 units high, 16:9 wide, centred on the camera's position.
