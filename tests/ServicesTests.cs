@@ -48,15 +48,22 @@ public class ServicesTests
 			s.AddGamemasterGift(1, "100-coin-1", 100, "Welcome");
 			s.SendGift(2, 1, "ENERGY", 1, "Hi");
 			s.AddMatch(1, 2, "");
-		}, after: r => giftBadge = r.Call("UnityEngine.GameObject", "Find", "giftPic") != null);
+		}, after: r =>
+		{
+			giftBadge = r.Call("UnityEngine.GameObject", "Find", "giftPic") != null;
+			r.Get("ApplicationManager", "saveGameData").personalBest = 7;
+			r.Call("PersistenceManager", "GetInstance", false).Save();
+		});
 		Assert.Contains("coinLabel: 200\n", output);
 		Assert.Contains("multiplayerCounterLabel: 1\n", output);
 		Assert.True(giftBadge);
 
-		// The next sign-in keeps what the player got since the last upload.
-		dynamic player = null;
-		Runner.Run("frames 720\n", a, Profile("p1", server), after: r => player = r.Get("ApplicationManager", "playerData"));
-		Assert.Equal(200, (int)player.coins);
+		// The next sign-in keeps what the player got since the last upload, the best too, and the server ranks it.
+		dynamic save = null;
+		Runner.Run("frames 720\n", a, Profile("p1", server), after: r => save = r.Get("ApplicationManager", "saveGameData"));
+		Assert.Equal(200, (int)save.playerData.coins);
+		Assert.Equal(7, (int)save.personalBest);
+		Assert.Equal(7, (int)save.worldBest);
 	}
 
 	[Fact]

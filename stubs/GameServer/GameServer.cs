@@ -10,6 +10,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 public class GameServer
 {
@@ -20,7 +21,6 @@ public class GameServer
 		public string Name;
 		public string SaveData;
 		public string HouseData;
-		public int BestScore;
 		public DateTime VipUntil;
 	}
 
@@ -131,18 +131,22 @@ public class GameServer
 		});
 	}
 
-	// Scores: one leaderboard of each player's best score
+	// Scores: one leaderboard of each player's best score, the personalBest of the save they uploaded
 
 	public Score GetPersonalScore(int playerId) {
 		return Use(false, d => { Player p = Find(d, playerId); return p == null ? null : ScoreOf(d, p); });
 	}
 
 	public List<Score> GetTopScores(int count) {
-		return Use(false, d => d.Players.OrderByDescending(p => p.BestScore).ThenBy(p => p.Id).Take(count).Select(p => ScoreOf(d, p)).ToList());
+		return Use(false, d => d.Players.OrderByDescending(Best).ThenBy(p => p.Id).Take(count).Select(p => ScoreOf(d, p)).ToList());
 	}
 
 	static Score ScoreOf(Data d, Player p) {
-		return new Score { PlayerName = p.Name, Value = p.BestScore, Rank = 1 + d.Players.Count(x => x.BestScore > p.BestScore), TotalPlayers = d.Players.Count };
+		return new Score { PlayerName = p.Name, Value = Best(p), Rank = 1 + d.Players.Count(x => Best(x) > Best(p)), TotalPlayers = d.Players.Count };
+	}
+
+	static int Best(Player p) {
+		return p.SaveData == null ? 0 : (int)JObject.Parse(p.SaveData)["personalBest"];
 	}
 
 	// Gifts
