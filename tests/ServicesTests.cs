@@ -40,9 +40,9 @@ public class ServicesTests
 		Runner.Run(Connect, b, Profile("p2", server), after: r => friends = r.Get("ApplicationManager", "multiplayerSaveData").friends);
 		Assert.Equal("p1", (string)friends[0].socialId);
 
-		// Restarted with the connected save, p1 gets the server's gamemaster gift, friend's gift and match.
+		// Restarted, p1 is signed in again at once and gets the server's gamemaster gift, friend's gift and match.
 		bool giftBadge = false;
-		string output = Runner.Run("frames 720\nshow\n", a, Profile("p1", server), before: r =>
+		string output = Runner.Run("frames 120\nshow\n", a, Profile("p1", server), before: r =>
 		{
 			dynamic s = Activator.CreateInstance(r.Type("GameServer"));
 			s.AddGamemasterGift(1, "100-coin-1", 100, "Welcome");
@@ -60,7 +60,7 @@ public class ServicesTests
 
 		// The next sign-in keeps what the player got since the last upload, the best too, and the server ranks it.
 		dynamic save = null;
-		Runner.Run("frames 720\n", a, Profile("p1", server), after: r => save = r.Get("ApplicationManager", "saveGameData"));
+		Runner.Run("frames 120\n", a, Profile("p1", server), after: r => save = r.Get("ApplicationManager", "saveGameData"));
 		Assert.Equal(200, (int)save.playerData.coins);
 		Assert.Equal(7, (int)save.personalBest);
 		Assert.Equal(7, (int)save.worldBest);

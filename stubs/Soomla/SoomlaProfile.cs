@@ -1,8 +1,9 @@
 // Stands in for the Soomla Profile social sign-in SDK (Facebook login, contacts, story dialogs).
 // The signed-in profile is the setting BADMINTON_PROFILE_ID (and BADMINTON_PROFILE_NAME); with no id
-// set, login fails. Contacts are the other players the game server stand-in knows. Events are raised
-// on a later frame, as the SDK's native callbacks arrive, so handlers hooked right after a call still
-// receive them.
+// set, login fails. A provider that logged in is kept in the prefs (the data folder) and logged back
+// in when the SDK initializes, as the SDK does at a later start. Contacts are the other players the
+// game server stand-in knows. Events are raised on a later frame, as the SDK's native callbacks
+// arrive, so handlers hooked right after a call still receive them.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -38,6 +39,7 @@ namespace Soomla.Profile
 
 	public static class SoomlaProfile
 	{
+		const string LoggedInKey = "soomla.profile.loggedIn";
 		static UserProfile loggedIn;
 		static bool initializing;
 		static readonly List<Action> pending = new List<Action>();
@@ -51,6 +53,7 @@ namespace Soomla.Profile
 				initializing = false;
 				nativeModulesInitialized = true;
 				if (ProfileEvents.OnSoomlaProfileInitialized != null) ProfileEvents.OnSoomlaProfileInitialized();
+				if (PlayerPrefs.HasKey(LoggedInKey)) Login((Provider)Enum.Parse(typeof(Provider), PlayerPrefs.GetString(LoggedInKey)));
 			});
 		}
 
@@ -65,6 +68,7 @@ namespace Soomla.Profile
 			var profile = new UserProfile { ProfileId = id, Username = string.IsNullOrEmpty(name) ? id : name };
 			profile.Extra["access_token"] = IssueToken(profile);
 			loggedIn = profile;
+			PlayerPrefs.SetString(LoggedInKey, provider.ToString());
 			Later(() => { if (ProfileEvents.OnLoginFinished != null) ProfileEvents.OnLoginFinished(profile, false, ""); });
 		}
 
