@@ -38,12 +38,13 @@ public static partial class Scenes
 		head.FacePrefab = Prefab<FaceUI>("face");
 	}
 
-	// A ranked card: head, name, and four layouts (tipe 0-3), each with its "skor" and "rank" labels
-	// and its "bg" sprite.
-	public static GameObject HeadDisplayRankPrefab()
+	// A ranked card of the multiplayer screen (a tap challenges): head, name, and four layouts (tipe
+	// 0-3), each with its "skor" and "rank" labels and its "bg" sprite.
+	static GameObject HeadDisplayRankPrefab()
 	{
 		return Prefab<HeadDisplayRank>("HeadDisplayRank", card =>
 		{
+			card.gameObject.AddComponent<UIEventTrigger>();
 			SetUpHead(card.headUI);
 			card.bgTypes = new GameObject[4];
 			for (int i = 0; i < card.bgTypes.Length; i++)
@@ -56,11 +57,12 @@ public static partial class Scenes
 		});
 	}
 
-	// A player card: head, name, VIP logo or tinted background.
-	public static GameObject HeadDisplayUIPrefab()
+	// A match card of the multiplayer screen (a tap plays): head, name, VIP logo or tinted background.
+	static GameObject HeadDisplayUIPrefab()
 	{
 		return Prefab<HeadDisplayUI>("HeadDisplayUI", card =>
 		{
+			card.gameObject.AddComponent<UIEventTrigger>();
 			SetUpHead(card.headUI);
 			card.headBG.AddComponent<UI2DSprite>();
 		});

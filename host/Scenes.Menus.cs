@@ -1,7 +1,7 @@
-// The main menu scene's own screens (MAIN_MENU, SHOP, CUSTOM) and what every screen shares: UIManager
-// with the player's mock (on its anchor), the coin display and the screens by MenuType; UIRepository
-// with the dialog prefabs in UIType order. Runs last, so UIManager gets the screens the other
-// builders put in Screens. The screens start hidden; UIManager shows the one it enters.
+// The main menu scene's own screens (MAIN_MENU, SHOP, CUSTOM, MULTI) and what every screen shares:
+// UIManager with the player's mock (on its anchor), the coin display and the screens by MenuType;
+// UIRepository with the dialog prefabs in UIType order. Runs last, so UIManager gets the screens the
+// other builders put in Screens. The screens start hidden; UIManager shows the one it enters.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -117,6 +117,14 @@ public static partial class Scenes
 		skills.labelSave.transform.SetParent(skills.buttonApply.transform, false);
 		skills.labelBatal.transform.SetParent(skills.buttonCancel.transform, false);
 		Button("btnAddSkillPoint", skills.transform, skills, "OnAddSkillPoints");
+
+		// The multiplayer screen: the ranked cards of the player and the friends, the match cards.
+		var pvp = Add<MultiplayerUI>("MultiplayerUI");
+		Screens[MenuType.MULTI] = pvp;
+		UnityEngine.Object.DestroyImmediate(pvp.rankCardPrefab.gameObject);
+		UnityEngine.Object.DestroyImmediate(pvp.matchCardPrefab.gameObject);
+		pvp.rankCardPrefab = HeadDisplayRankPrefab().GetComponent<HeadDisplayRank>();
+		pvp.matchCardPrefab = HeadDisplayUIPrefab().GetComponent<HeadDisplayUI>();
 
 		// Every screen (the others' too) shares the mock; each gets its avatar background and back
 		// button, and its customize button on the mock leads to the locker.

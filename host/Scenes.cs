@@ -37,7 +37,7 @@ public static partial class Scenes
 	static partial void BuildServices();       // Scenes.Services.cs: the service managers a scene needs (server client, achievements, notifications)
 	static partial void BuildChampionship();   // Scenes.Championship.cs: the championship screen (KEJUARAAN, WORLD_SERIES) into Screens
 	static partial void BuildCrib();           // Scenes.Crib.cs: the crib screen (ROOM) and FurnitureRepository, into Screens
-	static partial void BuildMenuScreens();    // Scenes.Menus.cs: UIManager, UIRepository and its dialogs, MainUI, ShopUI, CustomizationUI; runs last
+	static partial void BuildMenuScreens();    // Scenes.Menus.cs: UIManager, UIRepository and its dialogs, MainUI, ShopUI, CustomizationUI, MultiplayerUI; runs last
 	static partial void BuildMatch();          // Scenes.Match.cs: the match scene
 
 	// A new active object, optionally under a parent.

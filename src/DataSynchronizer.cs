@@ -9,9 +9,9 @@ using UnityEngine;
 
 /// <summary>
 /// The game's client of its server: sign-in, the player's and the house's data, scores, friends,
-/// gifts and VIP. Every call answers through its callback; a request the server cannot answer
-/// (unreachable, unknown player, reward already taken) answers as failed. The player is the one
-/// AuthenticateUser signed in, kept as saveGameData.id.
+/// gifts, VIP and multiplayer matches. Every call answers through its callback; a request the server
+/// cannot answer (unreachable, unknown player, reward already taken) answers as failed. The player is
+/// the one AuthenticateUser signed in, kept as saveGameData.id.
 /// </summary>
 public class DataSynchronizer : Manager<DataSynchronizer> {
 	readonly GameServer server = new GameServer();
@@ -81,8 +81,32 @@ public class DataSynchronizer : Manager<DataSynchronizer> {
 	/// </summary>
 	public void LoadMatchesTotal(int playerId, Action<GeneralResponseDTO, bool> callback) {
 		GeneralResponseDTO res = new GeneralResponseDTO();
-		bool ok = Ask(() => res.KeyValues["JUMLAH"] = server.CountActiveMatches(playerId).ToString());
+		bool ok = Ask(() => res.KeyValues["JUMLAH"] = server.GetActiveMatches(playerId).Count.ToString());
 		callback(res, ok);
+	}
+
+	/// <summary>
+	/// The player's active multiplayer matches (their side not played yet), each with the server's id
+	/// as its MatchId.
+	/// </summary>
+	public void GetActiveMatches(Action<List<Match>, bool> callback) {
+		List<Match> matches = null;
+		bool ok = Ask(() => matches = server.GetActiveMatches(PlayerId).Select(m => {
+			Match match = JsonConvert.DeserializeObject<Match>(m.MatchData);
+			match.MatchId = m.Id.ToString();
+			return match;
+		}).ToList());
+		callback(matches, ok);
+	}
+
+	/// <summary>
+	/// Puts a multiplayer match on the server once a side has played it; a new one gets the server's
+	/// id as its MatchId.
+	/// </summary>
+	public void SaveMatch(Match match) {
+		int id;
+		int.TryParse(match.MatchId, out id);
+		Ask(() => match.MatchId = server.SaveMatch(id, int.Parse(match.Player1Id), int.Parse(match.Player2Id), match.bP1Played, match.bP2Played, JsonConvert.SerializeObject(match)).ToString());
 	}
 
 	/// <summary>

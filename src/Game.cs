@@ -450,7 +450,7 @@ public class Game : MonoBehaviour {
 	/// The result into the player's data and the save: a won match gives its coins and exp; a
 	/// tournament match goes into the tournament (MatchManager.SetMatchResult, which leaves the
 	/// tutorial alone); a friend's match keeps the local side's points and the player's wins and
-	/// losses.
+	/// losses, and goes on the game server for the other side.
 	/// </summary>
 	protected virtual void RecordResult(bool won) {
 		Match m = ApplicationManager.currMatch;
@@ -467,6 +467,7 @@ public class Game : MonoBehaviour {
 				data.winCount++;
 			else
 				data.loseCount++;
+			Manager<DataSynchronizer>.GetInstance(true).SaveMatch(m);
 		} else {
 			m.Player1Score = playerArr[human].Score;
 			m.Player2Score = playerArr[1 - human].Score;

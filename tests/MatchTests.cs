@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text;
 using Xunit;
 
-// The match (jobs 7, 5, 6, 8) from the start command, then its rules (in/out, the score to MatchPoints,
-// the gauge, a special attack's result back in the rally) played through the running game.
+// The match (jobs 7, 5, 6, 8, with 18's head cards on the multiplayer screen) from the start command,
+// then its rules (in/out, the score to MatchPoints, the gauge, a special attack's result back in the
+// rally) played through the running game.
 public class MatchTests
 {
 	const string PickBoy = "frames 120\nsend pic0 OnClick\nsend btnSaveAndExit OnClick\n";
@@ -192,45 +194,56 @@ public class MatchTests
 		Assert.Contains("scene: main_menu_NGUI\n", output.Substring(output.LastIndexOf("You lose!")));
 	}
 
-	[Fact]
-	public void AFriendsMatchPlaysWithBothLooksAndFilteredWords()
+	const string ToMenu = "frames 250\nsend buttonMid OnClick\n";
+	const string ToMulti = "send btnMulti OnClick\nsend btnPvp OnClick\nframes 60\nshow\n";
+
+	static string[] Profile(string id, string server) => new[] { "BADMINTON_PROFILE_ID=" + id, "BADMINTON_PROFILE_NAME=" + id.ToUpper(), "BADMINTON_SERVER_FILE=" + server };
+
+	// At second t of the run (game time).
+	static void At(GameRun r, float t, Action a) => r.Call("MovementEffects.Timing", "CallDelayed", t, a);
+
+	static string Looks(GameRun r)
 	{
-		string data = SavedPlayer((r, player) => player.hairID = "HAIR_PUNK");
-		string[] looks = null;
+		dynamic game = Find(r, "Game").GetComponent("Game");
+		return game.playerArr[0].currHairId + " " + game.playerArr[1].currHairId;
+	}
+
+	[Fact]
+	public void AFriendsMatchIsChallengedOnTheMultiplayerScreenAndPlayedByBothSides()
+	{
+		// A (2 wins) signs in; B (3 wins, a VIP whose words are bad) signs in and sees both on ranked cards.
+		string server = Path.Combine(Runner.NewDataFolder(), "server.json");
+		string a = SavedPlayer((r, p) => { p.hairID = "HAIR_AFRO"; p.winCount = 2; });
+		Runner.Run(ToMenu + "send subMenu OnClick\nframes 10\n", a, Profile("pa", server));
+		string b = SavedPlayer((r, p) => { p.hairID = "HAIR_PUNK"; p.winCount = 3; p.bProMember = true; p.happyWords = p.sadWords = p.hitWords = new List<string> { "You SHIT" }; });
+		bool aCard = false, bCard = false;
+		string looksB = null, looksA = null;
 		dynamic player = null;
-		string output = Runner.Run("frames 400\n" + Taps(2500), data, before: r =>
+		string output = Runner.Run(ToMenu + "send subMenu OnClick\nframes 10\n" + ToMulti + "send pa OnClick\n" + Taps(3000), b, Profile("pb", server), r =>
 		{
-			// The friend's match, as the multiplayer screen would hand it over (the friend on side 1).
-			r.Call("MovementEffects.Timing", "CallDelayed", 5f, (Action)(() =>
-			{
-				dynamic m = r.New("Match");
-				m.MatchId = "MP1";
-				m.MatchPoints = 3;
-				m.BackgroundId = "2";
-				m.Player1Id = "77";
-				m.Player1Name = "Budi";
-				m.Player1HairId = "HAIR_AFRO";
-				m.Player1HairColor = "RED";
-				m.Player1BodyId = "KAOS_MERAH";
-				m.Player1SkinColor = "TAN";
-				m.Player1PantsColor = "BLACK";
-				m.Player1HappyWords = m.Player1SadWords = m.Player1HitWords = "[\"You SHIT\"]";
-				m.Player2HappyWords = m.Player2SadWords = m.Player2HitWords = "[\"Yes!\"]";
-				m.Player2Id = r.Get("ApplicationManager", "PlayerId").ToString();
-				r.Call("ApplicationManager", "PlayMultiplayerMatch", m, "MULTIPLAYER");
-			}));
-			r.Call("MovementEffects.Timing", "CallDelayed", 12f, (Action)(() =>
-			{
-				dynamic game = Find(r, "Game").GetComponent("Game");
-				looks = new string[] { game.playerArr[0].currHairId, game.playerArr[1].currHairId, game.playerArr[1].currSkinColor };
-			}));
-		}, after: r => player = r.Get("ApplicationManager", "playerData"));
-		Assert.Equal(new[] { "HAIR_PUNK", "HAIR_AFRO", "TAN" }, looks);
-		Assert.Contains("name1: Budi\n", output);
+			At(r, 5, () => aCard = Find(r, "pa/headUI/HAIR_AFRO(Clone)") != null
+				&& Find(r, "pa/bgType0/bg").GetComponent("UI2DSprite").color.Equals(r.Get("ContentSettings", "UI_COLORS")["SILVER"]));
+			At(r, 12, () => looksB = Looks(r));
+		});
+		Assert.Contains("namaLabel: PB\nskor: 3\nrank: 1\nnamaLabel: PA\nskor: 2\nrank: 2\n", output);
+		Assert.True(aCard);
+		Assert.Equal("HAIR_PUNK HAIR_AFRO", looksB);
+		Assert.Contains("name1: PA\n", output);
 		Assert.Contains(": you ***\n", output);
-		Assert.Matches("\nscore[01]: 3\n", output);
-		Assert.Equal(1, (int)player.winCount + (int)player.loseCount);
-		Assert.Contains("Count\":1", System.IO.File.ReadAllText(System.IO.Path.Combine(data, "savegame.json")));
+		Assert.Matches("\"winCount\":(4,\"loseCount\":0|3,\"loseCount\":1)", File.ReadAllText(Path.Combine(b, "savegame.json")));
+
+		// A sees the match on the badge and on B's card, and plays the other side of it.
+		output = Runner.Run("frames 720\nsend buttonMid OnClick\nshow\n" + ToMulti + "send match0 OnClick\n" + Taps(3000), a, Profile("pa", server), r =>
+		{
+			At(r, 12.5f, () => bCard = Find(r, "match0/headUI/HAIR_PUNK(Clone)") != null && Find(r, "match0/VIPLogo") != null);
+			At(r, 20, () => looksA = Looks(r));
+		}, r => player = r.Get("ApplicationManager", "playerData"));
+		Assert.Contains("multiplayerCounterLabel: 1\n", output);
+		Assert.True(bCard);
+		Assert.Equal("HAIR_AFRO HAIR_PUNK", looksA);
+		Assert.Contains("name1: PB\n", output);
+		Assert.Equal(3, (int)player.winCount + (int)player.loseCount);
+		Assert.DoesNotContain("multiplayerCounterLabel", Runner.Run("frames 720\nshow\n", a, Profile("pa", server)));
 	}
 
 	[Fact]

@@ -47,7 +47,7 @@ public class ServicesTests
 			dynamic s = Activator.CreateInstance(r.Type("GameServer"));
 			s.AddGamemasterGift(1, "100-coin-1", 100, "Welcome");
 			s.SendGift(2, 1, "ENERGY", 1, "Hi");
-			s.AddMatch(1, 2, "");
+			s.SaveMatch(0, 2, 1, true, false, "");
 		}, after: r => giftBadge = r.Call("UnityEngine.GameObject", "Find", "giftPic") != null);
 		Assert.Contains("coinLabel: 200\n", output);
 		Assert.Contains("multiplayerCounterLabel: 1\n", output);

@@ -50,11 +50,14 @@ public class GameServer
 		public int TotalPlayers;
 	}
 
-	class MultiplayerMatch
+	/// <summary>A friend's match: each side plays it once, the challenger first.</summary>
+	public class MultiplayerMatch
 	{
 		public int Id;
 		public int Player1Id;
 		public int Player2Id;
+		public bool Player1Played;
+		public bool Player2Played;
 		public string MatchData;
 	}
 
@@ -201,17 +204,20 @@ public class GameServer
 
 	// Multiplayer matches
 
-	public int AddMatch(int player1Id, int player2Id, string matchData) {
+	/// <summary>Puts a match on the server, a new one for id 0, else in place of the one with the id; returns its id.</summary>
+	public int SaveMatch(int matchId, int player1Id, int player2Id, bool player1Played, bool player2Played, string matchData) {
 		return Use(true, d => {
-			var m = new MultiplayerMatch { Id = ++d.LastId, Player1Id = player1Id, Player2Id = player2Id, MatchData = matchData };
+			var m = new MultiplayerMatch { Id = matchId > 0 ? matchId : ++d.LastId, Player1Id = player1Id, Player2Id = player2Id,
+				Player1Played = player1Played, Player2Played = player2Played, MatchData = matchData };
+			d.Matches.RemoveAll(x => x.Id == m.Id);
 			d.Matches.Add(m);
 			return m.Id;
 		});
 	}
 
-	/// <summary>The player's matches.</summary>
-	public int CountActiveMatches(int playerId) {
-		return Use(false, d => d.Matches.Count(m => m.Player1Id == playerId || m.Player2Id == playerId));
+	/// <summary>The player's matches whose player's side is not played yet.</summary>
+	public List<MultiplayerMatch> GetActiveMatches(int playerId) {
+		return Use(false, d => d.Matches.FindAll(m => m.Player1Id == playerId && !m.Player1Played || m.Player2Id == playerId && !m.Player2Played));
 	}
 
 	static Player Find(Data d, int playerId) {
