@@ -88,6 +88,7 @@ public class MultiplayerUI : UIMenu {
 		m.Player2Speed = fr.speed;
 		m.Player2Aggresive = fr.aggresive;
 		m.Player2Accuracy = fr.accuracy;
+		m.Player2SpecialAttackMax = fr.specialAttackMax;
 		m.Player2HappyWords = Words(fr.happyWords, "HAPPY");
 		m.Player2SadWords = Words(fr.sadWords, "SAD");
 		m.Player2HitWords = Words(fr.hitWords, "HIT");

@@ -247,17 +247,17 @@ public class MatchTests
 		Assert.Matches("\"winCount\":(4,\"loseCount\":0|3,\"loseCount\":1)", File.ReadAllText(Path.Combine(b, "savegame.json")));
 
 		// A sees the match on the badge and on B's card, and plays the other side of it.
-		output = Runner.Run("frames 720\nsend buttonMid OnClick\nshow\n" + ToMulti + "send match0 OnClick\n" + Taps(3000), a, Profile("pa", server), r =>
+		output = Runner.Run("frames 120\nsend buttonMid OnClick\nshow\n" + ToMulti + "send match0 OnClick\n" + Taps(3000), a, Profile("pa", server), r =>
 		{
-			At(r, 12.5f, () => bCard = Find(r, "match0/headUI/HAIR_PUNK(Clone)") != null && Find(r, "match0/VIPLogo") != null);
-			At(r, 20, () => looksA = Looks(r));
+			At(r, 2.5f, () => bCard = Find(r, "match0/headUI/HAIR_PUNK(Clone)") != null && Find(r, "match0/VIPLogo") != null);
+			At(r, 10, () => looksA = Looks(r));
 		}, r => player = r.Get("ApplicationManager", "playerData"));
 		Assert.Contains("multiplayerCounterLabel: 1\n", output);
 		Assert.True(bCard);
 		Assert.Equal("HAIR_AFRO HAIR_PUNK", looksA);
 		Assert.Contains("name1: PB\n", output);
 		Assert.Equal(3, (int)player.winCount + (int)player.loseCount);
-		Assert.DoesNotContain("multiplayerCounterLabel", Runner.Run("frames 720\nshow\n", a, Profile("pa", server)));
+		Assert.DoesNotContain("multiplayerCounterLabel", Runner.Run("frames 120\nshow\n", a, Profile("pa", server)));
 	}
 
 	[Fact]
