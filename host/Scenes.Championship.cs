@@ -27,6 +27,11 @@ public static partial class Scenes
 		Wire(card.btnAction1, screen, "OnJoin");
 		Wire(card.btnAction2, screen, "OnCloseInfo");
 		card.btnAction2.GetComponentInChildren<UILabel>().text = TextManager.GetText("OK");
+		// Each status's texts sit in its group, so SetInfo's hiding of a group hides them too.
+		card.kejuaraanLockedTitle.transform.SetParent(card.lockedGroup.transform, false);
+		card.kejuaraanLockedDetail.transform.SetParent(card.lockedGroup.transform, false);
+		card.kejuaraanPrize.transform.SetParent(card.ikutiGroup.transform, false);
+		card.matchpanel.transform.SetParent(card.kalahGroup.transform, false);
 		MatchPanel panel = card.matchpanel;
 		panel.player1Name = Add<UILabel>("player1Name", panel.transform);
 		panel.player2Name = Add<UILabel>("player2Name", panel.transform);

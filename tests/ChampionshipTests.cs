@@ -22,9 +22,10 @@ public class ChampionshipTests
 			energy = r.Get("ApplicationManager", "playerData").energy;
 			coins = r.Get("ApplicationManager", "playerData").coins;
 		};
-		string output = Runner.Run(toMap + "send KejuaraanUI OnDrag -2800,0\nsend KOTA_LOCK OnClick\nshow\nsend btnAction2 OnClick\nsend KejuaraanUI OnDrag 2800,0\nsend KAMPUNG_JOIN OnClick\nsend btnAction1 OnClick\nsend KAMPUNG_QUARTER OnClick\nframes 120\nshow\n", data, after: win);
+		string output = Runner.Run(toMap + "send KAMPUNG_JOIN OnClick\nsend btnAction2 OnClick\nsend KejuaraanUI OnDrag -2800,0\nsend KOTA_LOCK OnClick\nshow\nsend btnAction2 OnClick\nsend KejuaraanUI OnDrag 2800,0\nsend KAMPUNG_JOIN OnClick\nsend btnAction1 OnClick\nsend KAMPUNG_QUARTER OnClick\nframes 120\nshow\n", data, after: win);
 		Assert.Contains("KAMPUNG_JOIN: Join\n", output);
 		Assert.Contains("kejuaraanLockedDetail: Win KAMPUNG first.\n", output);
+		Assert.DoesNotContain("kejuaraanPrize", output);
 		Assert.Contains("scene: game_spesial_attack\n", output);
 		Runner.Run(toMap + "send KAMPUNG_SEMI OnClick\nframes 120\n", data, after: win);
 		output = Runner.Run(toMap + "send KAMPUNG_FINAL OnClick\nframes 120\n", data, after: r => { win(r); r.Call("ApplicationManager", "AddEnergy", -energy, false); });
