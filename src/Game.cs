@@ -241,9 +241,10 @@ public class Game : MonoBehaviour {
 
 	/// <summary>
 	/// The next hit of player idx, forced: its angle (0 keeps the player's own), its force (0 keeps
-	/// the player's own), a smash or not. bMaxSpeed lets the player run at full speed and never
-	/// mistime; bLockedCanHit lets it hit anything. It holds while the player's LockedHitEnabled is
-	/// on, which this turns on or off with bActive.
+	/// the player's own), a smash or not (a forced smash cannot be returned). bMaxSpeed lets the
+	/// player run at full speed and never mistime; bLockedCanHit lets it hit anything, a forced
+	/// smash too. It holds while the player's LockedHitEnabled is on, which this turns on or off
+	/// with bActive.
 	/// </summary>
 	public void SetPredefinedHit(int idx, bool bActive, float force, float angle, bool bSmash, bool bMaxSpeed = false, ShuttleCock target = null, bool bLockedCanHit = false) {
 		hitSettings[idx] = new HitSettings { active = bActive, lockedForce = force, lockedAngle = angle, bSmash = bSmash, bMaxSpeed = bMaxSpeed, bLockedCanHit = bLockedCanHit };
@@ -534,7 +535,7 @@ public class Game : MonoBehaviour {
 		cock.Throw(cock.x, cock.y, force, angle, d, perfect);
 		cock.SetEffect(perfect || smash, Color.white, Color.yellow);
 		lastHitter = h;
-		bUnreturnable = false;
+		bUnreturnable = locked && hs.bSmash;
 		p.SetAnimState(cock.y > GAMESCREEN_LAND + 150 ? "pukul_lompat" : "pukul", false, true);
 		p.SetEkspresi("semangatmukul");
 		Manager<SoundManager>.GetInstance().PlaySound(SoundFXType.SWINGHITCOCK_1 + Random.Range(0, 3));

@@ -92,6 +92,8 @@ public class MatchTests
 
 		foreach (string text in new[] { "This is where you serve.", "Tap now to hit!", "The target shows where your shot lands.", "These are your power-ups.", "Well done! You are ready." })
 			Assert.Contains(text, output);
+		// The scripted hit, tapped when told, wins the first point.
+		Assert.Matches("(?s)Tap now to hit!((?!score1: 1).)*score0: 1\n", output);
 		Assert.Matches("\nannouncement: You (win|lose)!\n", output);
 		Assert.Matches("\nscore[01]: 5\n", output);
 	}
