@@ -33,6 +33,8 @@ public class HouseView : UIMenu {
 
 	override public bool OnEnter() {
 		ApplicationManager.bSudahPernahMasukCrib = true;
+		// The new-trophy notice of the main menu sends the player here; seen, it is done.
+		ApplicationManager.bBarusanDapetTrophy = false;
 		PersistenceManager.GetInstance().Save();
 		shopFurnitureDialog.gameObject.SetActive(false);
 		bEdit = false;

@@ -39,7 +39,8 @@ public class ScreensTests
 	{
 		string data = SavedPlayer(p => p["ownedFurnitures"].AsArray().Add("BED"));
 		bool furnitureBadge = false, giftBadge = true;
-		string output = Runner.Run(ToMenu + "show\n", data, after: r =>
+		string output = Runner.Run(ToMenu + "show\nsend buttonMid OnClick\nsend btnCrib OnClick\nsend btnMyCrib OnClick\nframes 10\nsend btnBack OnClick\nframes 120\nshow\n", data,
+			before: r => r.Set("ApplicationManager", "bBarusanDapetTrophy", true), after: r =>
 		{
 			furnitureBadge = r.Call("UnityEngine.GameObject", "Find", "furniturePic") != null;
 			giftBadge = r.Call("UnityEngine.GameObject", "Find", "giftPic") != null;
@@ -47,6 +48,8 @@ public class ScreensTests
 		Assert.Contains("btnKejuaraanLabel: Tournament\nbtnMultiLabel: Multiplayer\nbtnCribLabel: My Crib\n", output);
 		Assert.Contains("btnShopLabel: Shop\n", output);
 		Assert.Contains("title: Welcome!\n", output);
+		// A new trophy's notice is done once the crib it points to has been seen.
+		Assert.DoesNotContain("You got a new trophy", output);
 		Assert.Contains("message: Connect to play with friends\n", output);
 		Assert.True(furnitureBadge);
 		Assert.False(giftBadge);
