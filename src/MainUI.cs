@@ -257,6 +257,10 @@ public class MainUI : UIMenu {
         btnShopAnimController.SetAnimState("kompetisi_pop", true, null, 1f, false, false);
         playerMockAnchor.gameObject.transform.localScale = new Vector3(PLAYERMOCK_SCALE, PLAYERMOCK_SCALE);
         SetAvatarBGVisible(true);
+        // The match badge is set before the after-walk setup below, whose notice of a just-opened
+        // multiplayer marks it "!".
+        multiplayerCounterLabel.text = ApplicationManager.totalActiveMultiplayerMatches + "";
+        multiplayerCounter.SetActive(ApplicationManager.totalActiveMultiplayerMatches > 0);
         // The mock walks in only when its anchor is more than 0.1 away from PLAYERMOCK_PLACEX.
         // Otherwise the after-walk setup runs at once.
         if (playerMockAnchor != null && Mathf.Abs(this.playerMockAnchor.x - PLAYERMOCK_PLACEX) > 0.1) {
@@ -267,8 +271,6 @@ public class MainUI : UIMenu {
         }
         bCurrentlyActive = true;
         subMenu.gameObject.SetActive(true);
-        multiplayerCounterLabel.text = ApplicationManager.totalActiveMultiplayerMatches + "";
-        multiplayerCounter.SetActive(ApplicationManager.totalActiveMultiplayerMatches > 0);
         // Only one crib badge picture shows. Uncollected gifts take priority over unused
         // furniture.
         if (ApplicationManager.countGiftBelumDiambil > 0) {

@@ -37,9 +37,10 @@ public class ScreensTests
 	[Fact]
 	public void MainMenuShowsLabelsBadgesMessageAndOffersAndStartsTheEndlessMatch()
 	{
-		string data = SavedPlayer(p => p["ownedFurnitures"].AsArray().Add("BED"));
+		string data = SavedPlayer(p => { p["ownedFurnitures"].AsArray().Add("BED"); p.Parent["bBarusanDapetMultiplayer"] = true; });
 		bool furnitureBadge = false, giftBadge = true;
-		string output = Runner.Run(ToMenu + "show\nsend buttonMid OnClick\nsend btnCrib OnClick\nsend btnMyCrib OnClick\nframes 10\nsend btnBack OnClick\nframes 120\nshow\n", data,
+		string output = Runner.Run(ToMenu + "show\nsend buttonMid OnClick\nsend btnCrib OnClick\nsend btnMyCrib OnClick\nframes 10\nsend btnBack OnClick\nframes 120\nshow\n"
+			+ "send buttonMid OnClick\nsend btnShop OnClick\nframes 60\nsend btnBack OnClick\nframes 120\nshow\n", data,
 			before: r => r.Set("ApplicationManager", "bBarusanDapetTrophy", true), after: r =>
 		{
 			furnitureBadge = r.Call("UnityEngine.GameObject", "Find", "furniturePic") != null;
@@ -48,7 +49,9 @@ public class ScreensTests
 		Assert.Contains("btnKejuaraanLabel: Tournament\nbtnMultiLabel: Multiplayer\nbtnCribLabel: My Crib\n", output);
 		Assert.Contains("btnShopLabel: Shop\n", output);
 		Assert.Contains("title: Welcome!\n", output);
-		// A new trophy's notice is done once the crib it points to has been seen.
+		// Back in the menu: multiplayer just opened is marked "!"; a new trophy's notice is done once
+		// the crib it points to has been seen.
+		Assert.Contains("multiplayerCounterLabel: !\n", output);
 		Assert.DoesNotContain("You got a new trophy", output);
 		Assert.Contains("message: Connect to play with friends\n", output);
 		Assert.True(furnitureBadge);
