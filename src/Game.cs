@@ -169,6 +169,8 @@ public class Game : MonoBehaviour {
 
 	void SetSide(int i, Match m, int side) {
 		PlayerDataModel d = new PlayerDataModel();
+		// A side the match gives no words taunts with the default ones, as the endless CPU does.
+		d.SetDefaultWords();
 		if (side == 1) {
 			d.screenName = m.Player1Name; d.Gender = m.Player1Gender;
 			d.hairID = m.Player1HairId; d.hairColor = m.Player1HairColor; d.bodyID = m.Player1BodyId; d.faceAccID = m.Player1FaceAccId;

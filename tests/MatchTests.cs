@@ -118,12 +118,13 @@ public class MatchTests
 	{
 		string data = SavedPlayer((r, player) => player.exp = 95);
 		dynamic player = null, match = null;
-		string output = Runner.Run(ToMatch + Taps(1800) + "frames 200\nshow\nsend btnHadiah OnClick\nframes 2\nshow\nsend btnOk OnClick\nframes 200\nshow\n", data, after: r =>
+		string output = Runner.Run(ToMatch + Taps(2100) + "frames 200\nshow\nsend btnHadiah OnClick\nframes 2\nshow\nsend btnOk OnClick\nframes 200\nshow\n", data, after: r =>
 		{
 			player = r.Get("ApplicationManager", "playerData");
 			match = player.matchesKejuaraan[0];
 		});
 		Assert.Contains("name1: Ujang\n", output);
+		Assert.Contains("\ntaunt1: ", output);
 		Assert.Contains("announcement: In!\n", output);
 		Assert.Contains("score0: 5\n", output);
 		Assert.Contains("announcement: You win!\n", output);
