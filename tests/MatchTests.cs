@@ -94,6 +94,8 @@ public class MatchTests
 
 		foreach (string text in new[] { "This is where you serve.", "Tap now to hit!", "The target shows where your shot lands.", "These are your power-ups.", "Well done! You are ready." })
 			Assert.Contains(text, output);
+		// The scripted hit, tapped when told, wins the first point.
+		Assert.Matches("(?s)Tap now to hit!((?!score1: 1).)*score0: 1\n", output);
 		Assert.Matches("\nannouncement: You (win|lose)!\n", output);
 		Assert.Matches("\nscore[01]: 5\n", output);
 	}
@@ -121,7 +123,7 @@ public class MatchTests
 		string data = SavedPlayer((r, player) => player.exp = 95);
 		dynamic player = null, match = null;
 		const string settings = "send btnPause OnClick\nsend buttonConfig OnClick\nframes 1\nshow\nsend sliderMusic set_value 0.3\nsend sliderSFX set_value 0\nsend buttonClose OnClick\nsend buttonResume OnClick\n";
-		string output = Runner.Run(ToMatch + settings + Taps(1800) + "frames 200\nshow\nsend btnHadiah OnClick\nframes 2\nshow\nsend btnOk OnClick\nframes 200\nshow\n", data, after: r =>
+		string output = Runner.Run(ToMatch + settings + Taps(2100) + "frames 200\nshow\nsend btnHadiah OnClick\nframes 2\nshow\nsend btnOk OnClick\nframes 200\nshow\n", data, after: r =>
 		{
 			player = r.Get("ApplicationManager", "playerData");
 			match = player.matchesKejuaraan[0];
@@ -138,6 +140,7 @@ public class MatchTests
 		Assert.Contains("[audio] source play bgm_mainmenu_vip (volume 0)\n", restart);
 		Assert.EndsWith("[audio] source bgm_mainmenu_vip volume 0.3\n", restart);
 		Assert.Contains("name1: Ujang\n", output);
+		Assert.Contains("\ntaunt1: ", output);
 		Assert.Contains("announcement: In!\n", output);
 		Assert.Contains("score0: 5\n", output);
 		Assert.Contains("announcement: You win!\n", output);
