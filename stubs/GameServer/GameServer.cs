@@ -145,7 +145,8 @@ public class GameServer
 	}
 
 	static Score ScoreOf(Data d, Player p) {
-		return new Score { PlayerName = p.Name, Value = Best(p), Rank = 1 + d.Players.Count(x => Best(x) > Best(p)), TotalPlayers = d.Players.Count };
+		int best = Best(p);
+		return new Score { PlayerName = p.Name, Value = best, Rank = 1 + d.Players.Count(x => Best(x) > best), TotalPlayers = d.Players.Count };
 	}
 
 	static int Best(Player p) {
