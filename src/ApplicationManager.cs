@@ -147,6 +147,7 @@ public static class ApplicationManager {
 			saveGameData = PersistenceManager.GetInstance().Load();
 			ApplicationSettings.volumeMusic = saveGameData.volumeBGM;
 			ApplicationSettings.volumeSFX = saveGameData.volumeSFX;
+			if (Manager<SoundManager>.GetInstance() != null) Manager<SoundManager>.GetInstance().RefreshBGMVolume();
 			bBarusanDapetSpecialAttack = saveGameData.bBarusanDapetSpecialAttack;
 			bBarusanDapetMultiplayer = saveGameData.bBarusanDapetMultiplayer;
 			bBarusanDapetKejuaraanDunia = saveGameData.bBarusanDapetKejuaraanDunia;

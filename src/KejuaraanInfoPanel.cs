@@ -84,6 +84,8 @@ public class KejuaraanInfoPanel : MonoBehaviour {
 		case KejuaraanStatus.COMPLETE_WON:
 			ikutiGroup.SetActive(true);
 			SetStars(MatchManager.GetKejuaraanLevel(kejuaraanId));
+			// Won cards show the prize for playing again, at the level reached.
+			kejuaraanPrize.text = MatchManager.GetPrizeOnLevel(kejuaraanId, MatchManager.GetKejuaraanLevel(kejuaraanId)) + "";
 			btnAction1.gameObject.SetActive(true);
 			btnAction1.GetComponentInChildren<UILabel>().text = TextManager.GetText("IKUTI_KEJUARAAN_LAGI");
 			kejuaraanInfo.text = TextManager.GetText("YOU_WIN_TOURNAMENT");

@@ -60,7 +60,8 @@ public class MultiplayerUI : UIMenu {
 
 	/// <summary>
 	/// A new match: the player on side 1 as its challenger, the friend on side 2 as the server last
-	/// sent them.
+	/// sent them, with no words (empty, which the filter passes): the friend's side taunts with the friend's saved words when they play
+	/// it, and with the default ones as the challenger's CPU.
 	/// </summary>
 	void Challenge(SaveGameData friend) {
 		PlayerDataModel me = ApplicationManager.playerData, fr = friend.playerData;
@@ -89,9 +90,7 @@ public class MultiplayerUI : UIMenu {
 		m.Player2Aggresive = fr.aggresive;
 		m.Player2Accuracy = fr.accuracy;
 		m.Player2SpecialAttackMax = fr.specialAttackMax;
-		m.Player2HappyWords = Words(fr.happyWords, "HAPPY");
-		m.Player2SadWords = Words(fr.sadWords, "SAD");
-		m.Player2HitWords = Words(fr.hitWords, "HIT");
+		m.Player2HappyWords = m.Player2SadWords = m.Player2HitWords = "";
 		Play(m);
 	}
 
@@ -100,7 +99,7 @@ public class MultiplayerUI : UIMenu {
 		ApplicationManager.PlayMultiplayerMatch(m);
 	}
 
-	// A side's words as the match holds them (a JSON list); a friend the server sent none of has the
+	// The player's words as the match holds them (a JSON list); a player who set none has the
 	// default ones.
 	static string Words(List<string> words, string type) {
 		List<string> defaults = null;

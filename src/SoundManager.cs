@@ -25,6 +25,9 @@ public class SoundManager : Manager<SoundManager> {
 	
 	private BGMType nextBGM = BGMType.BGM_NONE;
 	
+	// A track PlayBGM queued and had not switched to when FadeBGM faded the music out; FadeBGM(2) plays it in.
+	private BGMType heldBGM = BGMType.BGM_NONE;
+	
 	// One id per SoundFXType, indexed by its value, as AudioPath is.
 	private int[] AudioId = new int[System.Enum.GetValues(typeof(SoundFXType)).Length];
 	
@@ -118,12 +121,19 @@ public class SoundManager : Manager<SoundManager> {
 	}
 	
 	public void FadeBGM (int state_ = 1, float fadeSpeed_ = 0.1f) {
+		if (state == 1 && nextBGM != BGMType.BGM_NONE) heldBGM = nextBGM;
 		state = state_;
 		fadeSpeed = fadeSpeed_;
 		nextBGM = BGMType.BGM_NONE;
+		if (state == 2 && heldBGM != BGMType.BGM_NONE && audioSources[BGMChannel] != null) {
+			audioSources[BGMChannel].clip = BGMClips[(int)heldBGM];
+			audioSources[BGMChannel].Play();
+			heldBGM = BGMType.BGM_NONE;
+		}
 	}
 	
 	public void PlayBGM (BGMType type, bool bTransition = false) {
+		heldBGM = BGMType.BGM_NONE;
 		if (!bTransition) {
 			if (audioSources[BGMChannel] != null) {
 				audioSources[BGMChannel].clip = BGMClips[(int)type];
@@ -152,7 +162,7 @@ public class SoundManager : Manager<SoundManager> {
 				}
 			}
 		} else if (state == 2) {
-			audioSources[BGMChannel].volume += fadeSpeed;
+			audioSources[BGMChannel].volume = Mathf.Min(audioSources[BGMChannel].volume + fadeSpeed, ApplicationSettings.volumeMusic);
 			if (audioSources[BGMChannel].volume >= ApplicationSettings.volumeMusic) {
 				state = 0;
 				audioSources[BGMChannel].volume = ApplicationSettings.volumeMusic;

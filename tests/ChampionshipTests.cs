@@ -28,15 +28,21 @@ public class ChampionshipTests
 		Assert.DoesNotContain("kejuaraanPrize", output);
 		Assert.Contains("scene: game_spesial_attack\n", output);
 		Runner.Run(toMap + "send KAMPUNG_SEMI OnClick\nframes 120\n", data, after: win);
-		output = Runner.Run(toMap + "send KAMPUNG_FINAL OnClick\nframes 120\n", data, after: r => { win(r); r.Call("ApplicationManager", "AddEnergy", -energy, false); });
+		// The final is won during the match; the pause menu's exit enters the menu, where the cup's dialog opens.
+		output = Runner.Run(toMap + "send KAMPUNG_FINAL OnClick\nframes 200\nsend btnPause OnClick\nsend buttonKeluar OnClick\nframes 420\n", data,
+			before: r => r.Call("MovementEffects.Timing", "CallDelayed", 6f, (Action)(() => win(r))), after: r => r.Call("ApplicationManager", "AddEnergy", -energy, false));
 		Assert.Contains("KAMPUNG_SEMI: Sri 5-0\n", output);
 		Assert.Equal(2, energy);
+		// Once the cup's jingle is over, the menu's track plays, not the match's.
+		Assert.Contains("[audio] source play bgm_mainmenu (volume 0)\n", output.Substring(output.IndexOf("menang_kejuaraan")));
 
 		dynamic player = null;
-		output = Runner.Run(toMap + "send btnCollect OnClick\nsend KOTA_JOIN OnClick\nsend btnAction1 OnClick\nsend KOTA_QUARTER OnClick\nframes 5\nshow\n",
+		output = Runner.Run(toMap + "send btnCollect OnClick\nsend KAMPUNG_TROPHY OnClick\nshow\nsend btnAction2 OnClick\nsend KOTA_JOIN OnClick\nsend btnAction1 OnClick\nsend KOTA_QUARTER OnClick\nframes 5\nshow\n",
 			data, after: r => player = r.Get("ApplicationManager", "playerData"));
 		Assert.Contains("Kejuaraan_title: Village Cup\n", output);
 		Assert.Contains("Kejuaraan_prize: 150 + ( 0 )\n", output);
+		// The won card shows the prize of playing it again.
+		Assert.Contains("kejuaraanPrize: 300\n", output);
 		Assert.Equal(coins + 150, (int)player.coins);
 		Assert.Contains("TROPHY_KAMPUNG", player.ownedFurnitures);
 		Assert.Contains("KOTA_QUARTER: Rudi\n", output);

@@ -138,6 +138,7 @@ public class MatchTests
 		Assert.DoesNotContain("volume 0.35\n", output.Substring(climax));
 		string restart = Runner.Run("frames 250\n", data, after: r => Assert.Equal(0f, (float)r.Get("ApplicationSettings", "volumeSFX")));
 		Assert.Contains("[audio] source play bgm_mainmenu_vip (volume 0)\n", restart);
+		Assert.DoesNotContain("volume 0.35\n", restart);
 		Assert.EndsWith("[audio] source bgm_mainmenu_vip volume 0.3\n", restart);
 		Assert.Contains("name1: Ujang\n", output);
 		Assert.Contains("\ntaunt1: ", output);
@@ -228,9 +229,9 @@ public class MatchTests
 	[Fact]
 	public void AFriendsMatchIsChallengedOnTheMultiplayerScreenAndPlayedByBothSides()
 	{
-		// A (2 wins) signs in; B (3 wins, a VIP whose words are bad) signs in and sees both on ranked cards.
+		// A (2 wins, a VIP with words of their own) signs in; B (3 wins, a VIP whose words are bad) signs in and sees both on ranked cards.
 		string server = Path.Combine(Runner.NewDataFolder(), "server.json");
-		string a = SavedPlayer((r, p) => { p.hairID = "HAIR_AFRO"; p.winCount = 2; });
+		string a = SavedPlayer((r, p) => { p.hairID = "HAIR_AFRO"; p.winCount = 2; p.bProMember = true; p.happyWords = p.sadWords = p.hitWords = new List<string> { "Mine" }; });
 		Runner.Run(ToMenu + "send subMenu OnClick\nframes 10\n", a, Profile("pa", server));
 		string b = SavedPlayer((r, p) => { p.hairID = "HAIR_PUNK"; p.winCount = 3; p.bProMember = true; p.happyWords = p.sadWords = p.hitWords = new List<string> { "You SHIT" }; });
 		bool aCard = false, bCard = false;
@@ -259,6 +260,7 @@ public class MatchTests
 		Assert.True(bCard);
 		Assert.Equal("HAIR_AFRO HAIR_PUNK", looksA);
 		Assert.Contains("name1: PB\n", output);
+		Assert.Contains("taunt0: Mine\n", output);
 		Assert.Equal(3, (int)player.winCount + (int)player.loseCount);
 		Assert.DoesNotContain("multiplayerCounterLabel", Runner.Run("frames 120\nshow\n", a, Profile("pa", server)));
 	}
