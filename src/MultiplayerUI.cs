@@ -60,8 +60,8 @@ public class MultiplayerUI : UIMenu {
 
 	/// <summary>
 	/// A new match: the player on side 1 as its challenger, the friend on side 2 as the server last
-	/// sent them, with no words (empty, which the filter passes): the friend's side taunts with the friend's saved words when they play
-	/// it, and with the default ones as the challenger's CPU.
+	/// sent them, with no words (empty, which the filter passes): the friend's side taunts with the
+	/// friend's saved words when they play it, and with the default ones as the challenger's CPU.
 	/// </summary>
 	void Challenge(SaveGameData friend) {
 		PlayerDataModel me = ApplicationManager.playerData, fr = friend.playerData;

@@ -25,7 +25,8 @@ public class SoundManager : Manager<SoundManager> {
 	
 	private BGMType nextBGM = BGMType.BGM_NONE;
 	
-	// A track PlayBGM queued and had not switched to when FadeBGM faded the music out; FadeBGM(2) plays it in.
+	// A track PlayBGM queued and had not switched to when FadeBGM faded the music out; FadeBGM(2)
+	// crossfades to it.
 	private BGMType heldBGM = BGMType.BGM_NONE;
 	
 	// One id per SoundFXType, indexed by its value, as AudioPath is.
@@ -125,11 +126,7 @@ public class SoundManager : Manager<SoundManager> {
 		state = state_;
 		fadeSpeed = fadeSpeed_;
 		nextBGM = BGMType.BGM_NONE;
-		if (state == 2 && heldBGM != BGMType.BGM_NONE && audioSources[BGMChannel] != null) {
-			audioSources[BGMChannel].clip = BGMClips[(int)heldBGM];
-			audioSources[BGMChannel].Play();
-			heldBGM = BGMType.BGM_NONE;
-		}
+		if (state == 2 && heldBGM != BGMType.BGM_NONE) PlayBGM(heldBGM, true);
 	}
 	
 	public void PlayBGM (BGMType type, bool bTransition = false) {
