@@ -8,6 +8,7 @@ public class BackgroundBrazil : Background {
 	
 	public GameObject [] bgAnimated;
 	public AnimationController wasit;
+	bool bWasitTinted;
 	
 	public override void WinningAnimation (int code = 0)
 	{
@@ -69,9 +70,9 @@ public class BackgroundBrazil : Background {
 			}
 		}
 		
-		if( wasit != null ) {
-			// Multiplies the current colour, so each Reset darkens the referee further instead of
-			// setting it once.
+		if( wasit != null && !bWasitTinted ) {
+			// Multiplies the current colour, so it is applied on the first Reset only.
+			bWasitTinted = true;
 			SpriteRenderer[] spr = wasit.GetComponentsInChildren<SpriteRenderer>();
 			for( int i=0; i<spr.Length; i++ ) {
 				spr[i].color = spr[i].color*new Color( 0.85f, 0.85f, 0.95f );

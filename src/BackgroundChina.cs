@@ -12,6 +12,7 @@ public class BackgroundChina : BackgroundCity {
 	public AnimationController [] arrLamps;
 	
 	public AnimationController wasit;
+	bool bWasitTinted;
 	
 	/// <summary>
 	/// These overrides have no null check, so wasit must be assigned.
@@ -69,8 +70,9 @@ public class BackgroundChina : BackgroundCity {
 			}
 		}
 		
-		// Repeated Reset calls darken the referee cumulatively.
-		if( wasit != null ) {
+		// The referee is darkened on the first Reset only.
+		if( wasit != null && !bWasitTinted ) {
+			bWasitTinted = true;
 			SpriteRenderer[] spr = wasit.GetComponentsInChildren<SpriteRenderer>();
 			for( int i=0; i<spr.Length; i++ ) {
 				spr[i].color = spr[i].color*new Color( 0.85f, 0.85f, 0.95f );

@@ -7,6 +7,7 @@ public class BackgroundCity : Background {
 	
 	public GameObject [] bgAnimated;
 	public AnimationController wasit;
+	bool bWasitTinted;
 	
 	public override void OnHit( int code = 0) {
 		if( wasit == null ) {
@@ -81,8 +82,9 @@ public class BackgroundCity : Background {
 		if( wasit == null ) {
 			return ;
 		}
-		if( wasit != null ) {
-			// Tint stacks on each Reset because it multiplies the existing colour.
+		if( wasit != null && !bWasitTinted ) {
+			// The tint multiplies the existing colour, so it is applied on the first Reset only.
+			bWasitTinted = true;
 			SpriteRenderer[] spr = wasit.GetComponentsInChildren<SpriteRenderer>();
 			for( int i=0; i<spr.Length; i++ ) {
 				spr[i].color = spr[i].color*new Color( 0.85f, 0.85f, 0.95f );

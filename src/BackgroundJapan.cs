@@ -7,6 +7,7 @@ public class BackgroundJapan : Background {
 	
 	public GameObject [] bgAnimated;
 	public AnimationController wasit;
+	bool bWasitTinted;
 	
 	public override void Reset (int code = 0)
 	{
@@ -20,8 +21,9 @@ public class BackgroundJapan : Background {
 			}
 		}
 		
-		// Tint multiplies the current colour, so it compounds with every Reset.
-		if( wasit != null ) {
+		// Tint multiplies the current colour, so it is applied on the first Reset only.
+		if( wasit != null && !bWasitTinted ) {
+			bWasitTinted = true;
 			SpriteRenderer[] spr = wasit.GetComponentsInChildren<SpriteRenderer>();
 			for( int i=0; i<spr.Length; i++ ) {
 				spr[i].color = spr[i].color*new Color( 0.85f, 0.85f, 0.95f );

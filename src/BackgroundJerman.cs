@@ -11,6 +11,7 @@ public class BackgroundJerman : Background {
 	/// </summary>
 	public GameObject lampu;
 	public AnimationController wasit;
+	bool bWasitTinted;
 	
 	public override void OnHit( int code = 0) {
 		
@@ -90,10 +91,11 @@ public class BackgroundJerman : Background {
 			}
 		}
 		
-		if( wasit != null ) {
+		if( wasit != null && !bWasitTinted ) {
+			bWasitTinted = true;
 			SpriteRenderer[] spr = wasit.GetComponentsInChildren<SpriteRenderer>();
 			for( int i=0; i<spr.Length; i++ ) {
-				// "nocolour" sprites keep their colour; the rest are dimmed, again on each Reset.
+				// "nocolour" sprites keep their colour; the rest are dimmed, on the first Reset only.
 				if( spr[i].tag != "nocolour") {
 					spr[i].color = spr[i].color*new Color( 0.85f, 0.85f, 0.95f );
 				}

@@ -8,6 +8,7 @@ public class BackgroundRusia : Background {
 	public GameObject [] bgAnimated;
 	public ParticleSystem snow;
 	public AnimationController wasit;
+	bool bWasitTinted;
 	
 	public override void OnHit( int code = 0) {
 		
@@ -90,10 +91,11 @@ public class BackgroundRusia : Background {
 		
 		
 		
-		if( wasit != null ) {
+		if( wasit != null && !bWasitTinted ) {
+			bWasitTinted = true;
 			SpriteRenderer[] spr = wasit.GetComponentsInChildren<SpriteRenderer>();
 			for( int i=0; i<spr.Length; i++ ) {
-				// Skips "nocolour" sprites; the others darken further each time Reset runs.
+				// Skips "nocolour" sprites; the others are dimmed on the first Reset only.
 				if( spr[i].tag != "nocolour") {
 					spr[i].color = spr[i].color*new Color( 0.85f, 0.85f, 0.95f );
 				}
