@@ -62,8 +62,8 @@ public class CustomizationUI : UIMenu
 	private float COLOR_PANEL_WIDTH = 90f;
 
 	/// <summary>
-	/// Skin, hair and pants colours as they were when Start ran, in that order. OnExit restores
-	/// them for non-pro players who leave a VIP colour selected.
+	/// Skin, hair and pants colours as last saved, in that order. OnExit restores them for non-pro
+	/// players who leave a VIP colour selected.
 	/// </summary>
 	private string[] originalColors = new string[3];
 	public int realwalkingtime = 40;
@@ -267,17 +267,17 @@ public class CustomizationUI : UIMenu
 		if (currCategory == InventoryCategoryType.HAIR) {
 			playerMock.ChangeHairColor (colorId);
 			if (bModifiable) {
-				ApplicationManager.playerData.hairColor = colorId;
+				ApplicationManager.playerData.hairColor = originalColors [1] = colorId;
 			}
 		} else if (currCategory == InventoryCategoryType.FACE_ACC) {
 			playerMock.ChangeSkinColor (colorId);
 			if (bModifiable) {
-				ApplicationManager.playerData.skinColor = colorId;
+				ApplicationManager.playerData.skinColor = originalColors [0] = colorId;
 			}
 		} else if (currCategory == InventoryCategoryType.BAJU) {
 			playerMock.ChangePantsColor (colorId);
 			if (bModifiable) {
-				ApplicationManager.playerData.pantsColor = colorId;
+				ApplicationManager.playerData.pantsColor = originalColors [2] = colorId;
 			}
 		}
 
@@ -739,9 +739,9 @@ public class CustomizationUI : UIMenu
 	{
 		slideDir = -1;
 		UIScrollView mScroll = colorPanel.GetComponent<UIScrollView> ();
-		// Right is allowed only when there are more than 4 swatches, and x has not passed the last
+		// Right is allowed only when there are more than 4 swatches, and x has not reached the last
 		// offset of (count-4)*90.
-		if (mScroll.transform.localPosition.x >= -(int)(Mathf.Floor((mScroll.transform.childCount-4)) * COLOR_PANEL_WIDTH) 
+		if (mScroll.transform.localPosition.x > -(int)(Mathf.Floor((mScroll.transform.childCount-4)) * COLOR_PANEL_WIDTH) 
 			&&
 			(mScroll.transform.childCount > 4)) {
 			StartCoroutine ("TweenSnapColor");

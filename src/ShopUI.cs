@@ -355,6 +355,7 @@ public class ShopUI : UIMenu {
 				dragview.scrollView = shopItemPanel.GetComponent<UIScrollView>();
 				dragview.bAutoSnap = true;
 				dragview.snapValue = (int) (COLUMN * PANEL_WIDTH);
+				i ++;
 			}
 		}
 		shopItemPanel.GetComponent<UIScrollView>().ResetPosition();

@@ -78,10 +78,9 @@ public class UIMenu : MonoBehaviour {
 		// Step per frame. E.g. from x=100 to 400 over 60 frames moves 5 per frame.
 		float dx = (destX - playerMockAnchor.x)/walking_time;
 		
-		// Flips the sprite to face the walk direction. If the anchor is already at destX, dx is 0
-		// and 0/0 gives NaN.
+		// Flips the sprite to face the walk direction; an anchor already at destX faces right.
 		playerMock.transform.localScale = new Vector3(
-		dx/Mathf.Abs(dx) * Mathf.Abs(playerMock.transform.localScale.x),
+		(dx < 0 ? -1 : 1) * Mathf.Abs(playerMock.transform.localScale.x),
 		1 * playerMock.transform.localScale.y
 		);
 		

@@ -78,6 +78,12 @@ public class ScreensTests
 		Assert.Contains("KAOS_MERAH", player.ownedBodyIds);
 		Assert.Equal(3, (int)player.jumlahPowerUp[0]);
 		Assert.Equal(700, (int)player.coins);
+
+		// Six shirts and the video reward: the drag snaps to the reward's page too.
+		int snapMax = 0;
+		Runner.Run(ToMenu + "send btnShop OnClick\nframes 5\nsend tabBaju OnClick\n", data,
+			after: r => snapMax = r.Call("UnityEngine.GameObject", "Find", "shopItemPanel").GetComponent("UIDragScrollView").snapMax);
+		Assert.Equal(510, snapMax);
 	}
 
 	[Fact]
@@ -136,12 +142,16 @@ public class ScreensTests
 	public void VIPColoursAreRefusedToANonVIPPlayer()
 	{
 		string data = SavedPlayer(p => { });
-		var (output, player) = RunAndRestart(data, ToMenu + "send buttonOnCharacter OnClick\nframes 5\nsend tabHair OnClick\n"
-			+ "send ColorItem(Clone)#8 OnPress True\nshow\nsend btnBack OnClick\nframes 5\nshow\nsend buttonL OnClick\nframes 10\nshow\n");
+		string hairColor = null;
+		string output = Runner.Run(ToMenu + "send buttonOnCharacter OnClick\nframes 5\nsend tabHair OnClick\n"
+			+ "send ColorItem(Clone)#2 OnPress True\nsend ColorItem(Clone)#8 OnPress True\nshow\nsend btnBack OnClick\nframes 5\nshow\nsend buttonL OnClick\nframes 10\nshow\n",
+			data, after: r => hairColor = r.Get("ApplicationManager", "playerData").hairColor);
 		Assert.Contains("ketPilihanColor: VIP only colour\n", output);
 		Assert.Contains("messageSide: VIP colours were reset. Become a VIP to keep them?\n", output);
 		Assert.Contains("btnShopLabel: Shop\n", output);
-		Assert.Equal("BLACK", (string)player.hairColor);
+		// The plain colour picked before the VIP one stays; the VIP one is not saved.
+		Assert.Equal("BROWN", hairColor);
+		Assert.Contains("\"hairColor\":\"BROWN\"", File.ReadAllText(Path.Combine(data, "savegame.json")));
 	}
 
 	[Fact]
