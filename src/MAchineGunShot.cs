@@ -14,6 +14,7 @@ public class MAchineGunShot : MonoBehaviour {
     public CScreenObject kepukul_mc;
     public System.Action<int, bool> callback;
     bool bBertahan;
+    bool bImpact;
 
     public void Init(int attacker_, int countPukul, System.Action<int, bool> cb, bool bertahan = true)
     {
@@ -36,6 +37,7 @@ public class MAchineGunShot : MonoBehaviour {
     public void StartHitting(int idx = 0)
     {
         tCurr = -0;
+        bImpact = false;
         cock.x = (float)player[idx].x + (idx == 0 ? 20 : -20);
         cock.y = (float)player[idx].y + 100;
 
@@ -113,10 +115,11 @@ public class MAchineGunShot : MonoBehaviour {
                 cock.rotation = Mathf.Atan2(pathArr[g + 1].y - pathArr[g].y, pathArr[g + 1].x - pathArr[g].x);
             }
 
-            // Fires when the shuttle leaves the last target point, index 6 of 11. With large frame
-            // steps g can skip it, and then no impact plays.
-            if (g == pathArr.Count - 5)
+            // Fires once a shot, when the shuttle leaves the last target point, index 6 of 11. With
+            // large frame steps g can skip it, and then no impact plays.
+            if (g == pathArr.Count - 5 && !bImpact)
             {
+                bImpact = true;
                 if (bBertahan)
                 {
                     player[(attacker + 1) % 2].SetAnimState("block", true, true);

@@ -17,7 +17,7 @@ public class PowerbarGroup : MonoBehaviour {
 	int 				w=60;
 	int 				h =32;
 
-	public void Init(int maxValue_,int w_ , int h_ ,int spaceBetween = 10 , int jumGroup_ =1 , int  speedAdd = 0 , int speedDrain = 0){
+	public void Init(int maxValue_,int w_ , int h_ ,int spaceBetween = 10 , int jumGroup_ =1 , int  speedAdd = 1 , int speedDrain = 1){
 		maxValue 	= maxValue_;
 		jumGroup 	= jumGroup_;
 		powerBarList = new PowerBar[jumGroup];

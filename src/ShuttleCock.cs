@@ -149,8 +149,8 @@ public class ShuttleCock: MonoBehaviour {
 		currColor = Color.white;
 		myRenderer.color = currColor;
 		
-		currAngle =  -90;
-		gameObject.transform.localRotation = Quaternion.Euler(0, 0, currAngle);
+		currAngle =  -Mathf.PI / 2;
+		gameObject.transform.localRotation = Quaternion.Euler(0, 0, -90);
 		myTrailRenderer.enabled = false;
 		myTrailRenderer2.enabled = false;
 		particle.enableEmission = false;
@@ -369,6 +369,7 @@ public class ShuttleCock: MonoBehaviour {
 		temp2 = temp2 < 0 ? 0 : temp2;
 		
 		currColor = new Color(1,(float)(Mathf.Max(0,temp) / 255), (float)(Mathf.Max(0,temp2) / 255));
+		myRenderer.color = currColor;
 		
 		// From half of the maximum, each call has a 50% chance to turn the shot into a special
 		// attack.
@@ -406,11 +407,11 @@ public class ShuttleCock: MonoBehaviour {
 		//Kalau Gak ada nemu pos disesuaikan aja
 		 
 		if(pos == null){
-			// Fallback: the latest point at or below landY+100, starting two entries before the
-			// end.
+			// Fallback: from two entries before the end, the first point at or below landY+100,
+			// at the latest the last one.
 			int futureIdx = tTotal - 2;
-			while(pathArr[futureIdx].y >  landY+100){
-				futureIdx--;
+			while(futureIdx < tTotal - 1 && pathArr[futureIdx].y >  landY+100){
+				futureIdx++;
 			}
 			pos = pathArr[futureIdx];
 		}
@@ -514,7 +515,7 @@ public class ShuttleCock: MonoBehaviour {
 				gameObject.transform.localEulerAngles = new Vector3(0, 0, currAngle * 180.0f/ Mathf.PI);
 			}
 			
-			if(y <= yTarget && Mathf.Abs(x-xTarget) < 50 || tCurr >= tHit)
+			if(y <= yTarget && Mathf.Abs(x-xTarget) < 50 || tCurr * (1000 / Application.targetFrameRate) >= tHit)
 			{
 				state = 2;
 			}

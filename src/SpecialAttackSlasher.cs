@@ -143,7 +143,7 @@ public class SpecialAttackSlasher : MonoBehaviour {
 		// 180 ticks is 3 seconds at 60 fps. The dial shows the fraction left of the current
 		// second.
 		timeLabel.text= string.Empty + (int)Mathf.Round( (MAX_TIME -idxRound)  / Application.targetFrameRate);
-		bunderWaktu.fillAmount = ((MAX_TIME -idxRound) % Application.targetFrameRate)/60f;
+		bunderWaktu.fillAmount = ((MAX_TIME -idxRound) % Application.targetFrameRate)/(float)Application.targetFrameRate;
 		
 		if(tCurr >= MAX_TIME){
 			int idxAttacker= attacker;

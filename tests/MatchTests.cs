@@ -199,6 +199,50 @@ public class MatchTests
 		Assert.Equal("Special attack!", results[2]);
 	}
 
+	// A strong player's input once a minigame's result shows changes nothing: a slash that timed out
+	// weak stays a lob that can be returned; when the CPU fills its tapper bar first, the CPU's smash
+	// wins the point.
+	[Fact]
+	public void AMinigameTakesNoInputOnceItsResultShows()
+	{
+		Runner.Run(PickBoy, after: r =>
+		{
+			dynamic game = Match(r);
+			dynamic match = r.Get("ApplicationManager", "currMatch");
+			match.Player1SpecialAttackMax = 3;
+			match.Player1Speed = 10;
+			match.Player1Power = 10;
+			match.Player1Aggresive = 10;
+			while (!game.IsInitialized) Frame(r);
+			dynamic me = game.playerArr[0];
+			me.SpecialAttackGauge = 20;
+			PlaySpecialAttack(r, game);
+			dynamic slasher = game.GetComponent("SpecialAttackSlasher");
+			while ((string)slasher.timeLabel.text != "Weak") Frame(r);
+			while (slasher.enabled)
+			{
+				Find(r, "SlasherScene").SendMessage("OnPress", true);
+				Find(r, "SlasherScene").SendMessage("OnDrag", r.New("UnityEngine.Vector2", 0f, 150f));
+				Find(r, "SlasherScene").SendMessage("OnPress", false);
+				Frame(r);
+			}
+			Assert.False((bool)((object)game).GetType().GetField("bUnreturnable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(game));
+
+			me.SpecialAttackGauge = 30;
+			int won = PlaySpecialAttack(r, game), other = game.playerArr[1].Score;
+			dynamic tapper = game.GetComponent("SpecialAttackTapper");
+			while ((string)tapper.messageLabel.text != "Missed!") Frame(r);
+			while (tapper.enabled)
+			{
+				Find(r, "TapperScene").SendMessage("OnClick", null);
+				Frame(r);
+			}
+			Assert.Equal("Missed!", (string)tapper.messageLabel.text);
+			while (me.Score == won && game.playerArr[1].Score == other) Frame(r);
+			Assert.Equal(other + 1, (int)game.playerArr[1].Score);
+		});
+	}
+
 	[Fact]
 	public void AnEndlessMatchGoesOnUntilTheCpuScoresAndKeepsTheBest()
 	{
@@ -329,10 +373,12 @@ public class MatchTests
 		});
 	}
 
+	// The volley's seven shots hit once each, also when the device runs faster than the target frame
+	// rate.
 	[Fact]
 	public void ALostAtomicShotIsReturnedAndTheRallyGoesOn()
 	{
-		Runner.Run(PickBoy, after: r =>
+		string output = Runner.Run(PickBoy, after: r =>
 		{
 			dynamic game = Match(r, 1);
 			game.playerArr[0].SpecialAttackGauge = 10;
@@ -341,11 +387,16 @@ public class MatchTests
 			while (!timer.enabled) Frame(r);
 			while (timer.enabled) Frame(r);
 			Assert.Equal("Missed!", (string)timer.messageGame.text);
+			Console.WriteLine("volley");
+			r.Set("UnityEngine.Application", "targetFrameRate", 30);
 			while (game.GetComponent("MAchineGunShot").enabled) Frame(r);
+			r.Set("UnityEngine.Application", "targetFrameRate", 60);
 			Assert.True(Playing(game));
 			Assert.Equal(0, (int)game.GiliranSiapa);
 			Assert.Equal(score, (int)game.playerArr[0].Score);
 			Assert.Equal(other, (int)game.playerArr[1].Score);
 		});
+		string volley = output.Substring(output.IndexOf("volley\n"));
+		Assert.Equal(7, System.Text.RegularExpressions.Regex.Matches(volley, "\\[audio\\] play hit[12] ").Count);
 	}
 }
