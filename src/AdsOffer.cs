@@ -13,6 +13,7 @@ public class AdsOffer : MonoBehaviour
 	public UILabel[] 	labels;
 	public UIButton[]	buttons;
     private bool bBolehTutup = true;
+    private IEnumerator<float> countdown;
 
 	void Start()
 	{
@@ -25,9 +26,10 @@ public class AdsOffer : MonoBehaviour
 		buttons[1].isEnabled = false;
         bBolehTutup = false;
         
-        Timing.RunCoroutine(WaitToActivateButton());
+        countdown = Timing.RunCoroutine(WaitToActivateButton());
 
-        // Guards scenes that have no UIManager. OnButton2 undoes both settings made here.
+        // Guards scenes that have no UIManager. OnButton2 undoes both settings made here; OnButton1
+        // gives the back key back and leaves the lock to the VIP offer.
         if(Manager<UIManager>.GetInstance())
         {
             Manager<UIManager>.GetInstance().bolehKeluarDialog = false;
@@ -78,8 +80,11 @@ public class AdsOffer : MonoBehaviour
         VIPOffer scr = dialogGo.GetComponent<VIPOffer>();
         scr.callbackOnClose = OnVIPClose;
 
-		// KillAllCoroutines stops every MEC coroutine, not only this dialog's countdown.
-		Timing.KillAllCoroutines();
+		// Stops this dialog's countdown only; other MEC coroutines go on. The VIP offer locks the
+		// screen itself until it closes, so only the back key is given back here.
+		Timing.KillCoroutine(countdown);
+		if (Manager<UIManager>.GetInstance())
+			Manager<UIManager>.GetInstance().bolehKeluarDialog = true;
         GameObject.Destroy(gameObject);
 	}
 

@@ -93,6 +93,7 @@ public class CustomizableDialogWindow : MonoBehaviour
 
 			// iconName is used as an index, so the order of iconCollections must follow
 			// DialogIconType.
+			NGUITools.DestroyChildren(icon.transform);
 			GameObject target = (GameObject)Instantiate(iconCollections[(int)iconName]);
 			target.transform.parent = icon.transform;
 			target.transform.localPosition = Vector3.zero;

@@ -29,6 +29,7 @@ public class GenericActionButton : MonoBehaviour {
 		var SIcon = Instantiate (iconCollection[iconId]) as GameObject;
 		SIcon.transform.parent = buttonBG.transform;
 		SIcon.transform.localPosition = new Vector3 (posIconX, 0);
+		SIcon.GetComponent<UIWidget> ().color = iconColor;
 
 		buttonBG.color = buttonColor;
 

@@ -73,6 +73,7 @@ public class IAPPopUp : MonoBehaviour {
 	}
 
 	void OnDestroy() {
+		ProfileEvents.OnSocialActionFinished -= AddBonusShareReward;
 		if (Manager<UIManager>.GetInstance()) {
 			Manager<UIManager>.GetInstance().bolehKeluarDialog = true;
 			Manager<UIManager>.GetInstance().LockCurrUI(true);
@@ -289,6 +290,9 @@ public class IAPPopUp : MonoBehaviour {
 			else {
 				//panel bonus untuk share di fb
 				//jika sudah terhubung kan langsung ke dialog share fb
+				// A share may be cancelled or its login fail with no result callback, so Escape
+				// stays allowed; OnDestroy drops the share handler.
+				bBolehTutup = true;
 				OnShareReward();
 			}
 		}

@@ -108,6 +108,7 @@ public class KejuaraanDialog : MonoBehaviour {
 		if (Manager<UIManager>.GetInstance() != null) {
 			Manager<UIManager>.GetInstance().bolehDialog = true;
 		}
+		ProfileEvents.OnSocialActionFinished -= AddBonusShareReward;
 		Destroy(gameObject);
 	}
 

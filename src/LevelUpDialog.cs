@@ -132,6 +132,7 @@ public class LevelUpDialog : MonoBehaviour {
         {
             Manager<UIManager>.GetInstance(false).bolehDialog = true;
         }
+        ProfileEvents.OnSocialActionFinished -= AddBonusShareReward;
         GameObject.Destroy(this.gameObject);
     }
 

@@ -89,8 +89,8 @@ public class Loader<T> where T : class{
 	public void SaveList(List<T> data , string fileName){
 		Type[] arrType = typeof(T).Assembly.GetTypes().Where(t => t != typeof(T) && typeof(T).IsAssignableFrom(t)).ToArray<Type>();
 		XmlSerializer xs = new XmlSerializer(typeof(List<T>), arrType);
-		// CreateNew throws if the file already exists, unlike Save, which overwrites.
-		using(Stream fileStream = new FileStream(fileName, FileMode.CreateNew)){
+		// FileMode.Create truncates an existing file, as Save does.
+		using(Stream fileStream = new FileStream(fileName, FileMode.Create)){
 			xs.Serialize(fileStream ,data);
 		}
 	}

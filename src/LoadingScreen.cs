@@ -33,7 +33,7 @@ public class LoadingScreen : Manager<LoadingScreen> {
         gameObject.SetActive(true);
         // Resets timeScale to 1 so the fade animation still advances if the game was paused.
         Time.timeScale = 1f;
-        blocker.SetAnimState("loader_fadein", false, () => { bFadedIn = true; });
+        blocker.SetAnimState("loader_fadein", false, () => { bFadedIn = true; if (cb != null) cb(); });
     }
 
     public void FadeOut(Action cb = null) {

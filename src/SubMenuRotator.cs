@@ -44,6 +44,7 @@ public class SubMenuRotator : MonoBehaviour {
 	}
 	
 	void AddBonusShareReward(Provider provider, SocialActionType type, string payload) {
+		ProfileEvents.OnSocialActionFinished -= AddBonusShareReward;
 		GoogleAnalyticsV4.getInstance().LogEvent("VIRAL", "SHARE", "INVITE_OFFER", 1);
 		GetRandomReward(string.Empty);
 	}

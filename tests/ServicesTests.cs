@@ -80,22 +80,41 @@ public class ServicesTests
 	public void StoreListsCoinPacksAPurchaseFailsUnpaidAndTheVideoPays()
 	{
 		dynamic player = null;
+		bool backKey = false;
 		string output = Runner.Run(ToStore + "show\nsend productPanel0 OnClick\nshow\nsend btnCloseStore OnClick\n"
-			+ "send KAOS_MERAH(Clone) OnClick\nsend buttonR#2 OnClick\nsend buttonR#3 OnClick\nframes 5\nsend productPanel3 OnClick\n", Guest(), after: r => player = r.Get("ApplicationManager", "playerData"));
+			+ "send KAOS_MERAH(Clone) OnClick\nsend buttonR#2 OnClick\nsend buttonR#3 OnClick\nframes 5\nsend productPanel3 OnClick\nframes 1\n", Guest(), after: r =>
+			{
+				player = r.Get("ApplicationManager", "playerData");
+				backKey = r.Call("UIManager", "GetInstance", false).bolehKeluarDialog;
+			});
 		Assert.Contains("title: 100 coins\nprice: $0.99\namount: + 100\n", output);
 		Assert.Contains("title: 1200 coins\nprice: $7.99\n", output);
 		Assert.Contains("errorLabel: The purchase failed.\n", output);
 		Assert.Equal(125, (int)player.coins);
+		Assert.True(backKey);
 	}
 
 	[Fact]
-	public void VIPOfferSubscriptionEndsUnpaid()
+	public void VIPOfferSubscriptionEndsUnpaidAndTheAdsOfferOpensIt()
 	{
 		dynamic player = null;
 		string output = Runner.Run(Connect + SubscribeWeek, Guest(), Profile("p1"), after: r => player = r.Get("ApplicationManager", "playerData"));
 		Assert.Contains("vipLabel15: $1.99\n", output);
 		Assert.Contains("[Store] purchase of subscription1Week not paid\n", output);
 		Assert.False((bool)player.bProMember);
+
+		// Back from a match, a player who is not VIP gets the ads offer; its VIP button opens the VIP
+		// offer, stops only its own countdown and, once the VIP offer closes, leaves the back key on.
+		bool later = false, backKey = false;
+		output = Runner.Run("frames 250\nshow\nsend btnAdsOffer1 OnClick\nframes 200\nshow\nsend btnCloseVip OnClick\nframes 1\n", Guest(), before: r =>
+		{
+			r.Set("ApplicationManager", "countMultiPlayerMatch", 1);
+			r.Call("MovementEffects.Timing", "CallDelayed", 6f, (Action)(() => later = true));
+		}, after: r => backKey = r.Call("UIManager", "GetInstance", false).bolehKeluarDialog);
+		Assert.Contains("adsTitle: Go VIP\n", output);
+		Assert.Contains("vipLabel0: Faster energy\n", output);
+		Assert.True(later);
+		Assert.True(backKey);
 	}
 
 	[Fact]

@@ -29,6 +29,8 @@ namespace MovementEffects
 
 		public static void KillAllCoroutines() => running.Clear();
 
+		public static void KillCoroutine(IEnumerator<float> coroutine) => running.RemoveAll(entry => entry.routine == coroutine);
+
 		static void Step(IEnumerator<float> routine)
 		{
 			bool more;
