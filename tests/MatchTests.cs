@@ -66,6 +66,14 @@ public class MatchTests
 		return game;
 	}
 
+	// One swipe up on the slasher's scene.
+	static void Slash(GameRun r)
+	{
+		Find(r, "SlasherScene").SendMessage("OnPress", true);
+		Find(r, "SlasherScene").SendMessage("OnDrag", r.New("UnityEngine.Vector2", 0f, 150f));
+		Find(r, "SlasherScene").SendMessage("OnPress", false);
+	}
+
 	// Plays (tapping the court each frame) until the player's armed attack, by the slide once the
 	// gauge holds it, is hit perfectly; returns the score then.
 	static int PlaySpecialAttack(GameRun r, dynamic game)
@@ -178,12 +186,7 @@ public class MatchTests
 					Assert.True(f < 5000, "minigame " + type);
 					dynamic marker = Find(r, "BeatGame0/marker");
 					if (marker != null && marker.GetComponent("CScreenObject").xlocal >= -12) Find(r, "BeatGame0").SendMessage("OnClick", null);
-					if (Find(r, "SlasherScene") != null)
-					{
-						Find(r, "SlasherScene").SendMessage("OnPress", true);
-						Find(r, "SlasherScene").SendMessage("OnDrag", r.New("UnityEngine.Vector2", 0f, 150f));
-						Find(r, "SlasherScene").SendMessage("OnPress", false);
-					}
+					if (Find(r, "SlasherScene") != null) Slash(r);
 					if (Find(r, "TapperScene") != null) Find(r, "TapperScene").SendMessage("OnClick", null);
 					Frame(r);
 				}
@@ -221,9 +224,7 @@ public class MatchTests
 			while ((string)slasher.timeLabel.text != "Weak") Frame(r);
 			while (slasher.enabled)
 			{
-				Find(r, "SlasherScene").SendMessage("OnPress", true);
-				Find(r, "SlasherScene").SendMessage("OnDrag", r.New("UnityEngine.Vector2", 0f, 150f));
-				Find(r, "SlasherScene").SendMessage("OnPress", false);
+				Slash(r);
 				Frame(r);
 			}
 			Assert.False((bool)((object)game).GetType().GetField("bUnreturnable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(game));
