@@ -1,7 +1,7 @@
 using System.IO;
 using Xunit;
 
-// Job 1 (the start, both paths) and job 17 (save and restore), from the start command.
+// The start (both paths) and save and restore, from the start command.
 public class BootTests
 {
 	const string PickGirl = "frames 120\nshow\nsend pic1 OnClick\nsend btnSaveAndExit OnClick\nframes 120\nshow\n";

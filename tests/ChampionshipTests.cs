@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Job 4 (the championship) from the start command with a saved player, then the status rules of
+// The championship from the start command with a saved player, then the status rules of
 // MatchManager on the shipped tournament data.
 public class ChampionshipTests
 {

@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using Newtonsoft.Json;
 using Xunit;
 
-// Job 13 (the crib) and job 14 (friends and gifts in the crib) from the start command, then the crib's
+// The crib, and friends and gifts in the crib, from the start command, then the crib's
 // rules: the coin gate, VIP paint, what is owned and unused, the price of a room.
 public class CribTests
 {

@@ -5,9 +5,9 @@ using System.Linq;
 using System.Text;
 using Xunit;
 
-// The match (jobs 7, 5, 6, 8, with 18's head cards on the multiplayer screen) from the start command,
-// then its rules (in/out, the score to MatchPoints, the gauge, a special attack's result back in the
-// rally) played through the running game.
+// The match (tutorials, play, special attacks, endless and multiplayer with the head cards on the
+// multiplayer screen) from the start command, then its rules (in/out, the score to MatchPoints, the
+// gauge, a special attack's result back in the rally) played through the running game.
 public class MatchTests
 {
 	const string PickBoy = "frames 120\nsend pic0 OnClick\nsend btnSaveAndExit OnClick\n";

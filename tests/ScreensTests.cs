@@ -3,7 +3,7 @@ using System.IO;
 using System.Text.Json.Nodes;
 using Xunit;
 
-// Jobs 2 (main menu), 9 (shop), 12 (locker) and 15 (energy) from the start command with a saved player,
+// The main menu, the shop, the locker and energy from the start command with a saved player,
 // then the rules they rest on.
 public class ScreensTests
 {

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using Xunit;
 
-// Jobs 3 (sign-in and sync), 10 (store pop-up) and 11 (VIP offer) from the start command, the gifts
+// Sign-in and sync, the store pop-up and the VIP offer from the start command, the gifts
 // collected from the server, paid purchases, and the sign-in failures.
 public class ServicesTests
 {
