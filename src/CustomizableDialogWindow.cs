@@ -55,7 +55,7 @@ public class CustomizableDialogWindow : MonoBehaviour
 			panel.depth += addDepth;
 		}
 
-		Transform[] children = GetComponentsInChildren<Transform>().ToArray();
+		Transform[] children = GetComponentsInChildren<Transform>();
 		foreach (Transform child in children)
 		{
 			if (child.gameObject.GetComponent<UIWidget>() != null)
@@ -94,7 +94,7 @@ public class CustomizableDialogWindow : MonoBehaviour
 			// iconName is used as an index, so the order of iconCollections must follow
 			// DialogIconType.
 			NGUITools.DestroyChildren(icon.transform);
-			GameObject target = (GameObject)Instantiate(iconCollections[(int)iconName]);
+			GameObject target = Instantiate(iconCollections[(int)iconName]);
 			target.transform.parent = icon.transform;
 			target.transform.localPosition = Vector3.zero;
 
