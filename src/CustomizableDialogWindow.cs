@@ -65,7 +65,7 @@ public class CustomizableDialogWindow : MonoBehaviour
 		}
 	}
 
-	public void InitDialogWindow(string title_, string msg, bool bTextOnly = true, Func<DialogButtonValue, bool> callback = null, DialogButtonType type_ = DialogButtonType.OK, string text1 = null, string text2 = null, DialogIconType iconName = DialogIconType.ICON_BOTTLE)
+	public void InitDialogWindow(string title_, string msg, bool bTextOnly = true, Func<DialogButtonValue, bool> callback = null, DialogButtonType type_ = DialogButtonType.OK, string firstButtonText = null, string secondButtonText = null, DialogIconType iconName = DialogIconType.ICON_BOTTLE)
 	{
 		type = type_;
 		cb = callback;
@@ -120,8 +120,8 @@ public class CustomizableDialogWindow : MonoBehaviour
 					buttonR.gameObject.SetActive(false);
 					buttonMid.gameObject.SetActive(true);
 
-					if (text1 != null)
-						buttonMid.GetComponentInChildren<UILabel>().text = text1;
+					if (firstButtonText != null)
+						buttonMid.GetComponentInChildren<UILabel>().text = firstButtonText;
 					else
 						buttonMid.GetComponentInChildren<UILabel>().text = TextManager.GetText("OK");
 
@@ -144,13 +144,13 @@ public class CustomizableDialogWindow : MonoBehaviour
 					buttonR.gameObject.SetActive(true);
 					buttonMid.gameObject.SetActive(false);
 
-					if (text1 != null)
-						buttonL.GetComponentInChildren<UILabel>().text = text1;
+					if (firstButtonText != null)
+						buttonL.GetComponentInChildren<UILabel>().text = firstButtonText;
 					else
 						buttonL.GetComponentInChildren<UILabel>().text = TextManager.GetText("NO");
 
-					if (text2 != null)
-						buttonR.GetComponentInChildren<UILabel>().text = text2;
+					if (secondButtonText != null)
+						buttonR.GetComponentInChildren<UILabel>().text = secondButtonText;
 					else
 						buttonR.GetComponentInChildren<UILabel>().text = TextManager.GetText("YES");
 
@@ -173,13 +173,13 @@ public class CustomizableDialogWindow : MonoBehaviour
 					buttonR.gameObject.SetActive(true);
 					buttonMid.gameObject.SetActive(false);
 
-					if (text1 != null)
-						buttonL.GetComponentInChildren<UILabel>().text = text1;
+					if (firstButtonText != null)
+						buttonL.GetComponentInChildren<UILabel>().text = firstButtonText;
 					else
 						buttonL.GetComponentInChildren<UILabel>().text = TextManager.GetText("CANCEL");
 
-					if(text2 != null)
-						buttonR.GetComponentInChildren<UILabel>().text = text2;
+					if(secondButtonText != null)
+						buttonR.GetComponentInChildren<UILabel>().text = secondButtonText;
 					else
 						buttonR.GetComponentInChildren<UILabel>().text = TextManager.GetText("OK");
 
