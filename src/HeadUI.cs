@@ -28,13 +28,13 @@ public class HeadUI : MonoBehaviour {
 			DestroyImmediate (head);
 
 		//hair
-		head = Instantiate (HairTypePrefabs[(int)Enum.Parse (typeof(HairIds), hairId)]) as GameObject;
+		head = Instantiate (HairTypePrefabs[(int)Enum.Parse (typeof(HairIds), hairId)]);
 		Vector3 oldPos = head.transform.localPosition;
 		head.transform.parent = transform;
 		head.transform.localPosition = oldPos + new Vector3(0, 0);
 
-		var childAddETF = head.GetComponentsInChildren<Transform> ().ToArray ();
-		foreach (var item in childAddETF) {
+		var children = head.GetComponentsInChildren<Transform> ();
+		foreach (var item in children) {
 			if(item.gameObject.GetComponent<UI2DSprite>()!=null){
 				// Sprites tagged "skin" are kept for the face and skin tint; every other sprite
 				// takes the hair color.
@@ -48,7 +48,7 @@ public class HeadUI : MonoBehaviour {
 
 		//face
 		if (!string.IsNullOrEmpty(faceAccId)) {
-			GameObject faceAcc = Instantiate (FaceAccTypePrefabs[((int)Enum.Parse (typeof(FaceAccIds), faceAccId))]) as GameObject;
+			GameObject faceAcc = Instantiate (FaceAccTypePrefabs[((int)Enum.Parse (typeof(FaceAccIds), faceAccId))]);
 
 			oldPos = faceAcc.transform.localPosition;
 
@@ -65,7 +65,7 @@ public class HeadUI : MonoBehaviour {
 			faceAcc.transform.localPosition = new Vector3 (0,0)+ oldPos; 
 		}
 
-		face = ((GameObject)Instantiate (FacePrefab)).GetComponent<FaceUI>();
+		face = Instantiate (FacePrefab).GetComponent<FaceUI>();
 
 		// The hair prefab needs a sprite tagged "skin"; without one goSkin stays null and this
 		// line throws.
@@ -85,8 +85,8 @@ public class HeadUI : MonoBehaviour {
 
 	public void AddDepth(int addDepth = 0){
 		// Walks the current head only, so SetHead must have run first.
-		var childAddETF = head.GetComponentsInChildren<Transform> ().ToArray ();
-		foreach (var item in childAddETF) {
+		var children = head.GetComponentsInChildren<Transform> ();
+		foreach (var item in children) {
 			if(item.gameObject.GetComponent<UI2DSprite>()!=null){
 				item.gameObject.GetComponent<UI2DSprite> ().depth += addDepth;
 			}
