@@ -91,7 +91,7 @@ public class SpecialAttackSlasher : MonoBehaviour {
 		incFillbar[1] = (player[1].properties["sty"] + player[1].properties["pow"]) / 1.5f;
 		
 		bFreeze = false;
-		bFreezeCounter = 0;
+		freezeCounter = 0;
 
 		if(player[0].bAI){
 			idxAi = 0;
@@ -114,14 +114,14 @@ public class SpecialAttackSlasher : MonoBehaviour {
 	}
 	private float tCurr = 0;
 	private bool bFreeze = false;
-	private int bFreezeCounter = 0;
+	private int freezeCounter = 0;
 	private Vector3 posTouchEnd;
 	// Update is called once per frame
 	void Update () {
 		
 		if(bFreeze){
-			bFreezeCounter ++;
-			if(bFreezeCounter > 100){
+			freezeCounter ++;
+			if(freezeCounter > 100){
 				game.EndSpesialAttackAndContinue(SpecialAttackType.SUPER_LOB, attacker, (int)bar[attacker]);
 			}
 			return;

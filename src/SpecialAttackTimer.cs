@@ -26,7 +26,7 @@ public class SpecialAttackTimer : MonoBehaviour
     private int bobYMargin = 50;
     private int[] score = new int[2];
     private int resultHit;
-    private int bFreezeCounter;
+    private int freezeCounter;
     private float tCurr;
     
     private bool bFreeze;
@@ -75,7 +75,7 @@ public class SpecialAttackTimer : MonoBehaviour
         selisihDgnCock = (cock.y - player[attacker].y) / 2;
         bAlreadyPlaced = false;
         bFreeze = false;
-        bFreezeCounter = 0;
+        freezeCounter = 0;
 
         bobDy = Random.Range(0,2) == 0 ? 1 : -1;
 
@@ -162,11 +162,11 @@ public class SpecialAttackTimer : MonoBehaviour
 
 		if (bFreeze)
         {
-            bFreezeCounter++;
+            freezeCounter++;
 
             // The freeze is counted in frames, not seconds: 120 updates is about two seconds at 60
             // fps.
-            if (bFreezeCounter > 120)
+            if (freezeCounter > 120)
             {
                 beatGame[1].gameObject.SetActive(false);
                 beatGame[0].gameObject.SetActive(false);
