@@ -30,7 +30,7 @@ public class PowerbarGroup : MonoBehaviour {
 			// Integer division drops the remainder, so segments can sum to less than maxValue (100
 			// over 3 gives 33 each).
 			valPergroup = (int) ((float)maxValue/(float)jumGroup); 
-			powerBarList[i] = (Instantiate(powerPrefab) as GameObject).GetComponent<PowerBar>();
+			powerBarList[i] = Instantiate(powerPrefab).GetComponent<PowerBar>();
 			powerBarList[i].Init(w, h, valPergroup, i * (w+spaceBetween), 0.0f,  (i+1) + string.Empty);
 			powerBarList[i].transform.parent = transform;
 		}
