@@ -202,7 +202,7 @@ public static class ApplicationManager {
 
 		if(HousePrefsPersistenceManager.GetInstance(true).SaveExists())
 		{
-			houseSaveData = (HouseSaveData)HousePrefsPersistenceManager.GetInstance().Load();
+			houseSaveData = HousePrefsPersistenceManager.GetInstance().Load();
 		} else {
 			houseSaveData = new HouseSaveData();
 			houseSaveData.houseModel.SetDefault();
@@ -313,7 +313,7 @@ public static class ApplicationManager {
 		if (bSuccess) {
             if (rec != null)
             {
-                saveGameData.personalBest = (int)rec.Score;
+                saveGameData.personalBest = rec.Score;
                 saveGameData.personalRank = rec.Rank;
                 saveGameData.totalRank = int.Parse(rec.PlayerHairId); //PLAYER HAIR ID : TOTOAL PLAYERS REQUESTED
                 PersistenceManager.GetInstance().Save();
@@ -338,7 +338,7 @@ public static class ApplicationManager {
 					// Only one top entry is requested, so index 0 is the world best.
 					topScore.PlayerName = p[0].PlayerName;
 					topScore.Score = p[0].Score;
-					saveGameData.worldBest = (int)p[0].Score;
+					saveGameData.worldBest = p[0].Score;
 					PersistenceManager.GetInstance().Save();
 				}
 			});
