@@ -245,11 +245,11 @@ public static class ApplicationManager {
 	/// </summary>
 	public static void CollectRewards(int idx,List<BuluTangkisAPI.Models.Reward> rewardDatas,List<global::Reward> rewardsList, bool bSucceed) {
 		if (idx < rewardDatas.Count) {
-			var red = rewardDatas[idx];
-			Manager<DataSynchronizer>.GetInstance(true).GetAndTakeReward(red.Id, (res, b) => {
-				bSucceed = bSucceed && b;
-				if (b) {
-					Reward rew = new Reward(){id = res.IdReward,jum = res.jum};
+			var rewardData = rewardDatas[idx];
+			Manager<DataSynchronizer>.GetInstance(true).GetAndTakeReward(rewardData.Id, (takenReward, bTaken) => {
+				bSucceed = bSucceed && bTaken;
+				if (bTaken) {
+					Reward rew = new Reward(){id = takenReward.IdReward,jum = takenReward.jum};
 					rewardsList.Add(rew);
 				}
 				CollectRewards(idx+1,rewardDatas,rewardsList,bSucceed);
