@@ -348,15 +348,15 @@ public static class ApplicationManager {
 		}
 	}
 
-	static void onLoginFinished(UserProfile userProfileJson, bool autoLogin, string payload) {
+	static void onLoginFinished(UserProfile userProfile, bool autoLogin, string payload) {
         // Reads the token from Extra by key, which throws if the provider did not supply it.
-        var xauth = userProfileJson.Extra["access_token"].ToString();
-		saveGameData.socialId = userProfileJson.ProfileId;
-		playerData.screenName = userProfileJson.Username;
+        var accessToken = userProfile.Extra["access_token"].ToString();
+		saveGameData.socialId = userProfile.ProfileId;
+		playerData.screenName = userProfile.Username;
 		bSocialLoggedIn = true;
 		// The social id and name are saved locally before server authentication starts.
 		PersistenceManager.GetInstance().Save();
-		Manager<DataSynchronizer>.GetInstance(true).AuthenticateUser(xauth,onAuthenticationFinished);
+		Manager<DataSynchronizer>.GetInstance(true).AuthenticateUser(accessToken,onAuthenticationFinished);
 	}
 	static void onLoginFailed(Soomla.Profile.Provider provider, string mbuh, bool autoLogin, string payload) {
 		bSocialLoggedIn = true;
