@@ -488,12 +488,12 @@ public static class ApplicationManager {
 	}
 
 	public static void SetNewKejuaraanForPlayer(int idxKejuaraan, Dictionary<string, Match> kejuaraanMatches) {
-		var paraaan = 0;
+		var matchIdx = 0;
 		foreach (var m in kejuaraanMatches.Values) {
 			// Each tournament owns a block of MATCH_COUNT slots starting at idxKejuaraan *
 			// MATCH_COUNT. Matches are written in the dictionary's enumeration order.
-			playerData.matchesKejuaraan[idxKejuaraan * MatchManager.MATCH_COUNT + paraaan] = m;
-			paraaan ++;
+			playerData.matchesKejuaraan[idxKejuaraan * MatchManager.MATCH_COUNT + matchIdx] = m;
+			matchIdx ++;
 		}
 		PersistenceManager.GetInstance().Save();
 	}
