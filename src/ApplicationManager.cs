@@ -120,18 +120,18 @@ public static class ApplicationManager {
 		var playerfurnis = playerData.ownedFurnitures;
 		housefurnis.Sort();
 		playerfurnis.Sort();
-		int q = 0;
+		int searchStart = 0;
 
 		unusedFurnitures.Clear();
-		for (int z = 0; z < playerfurnis.Count; z++) {
-			int w = q;
-			// Scans the house list from index q for the current owned id. Each match moves q
+		for (int ownedIdx = 0; ownedIdx < playerfurnis.Count; ownedIdx++) {
+			int houseIdx = searchStart;
+			// Scans the house list from index searchStart for the current owned id. Each match moves searchStart
 			// forward by one, so later owned ids start their search further along the sorted house
 			// list.
-			for (; ((w < housefurnis.Count) && (!housefurnis[w].Equals(playerfurnis[z]))); w++) {}
-			if (w >= housefurnis.Count) {
-				unusedFurnitures.Add(playerfurnis[z]);
-			}else q++;
+			for (; ((houseIdx < housefurnis.Count) && (!housefurnis[houseIdx].Equals(playerfurnis[ownedIdx]))); houseIdx++) {}
+			if (houseIdx >= housefurnis.Count) {
+				unusedFurnitures.Add(playerfurnis[ownedIdx]);
+			}else searchStart++;
 		}
 	}
 
