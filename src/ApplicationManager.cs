@@ -290,10 +290,10 @@ public static class ApplicationManager {
 			Manager<DataSynchronizer>.GetInstance().GetGiftsFromGamemaster((res,b) => {
 				if (b) {
 					// Each gift collects its rewards in its own chain with its own list.
-					foreach(var red in res) {  //setiap gift
+					foreach(var gift in res) {  //setiap gift
 						var bSucceed = true;
 						var rewards = new List<Reward>();
-						CollectRewards(0,red.rewardDatas,rewards,bSucceed);
+						CollectRewards(0,gift.rewardDatas,rewards,bSucceed);
 					}
 				}
 			});
