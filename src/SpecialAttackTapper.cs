@@ -27,7 +27,7 @@ public class SpecialAttackTapper : MonoBehaviour {
 	private int attacker;
 		
 	private bool bFreeze = false;
-	private int bFreezeCounter = 0;
+	private int freezeCounter = 0;
 	private List<CPosition> pathArr;
 	public CScreenObject hitspark_mc;
 	
@@ -90,7 +90,7 @@ public class SpecialAttackTapper : MonoBehaviour {
 		StartHitting(giliran);
 		
 		bFreeze = false;
-		bFreezeCounter = 0;
+		freezeCounter = 0;
 		
 		playerFillbar[0].x = player[0].x - 50;
 		playerFillbar[0].y = player[0].y + 50;
@@ -173,8 +173,8 @@ public class SpecialAttackTapper : MonoBehaviour {
 	void Update () {
 		
 		if(bFreeze){
-			bFreezeCounter ++;
-			if(bFreezeCounter > 70){
+			freezeCounter ++;
+			if(freezeCounter > 70){
 				int winner = bar[idxHuman] > bar[idxAi] ? idxHuman : idxAi;
 				if(attacker == winner){
 					messageLabel.text  = TextManager.GetText("SPECIAL_ATTACK_SUCCESS",string.Empty);
