@@ -14,7 +14,7 @@ public class SpecialAttackTapper : MonoBehaviour {
 	public ShuttleCock cock;
 	
 	private Game game;
-	private int TIME_STEP = 10;
+	private int flightTicks = 10;
 	
 	private float MAX_BAR = 140;
 	private float[] incFillbar = new float[2];
@@ -86,7 +86,7 @@ public class SpecialAttackTapper : MonoBehaviour {
 		
 		// The AI gets 65% of its stat-based rate.
 		incFillbar[idxAi] *= 0.65f;
-		TIME_STEP = 10;
+		flightTicks = 10;
 		StartHitting(giliran);
 		
 		bFreeze = false;
@@ -136,17 +136,17 @@ public class SpecialAttackTapper : MonoBehaviour {
 		
 		// Flight length follows player 0's fill: empty gives 10 ticks, 0.5 gives 7, full gives 5.
 		// The clamp holds 5 even when the fill goes past 1.
-		TIME_STEP = (int)Mathf.Floor(10 - 5 * playerFillbar[0].fillValue);
-		TIME_STEP = TIME_STEP < 5 ? 5 : TIME_STEP;
+		flightTicks = (int)Mathf.Floor(10 - 5 * playerFillbar[0].fillValue);
+		flightTicks = flightTicks < 5 ? 5 : flightTicks;
 		
 		
-		float stepX = (oppDestX-cock.x)/ TIME_STEP;
-		float stepY = (oppDestY-cock.y)/ TIME_STEP;
+		float stepX = (oppDestX-cock.x)/ flightTicks;
+		float stepY = (oppDestY-cock.y)/ flightTicks;
 		
 		pathArr = new List<CPosition>();
 		
 		// Starts at i=1, so the first point is one step away from the cock, not on it.
-		for(int i=1; i <= TIME_STEP;i++)
+		for(int i=1; i <= flightTicks;i++)
 		{
 			pathArr.Add(new CPosition(){x = i * stepX + cock.x , y = i *stepY + cock.y});
 		}
