@@ -66,10 +66,6 @@ public class SpecialAttackTapper : MonoBehaviour {
 		pointer.gameObject.transform.position = new Vector3();
 		
 		
-		float tempX = player[0].x + (player[1].x-player[0].x)/2;
-		
-		float tempY = player[0].y + (player[1].y-player[0].y)/2 + 70;
-		
 		bar[0] = 0;
 		bar[1] = 0;
 		
