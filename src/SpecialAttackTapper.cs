@@ -69,8 +69,8 @@ public class SpecialAttackTapper : MonoBehaviour {
 		bar[0] = 0;
 		bar[1] = 0;
 		
-		incFillbar[0] = (player[0].properties["spd"] + player[0].properties["pow"] + player[0].properties["sty"])/1f;
-		incFillbar[1] = (player[1].properties["spd"] + player[1].properties["pow"] + player[1].properties["sty"])/1f;
+		incFillbar[0] = player[0].properties["spd"] + player[0].properties["pow"] + player[0].properties["sty"];
+		incFillbar[1] = player[1].properties["spd"] + player[1].properties["pow"] + player[1].properties["sty"];
 		
 		if(player[0].bAI){
 			idxAi = 0;
@@ -219,8 +219,7 @@ public class SpecialAttackTapper : MonoBehaviour {
 			cock.x = player[idxWinner].x + (idxWinner == 0?70:-70);
 			cock.y = player[idxWinner].y + 100;
 			
-			float angle = Mathf.Atan2 (player[idxWinner].y - player[(idxWinner+1)%2].y , player[idxWinner].x - player[(idxWinner+1)%2].x);
-			cock.rotation = angle;
+			cock.rotation = Mathf.Atan2 (player[idxWinner].y - player[(idxWinner+1)%2].y , player[idxWinner].x - player[(idxWinner+1)%2].x);
 			
 			if(player[idxWinner].y > Game.GAMESCREEN_LAND + 10){
 				player[idxWinner].SetAnimState("pukul_lompat_freeze", true,true,false);
