@@ -81,7 +81,7 @@ public class UIMenu : MonoBehaviour {
 		// Flips the sprite to face the walk direction; an anchor already at destX faces right.
 		playerMock.transform.localScale = new Vector3(
 		(dx < 0 ? -1 : 1) * Mathf.Abs(playerMock.transform.localScale.x),
-		1 * playerMock.transform.localScale.y
+		playerMock.transform.localScale.y
 		);
 		
 		playerMock.SetAnimState("walk");
@@ -89,7 +89,6 @@ public class UIMenu : MonoBehaviour {
 		// Moves by frame count, not time, so the walk lasts walking_time frames whatever the frame
 		// rate.
 		for(int i = 0; i < walking_time; i++){
-			float delta = Time.deltaTime / (1.0f / Application.targetFrameRate);
 			playerMockAnchor.x += dx;
 			playerMockAnchor.y = destY;
 											
