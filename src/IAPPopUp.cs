@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Linq;
 using System;
 using UnityEngine.UI;
 using Soomla.Profile;
@@ -122,7 +121,7 @@ public class IAPPopUp : MonoBehaviour {
 
 		// Shifts every widget's depth by the same amount so the popup keeps its inner order while
 		// moving above other UI.
-		Transform[] trList = GetComponentsInChildren<Transform>().ToArray<Transform>();
+		Transform[] trList = GetComponentsInChildren<Transform>();
 		foreach (Transform t in trList) {
 			if (t.gameObject.GetComponent<UIWidget>() != null) {
 				t.gameObject.GetComponent<UIWidget>().depth += addDepth;
