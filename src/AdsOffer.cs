@@ -39,7 +39,7 @@ public class AdsOffer : MonoBehaviour
 
     void Update()
     {
-        if (((Input.GetKeyUp(KeyCode.Escape))) && bBolehTutup)
+        if (Input.GetKeyUp(KeyCode.Escape) && bBolehTutup)
         {
             OnButton2();
         }
@@ -75,10 +75,10 @@ public class AdsOffer : MonoBehaviour
 	{
         GoogleAnalyticsV4.getInstance().LogEvent("PROFITS", "CLICK", "VIP_OFFER", 1);
 
-        GameObject dialogGo = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[6]) as GameObject;
+        GameObject dialogGo = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[6]);
 
-        VIPOffer scr = dialogGo.GetComponent<VIPOffer>();
-        scr.callbackOnClose = OnVIPClose;
+        VIPOffer offer = dialogGo.GetComponent<VIPOffer>();
+        offer.callbackOnClose = OnVIPClose;
 
 		// Stops this dialog's countdown only; other MEC coroutines go on. The VIP offer locks the
 		// screen itself until it closes, so only the back key is given back here.
