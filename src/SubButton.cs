@@ -69,7 +69,7 @@ public class SubButton : MonoBehaviour {
 						
 						// If sign-in succeeds, OnSignIn opens the achievement UI, so one tap
 						// reaches it either way.
-						Manager<LeaderboardAchievementManager>.GetInstance().SignIn((Action<bool>)OnSignIn);
+						Manager<LeaderboardAchievementManager>.GetInstance().SignIn(OnSignIn);
 					}
 					break;
 			case "RATING":
