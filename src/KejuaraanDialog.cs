@@ -25,7 +25,6 @@ public class KejuaraanDialog : MonoBehaviour {
 	private string kejuaraanId;
 	private Action callback;
 
-	private static Action agg;
 	public void Set(string KejuaraanId, int prize_, Action cb = null) {
 		if (Manager<UIManager>.GetInstance() != null) {
 			Manager<UIManager>.GetInstance().bolehDialog = false;
