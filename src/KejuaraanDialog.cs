@@ -25,11 +25,11 @@ public class KejuaraanDialog : MonoBehaviour {
 	private string kejuaraanId;
 	private Action callback;
 
-	public void Set(string KejuaraanId, int prize_, Action cb = null) {
+	public void Set(string kejuaraanId_, int prize_, Action cb = null) {
 		if (Manager<UIManager>.GetInstance() != null) {
 			Manager<UIManager>.GetInstance().bolehDialog = false;
 		}
-		kejuaraanId = KejuaraanId;
+		kejuaraanId = kejuaraanId_;
 		prize = prize_;
 		callback = cb;
 
@@ -40,7 +40,7 @@ public class KejuaraanDialog : MonoBehaviour {
        Trophy_image.MakePixelPerfect();
        this.Trophy_image.depth += 2;
 
-		Kejuaraan_title.text = TextManager.GetText("KEJUARAAN_LABEL_" + KejuaraanId).Replace("\n", " ");
+		Kejuaraan_title.text = TextManager.GetText("KEJUARAAN_LABEL_" + kejuaraanId_).Replace("\n", " ");
 
 		btnShare.GetComponentInChildren<UILabel>().text = TextManager.GetText("SHARE_BONUS");
 		btnCollect.GetComponentInChildren<UILabel>().text = TextManager.GetText("COLLECT_REWARD");
@@ -55,7 +55,7 @@ public class KejuaraanDialog : MonoBehaviour {
 			Manager<SoundManager>.GetInstance().FadeBGM(2, 0.1f);
 		});
 
-		Kejuaraan_detail.text = TextManager.GetText("KEJUARAANDETAIL_" + KejuaraanId);
+		Kejuaraan_detail.text = TextManager.GetText("KEJUARAANDETAIL_" + kejuaraanId_);
 	}
 
 	private void onLoginFinished(string payload) {
