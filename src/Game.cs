@@ -339,7 +339,7 @@ public class Game : MonoBehaviour {
 		pausedTimeScale = Time.timeScale;
 		gameState = GameStateType.GAME_STATE_PAUSE;
 		Time.timeScale = 0;
-		inGameMenu = Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.INGAME_MENU]) as GameObject;
+		inGameMenu = Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.INGAME_MENU]);
 		inGameMenu.transform.parent = transform;
 		InGameMenu menu = inGameMenu.GetComponent<InGameMenu>();
 		EventDelegate.Set(menu.buttonResume.onClick, new EventDelegate(this, "OnResumeClick"));
@@ -350,7 +350,7 @@ public class Game : MonoBehaviour {
 	// The pause menu's settings: the dialog takes the menu's place until it is closed.
 	void OnConfigClick() {
 		inGameMenu.SetActive(false);
-		configMenu = Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.CONFIG_MENU]) as GameObject;
+		configMenu = Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.CONFIG_MENU]);
 		configMenu.transform.parent = transform;
 		EventDelegate.Set(configMenu.GetComponent<ConfigMenu>().buttonClose.onClick, new EventDelegate(this, "OnConfigClose"));
 	}
@@ -510,7 +510,7 @@ public class Game : MonoBehaviour {
 	IEnumerator DoResults() {
 		if (ApplicationManager.bBarusanNaikLevel) {
 			bool closed = false;
-			GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.LEVEL_UP]) as GameObject;
+			GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.LEVEL_UP]);
 			dialog.transform.parent = transform;
 			dialog.GetComponent<LevelUpDialog>().Init(ApplicationManager.playerData.level, ApplicationManager.rewardList, () => { closed = true; });
 			while (!closed)
@@ -719,7 +719,7 @@ public class Game : MonoBehaviour {
 		Player p = playerArr[attacker];
 		bg.OnSomethingExciting(attacker);
 		Manager<SoundManager>.GetInstance().PlaySound(p.playerData.Gender == 0 ? SoundFXType.SPECIALATTACK_BOY : SoundFXType.SPECIALATTACK_GIRL);
-		GameObject banner = Instantiate(specialAttackBannerPrefab) as GameObject;
+		GameObject banner = Instantiate(specialAttackBannerPrefab);
 		banner.transform.parent = transform;
 		banner.GetComponent<SpecialAttackBanner>().Init(p.CurrSpecialAttackType, type => {
 			switch (type) {
