@@ -29,7 +29,7 @@ public class KejuaraanUI : UIMenu {
 
 		PlayerDataModel player = ApplicationManager.playerData;
 		if (player.lastKejuaraanPrize > 0) {
-			GameObject go = Instantiate(Manager<UIRepository>.GetInstance().UICollection[2]) as GameObject;
+			GameObject go = Instantiate(Manager<UIRepository>.GetInstance().UICollection[2]);
 			go.transform.parent = transform;
 			string id = player.lastKejuaraanId;
 			go.GetComponent<KejuaraanDialog>().Set(id, player.lastKejuaraanPrize, () => {
@@ -55,7 +55,7 @@ public class KejuaraanUI : UIMenu {
 		int last = bDunia ? first + MatchManager.KEJUARAANDUNIA_COUNT : MatchManager.KEJUARAAN_COUNT;
 		petaWidth = 0;
 		for (int i = first; i < last || (bDunia && i == last); i++) {
-			KejuaraanMap map = (Instantiate(mapPrefab) as GameObject).GetComponent<KejuaraanMap>();
+			KejuaraanMap map = Instantiate(mapPrefab).GetComponent<KejuaraanMap>();
 			map.transform.parent = peta;
 			map.transform.localScale = Vector3.one;
 			map.transform.localPosition = new Vector3(petaWidth, 0);
@@ -121,7 +121,7 @@ public class KejuaraanUI : UIMenu {
 		if (node.type == KejuaraanNodeType.NODE_MATCH && status == KejuaraanStatus.PLAYING && node.match.MatchStatus == MatchStatus.PLAYABLE) {
 			ApplicationManager.gotoMenu = menu;
 			if (!ApplicationManager.PlayMatch(node.match, node.kejuaraanId, MatchManager.GetKejuaraanIndex(node.kejuaraanId))) {
-				GameObject go = Instantiate(Manager<UIRepository>.GetInstance().UICollection[4]) as GameObject;
+				GameObject go = Instantiate(Manager<UIRepository>.GetInstance().UICollection[4]);
 				go.transform.parent = transform;
 				go.GetComponent<IAPPopUp>().Init("energy");
 			}
