@@ -212,7 +212,7 @@ public class Game : MonoBehaviour {
 
 	// The stat the player plays with now (All Max makes the human's stats full).
 	float Stat(int i, string key) {
-		return i == human && powerUpActive[(int)PowerUpType.ALL_MAX] ? 10 : playerArr[i].properties[key];
+		return i == human && powerUpActive[(int)PowerUpType.ALL_MAX] ? ContentSettings.STATS_MULTIPLIER : playerArr[i].properties[key];
 	}
 
 	static float TimeMs(float ticks) {
