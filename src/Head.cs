@@ -38,15 +38,15 @@ public class HeadDisplayRank : MonoBehaviour {
 			bgTypes [i].SetActive (tipe == i);
 
 			if (i == tipe) {
-				var dollabelsValue = bgTypes [i].GetComponentsInChildren<UILabel>();
-				for (int j = 0; j < dollabelsValue.Length; j++) {
-					if (dollabelsValue [j].name == "skor") {
-						dollabelsValue [j].text = score.ToString ("N", nfi);
+				var labels = bgTypes [i].GetComponentsInChildren<UILabel>();
+				for (int j = 0; j < labels.Length; j++) {
+					if (labels [j].name == "skor") {
+						labels [j].text = score.ToString ("N", nfi);
 					}
 
-					if (dollabelsValue [j].name == "rank") {
+					if (labels [j].name == "rank") {
 						// Layout 3 alone prefixes the rank with "#", e.g. "#7".
-						dollabelsValue [j].text = (tipe==3?"#":string.Empty) + rank.ToString ("N", nfi);
+						labels [j].text = (tipe==3?"#":string.Empty) + rank.ToString ("N", nfi);
 					}
 				}
 			}
@@ -54,17 +54,17 @@ public class HeadDisplayRank : MonoBehaviour {
 	}
 
 	public void ChangeBGColor(int tipe = 0, float pos = 1){
-		var doCol = bgTypes [tipe].GetComponentsInChildren<UI2DSprite> ();
-		for (int i = 0; i < doCol.Length; i++) {
+		var sprites = bgTypes [tipe].GetComponentsInChildren<UI2DSprite> ();
+		for (int i = 0; i < sprites.Length; i++) {
 			// Only sprites named "bg" get the rank color; every other sprite keeps its color.
-			doCol [i].color = doCol [i].name == "bg" ? ContentSettings.GetRankColor(pos) : doCol[i].color;
+			sprites [i].color = sprites [i].name == "bg" ? ContentSettings.GetRankColor(pos) : sprites[i].color;
 		}
 	}
 
 	public void ChangeBGColor(int tipe, Color color){
-		var doCol = bgTypes [tipe].GetComponentsInChildren<UI2DSprite> ();
-		for (int i = 0; i < doCol.Length; i++) {
-			doCol [i].color = doCol [i].name == "bg" ? color : doCol[i].color;
+		var sprites = bgTypes [tipe].GetComponentsInChildren<UI2DSprite> ();
+		for (int i = 0; i < sprites.Length; i++) {
+			sprites [i].color = sprites [i].name == "bg" ? color : sprites[i].color;
 		}
 	}
 
@@ -73,11 +73,11 @@ public class HeadDisplayRank : MonoBehaviour {
 	}
 
 	public void AddDepth(int depth){
-		var labels = GetComponentsInChildren<UIWidget> ();
-		for (int i = 0; i < labels.Length; i++) {
+		var widgets = GetComponentsInChildren<UIWidget> ();
+		for (int i = 0; i < widgets.Length; i++) {
 			// Every widget gets a fixed 100 added, whatever depth is passed; the head then gets
 			// depth on top of that.
-			labels [i].depth += 100;
+			widgets [i].depth += 100;
 		}
 
 		headUI.AddDepth (depth);
