@@ -62,7 +62,7 @@ public class RoomView : MonoBehaviour {
 		objectsInRoom = new List<RoomObject>();
 		// The saved wall id must parse as a WallIds name, and its enum value is used as the index
 		// into WallPrefabCollection, so enum order and prefab order must match.
-		dinding = GameObject.Instantiate(FurnitureRepository.GetInstance().WallPrefabCollection[(int)Enum.Parse(typeof(WallIds), room.wallResourceId)]) as GameObject;
+		dinding = GameObject.Instantiate(FurnitureRepository.GetInstance().WallPrefabCollection[(int)Enum.Parse(typeof(WallIds), room.wallResourceId)]);
 		dinding.transform.parent = this.transform;
 		dinding.transform.localPosition = Vector3.zero;
 		foreach (RoomObjectPlacement rObj in m_Room.roomObjects)
@@ -103,7 +103,7 @@ public class RoomView : MonoBehaviour {
 	public void TryNewPaint(string wallId, Action<bool, string> callback)
 	{
 		dinding.gameObject.SetActive(false);
-		GameObject dindingBaru = GameObject.Instantiate(FurnitureRepository.GetInstance().WallPrefabCollection[(int)Enum.Parse(typeof(WallIds), wallId)]) as GameObject;
+		GameObject dindingBaru = GameObject.Instantiate(FurnitureRepository.GetInstance().WallPrefabCollection[(int)Enum.Parse(typeof(WallIds), wallId)]);
 		dindingBaru.transform.parent = this.transform;
 		dindingBaru.transform.localPosition = Vector3.zero;
 
@@ -166,7 +166,7 @@ public class RoomView : MonoBehaviour {
 	/// </summary>
 	private RoomObject PlaceAnObject(RoomObjectPlacement roomObj)
 	{
-		RoomObject newObj = (GameObject.Instantiate(FurnitureRepository.GetInstance().FurniturePrefabCollection[(int)Enum.Parse(typeof(FurnitureIds), roomObj.FurnitureId)]) as GameObject).GetComponent<RoomObject>();
+		RoomObject newObj = GameObject.Instantiate(FurnitureRepository.GetInstance().FurniturePrefabCollection[(int)Enum.Parse(typeof(FurnitureIds), roomObj.FurnitureId)]).GetComponent<RoomObject>();
 		newObj.transform.parent = this.transform;
 		newObj.SetFurnitureData(ContentSettings.FurnitureCollection[roomObj.FurnitureId]);
 		if (ContentSettings.FurnitureCollection[roomObj.FurnitureId].tipePlacement != FurniturePlacement.WALL)
@@ -190,7 +190,7 @@ public class RoomView : MonoBehaviour {
 	/// </summary>
 	public RoomObject CreatePreviewRoomObject(string furnitureId)
 	{
-		RoomObject newObj = (GameObject.Instantiate(FurnitureRepository.GetInstance().FurniturePrefabCollection[(int)Enum.Parse(typeof(FurnitureIds), furnitureId)]) as GameObject).GetComponent<RoomObject>();
+		RoomObject newObj = GameObject.Instantiate(FurnitureRepository.GetInstance().FurniturePrefabCollection[(int)Enum.Parse(typeof(FurnitureIds), furnitureId)]).GetComponent<RoomObject>();
 		newObj.transform.parent = this.transform;
 		newObj.SetFurnitureData(ContentSettings.FurnitureCollection[furnitureId]);
 		if (ContentSettings.FurnitureCollection[newObj.FurnitureId].tipePlacement != FurniturePlacement.WALL)
