@@ -54,10 +54,10 @@ public class RoomView : MonoBehaviour {
 		roof.SetActive(bRoof);
 	}
 
-	public void SetupRoom(HouseView houseV, Room room)
+	public void SetupRoom(HouseView houseView, Room room)
 	{
 		m_Room = room;
-		m_HouseView = houseV;
+		m_HouseView = houseView;
 		grid.SetActive(false);
 		objectsInRoom = new List<RoomObject>();
 		// The saved wall id must parse as a WallIds name, and its enum value is used as the index
@@ -281,8 +281,8 @@ public class RoomView : MonoBehaviour {
 		}
 		else if (code == "BuyFurniture")
 		{
-			TryToPurchase(obj.FurnitureId, delegate(bool b) {
-				if (b)
+			TryToPurchase(obj.FurnitureId, delegate(bool bought) {
+				if (bought)
 				{
 					obj.asal = "room";
 					objectsInRoom.Add(obj);
