@@ -288,8 +288,8 @@ public class CustomizationUI : UIMenu
 
 	public void OnGenderSelectPress()
 	{
-		GameObject customizeWindow = (GameObject)Instantiate(CharSelectPrefab);
-		CharSelect charSelect = customizeWindow.GetComponent<CharSelect> ();
+		GameObject charSelectWindow = Instantiate(CharSelectPrefab);
+		CharSelect charSelect = charSelectWindow.GetComponent<CharSelect> ();
 		charSelect.callback = OnCharSelected;
 	}
 
@@ -314,7 +314,7 @@ public class CustomizationUI : UIMenu
 		foreach (ItemTypeData pData in itemsData) {
 			if ((pData.Gender == GenderType.ALL.ToString()) || (pData.Gender == ((GenderType)ApplicationManager.playerData.Gender).ToString()))
 			{//bisa dipakai
-				GameObject itemGO = (GameObject)Instantiate (shopItemPrefab);
+				GameObject itemGO = Instantiate (shopItemPrefab);
 
 				itemGO.GetComponent<ShopItem> ().SetItem (pData, true, false);
 				itemGO.transform.parent = customItemPanel.transform;
@@ -363,7 +363,7 @@ public class CustomizationUI : UIMenu
 		float dragMaxWidth = (colorChoices.Count - 4)*COLOR_PANEL_WIDTH;   //yg 4 itu jumlah color panel to show at once
 
 		foreach (string key in colorChoices.Keys) {
-			GameObject itemGO = (GameObject)Instantiate (colorPanelPrefab);
+			GameObject itemGO = Instantiate (colorPanelPrefab);
 			itemGO.transform.parent = colorPanel.transform;
 			itemGO.GetComponent<ColorItem> ().SetColor (key, colorChoices [key], ContentSettings.IsColorVIP(key));
 
