@@ -27,7 +27,7 @@ public class CustomizationUI : UIMenu
 
 	/// <summary>
 	/// Index i here must match categoryButtons[i], and ChangeCategory compares button values
-	/// against the int of these entries. OnEnter passes 5, which selects LAIN2 at index 5.
+	/// against the int of these entries. OnEnter passes SKILLS, which selects index 0.
 	/// </summary>
 	InventoryCategoryType[] buttonCategoriesValue = new InventoryCategoryType[] {
 		InventoryCategoryType.SKILLS,
@@ -675,7 +675,7 @@ public class CustomizationUI : UIMenu
 	public override bool OnEnter()
 	{
 		Activate ();
-		ChangeCategory (5);
+		ChangeCategory ((int)InventoryCategoryType.SKILLS);
         inventoryItemPanelAnimController.SetAnimState ("slideInLeftToRight", true);
 		categoriesPanelAnimController.SetAnimState ("slideInRightToLeft", true);
 		headerAnimController.gameObject.GetComponentInChildren<UILabel> ().text = TextManager.GetText ("CUSTOMIZATION_", "");
