@@ -311,20 +311,20 @@ public class CustomizationUI : UIMenu
 		int n = 0;
 		customItemList.Clear ();
 		int totalWidth = 0;
-		foreach (ItemTypeData pData in itemsData) {
-			if ((pData.Gender == GenderType.ALL.ToString()) || (pData.Gender == ((GenderType)ApplicationManager.playerData.Gender).ToString()))
+		foreach (ItemTypeData itemData in itemsData) {
+			if ((itemData.Gender == GenderType.ALL.ToString()) || (itemData.Gender == ((GenderType)ApplicationManager.playerData.Gender).ToString()))
 			{//bisa dipakai
 				GameObject itemGO = Instantiate (shopItemPrefab);
 
-				itemGO.GetComponent<ShopItem> ().SetItem (pData, true, false);
+				itemGO.GetComponent<ShopItem> ().SetItem (itemData, true, false);
 				itemGO.transform.parent = customItemPanel.transform;
 
 				// Items are laid out in pages of 6, each page 3 columns by 2 rows of 170 units,
-				// and pages sit side by side. For example, n=7 gives _n=1 and _mult=1, so x =
+				// and pages sit side by side. For example, n=7 gives slot=1 and page=1, so x =
 				// 1*170 + 3*170*1 = 680 and y = 0.
-				int _n = n % (6);
-				int _mult = (int)Mathf.Floor(n / 6f);
-				itemGO.transform.localPosition = new Vector3 ((_n%COLUMN) * PANEL_WIDTH + (COLUMN * PANEL_WIDTH * _mult), -PANEL_WIDTH * (Mathf.Floor ((_n) / COLUMN)), 0);
+				int slot = n % (6);
+				int page = (int)Mathf.Floor(n / 6f);
+				itemGO.transform.localPosition = new Vector3 ((slot%COLUMN) * PANEL_WIDTH + (COLUMN * PANEL_WIDTH * page), -PANEL_WIDTH * (Mathf.Floor ((slot) / COLUMN)), 0);
 				itemGO.transform.localScale = new Vector3 (1, 1);
 
 				UIEventTrigger trigger = itemGO.GetComponent<UIEventTrigger> ();
