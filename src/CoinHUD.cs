@@ -13,7 +13,7 @@ public class CoinHUD : MonoBehaviour
     private bool lagiCoroutine;
 
 	int coinInc = 5;
-	int COIN_STEP = 5;
+	int coinStep = 5;
 
     void Start()
 	{
@@ -69,15 +69,15 @@ public class CoinHUD : MonoBehaviour
 
 		// The step is a tenth of the gap plus one, so the count takes about ten frames. Going from
 		// 0 to 95 gives a step of 10 and lands on 95 on the tenth frame.
-		COIN_STEP = Mathf.Abs((coinToGo - coin) / 10) + 1;
+		coinStep = Mathf.Abs((coinToGo - coin) / 10) + 1;
 
 		if(coinToGo > coin)
 		{
-			coinInc = COIN_STEP;
+			coinInc = coinStep;
 		}
 		else if (coinToGo < coin)
 		{
-			coinInc = -COIN_STEP;
+			coinInc = -coinStep;
 		}
 		else{
 			// An equal target starts nothing.
