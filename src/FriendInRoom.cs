@@ -70,11 +70,11 @@ public class FriendInRoom : MonoBehaviour {
         UILabel label = kado.GetComponentInChildren<UILabel>();
         label.text = (rewardDto.rewardDatas.Count > 1) ? ("x " + rewardDto.rewardDatas.Count) : string.Empty;
 
-        UI2DSprite[] arrsprites = panel.GetComponentsInChildren<UI2DSprite>();
-        int r = UnityEngine.Random.Range(0, warnaPanel.Length);
-        foreach (UI2DSprite item in arrsprites)
+        UI2DSprite[] sprites = panel.GetComponentsInChildren<UI2DSprite>();
+        int colorIdx = UnityEngine.Random.Range(0, warnaPanel.Length);
+        foreach (UI2DSprite item in sprites)
         {
-            item.color = warnaPanel[r];
+            item.color = warnaPanel[colorIdx];
 
             BoxCollider box = item.GetComponentInChildren<BoxCollider>();
             if (box != null)
@@ -85,8 +85,8 @@ public class FriendInRoom : MonoBehaviour {
         }
 
         UIButton button = giftMessage.GetComponentInChildren<UIButton>();
-        EventDelegate _onclick = new EventDelegate(this, "OnClick");
-        EventDelegate.Set(button.onClick, _onclick);
+        EventDelegate onClickDelegate = new EventDelegate(this, "OnClick");
+        EventDelegate.Set(button.onClick, onClickDelegate);
 
         if (UnityEngine.Random.Range(0,2)==0)
         {
