@@ -41,9 +41,9 @@ public class AppPreloader : MonoBehaviour {
 			ApplicationManager.InitApplication (onLoginAndDataFinished, UpdateWaiting);
 			waitCo = StartCoroutine (WaitTooLong ());
 		} else {
-			GameObject myObj = GameObject.Instantiate (charSelectPrefab);
-			CharSelect cs = myObj.GetComponent<CharSelect> ();
-			cs.callback = CharSelected;
+			GameObject charSelectWindow = GameObject.Instantiate (charSelectPrefab);
+			CharSelect charSelect = charSelectWindow.GetComponent<CharSelect> ();
+			charSelect.callback = CharSelected;
 		}
 
 	}
