@@ -229,17 +229,17 @@ public class RoomView : MonoBehaviour {
 	/// </summary>
 	public int GetBottomY(int posX, RoomObject obj)
 	{
-		int retVal = 0;
+		int bottomY = 0;
 
 		for (int i = 0 ; i < objectsInRoom.Count ; i++)
 		{
 			if (objectsInRoom[i] != obj &&objectsInRoom[i].Inside(posX))
 			{
-				retVal = objectsInRoom[i].TopY;
+				bottomY = objectsInRoom[i].TopY;
 			}
 		}
 
-		return retVal;
+		return bottomY;
 	}
 
 	public void EditRoom(bool bEdit = true)
