@@ -138,9 +138,9 @@ public class MainUI : UIMenu {
             // once even if the app closes while it is showing.
             ApplicationManager.bNewPlayer = false;
             Manager<PersistenceManager>.GetInstance(false).Save();
-            GameObject obj1 = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[0]) as GameObject;
-            obj1.transform.parent = transform;
-            obj1.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WELCOME"), TextManager.GetText("NEW_PLAYER_TO_KEJUARAAN"), true,
+            GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[0]);
+            dialog.transform.parent = transform;
+            dialog.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WELCOME"), TextManager.GetText("NEW_PLAYER_TO_KEJUARAAN"), true,
                 (DialogButtonValue x) => {
                     if (this.pointer == null)
                     {
@@ -156,11 +156,11 @@ public class MainUI : UIMenu {
                     return true;
                 }, DialogButtonType.OK, null, null, DialogIconType.ICON_BOTTLE);
             Manager<PersistenceManager>.GetInstance(false).Save();
-            obj1.GetComponent<CustomizableDialogWindow>().AddDepth(30);
+            dialog.GetComponent<CustomizableDialogWindow>().AddDepth(30);
         } else if (ApplicationManager.bBarusanDapetMultiplayer) {
-            GameObject obj1 = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[0]) as GameObject;
-            obj1.transform.parent = transform;
-            obj1.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_"), TextManager.GetText("MULTIPLAYER_JUST_OPEN"), true,
+            GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[0]);
+            dialog.transform.parent = transform;
+            dialog.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_"), TextManager.GetText("MULTIPLAYER_JUST_OPEN"), true,
                 (DialogButtonValue x) => {
                     if (this.pointer == null) {
                         this.pointer = Instantiate(this.pointerPrefab) as GameObject;
@@ -176,14 +176,14 @@ public class MainUI : UIMenu {
                 }, DialogButtonType.OK, null, null, DialogIconType.ICON_BOTTLE);
             ApplicationManager.bBarusanDapetMultiplayer = false;
             Manager<PersistenceManager>.GetInstance(false).Save();
-            obj1.GetComponent<CustomizableDialogWindow>().AddDepth(30);
+            dialog.GetComponent<CustomizableDialogWindow>().AddDepth(30);
             // The badge shows "!" instead of a match count to mark the newly opened mode.
             multiplayerCounterLabel.text = "!";
             multiplayerCounter.SetActive(true);
         } else if (ApplicationManager.bBarusanDapetKejuaraanDunia) {
-            GameObject obj1 = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[0]) as GameObject;
-            obj1.transform.parent = transform;
-            obj1.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_"), TextManager.GetText("KEJUARAANDUNIA_JUST_OPEN"), true,
+            GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[0]);
+            dialog.transform.parent = transform;
+            dialog.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_"), TextManager.GetText("KEJUARAANDUNIA_JUST_OPEN"), true,
                 (DialogButtonValue x) => {
                     if (this.pointer == null) {
                         this.pointer = Instantiate(this.pointerPrefab) as GameObject;
@@ -198,11 +198,11 @@ public class MainUI : UIMenu {
                     return true;
                 }, DialogButtonType.OK, null, null, DialogIconType.ICON_BOTTLE);
             Manager<PersistenceManager>.GetInstance(false).Save();
-            obj1.GetComponent<CustomizableDialogWindow>().AddDepth(30);
+            dialog.GetComponent<CustomizableDialogWindow>().AddDepth(30);
         } else if (ApplicationManager.bBarusanDapetTrophy) {
-            GameObject obj1 = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[0]) as GameObject;
-            obj1.transform.parent = transform;
-            obj1.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_"), TextManager.GetText("JUST_GOT_TROPHY"), true,
+            GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[0]);
+            dialog.transform.parent = transform;
+            dialog.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_"), TextManager.GetText("JUST_GOT_TROPHY"), true,
                 (DialogButtonValue x) => {
                     if (this.pointer == null) {
                         this.pointer = Instantiate(this.pointerPrefab) as GameObject;
@@ -217,7 +217,7 @@ public class MainUI : UIMenu {
                     return true;
                 }, DialogButtonType.OK, null, null, DialogIconType.ICON_BOTTLE);
             Manager<PersistenceManager>.GetInstance(false).Save();
-            obj1.GetComponent<CustomizableDialogWindow>().AddDepth(30);
+            dialog.GetComponent<CustomizableDialogWindow>().AddDepth(30);
         }
     }
 
@@ -289,10 +289,10 @@ public class MainUI : UIMenu {
         if (ApplicationManager.SocialId == "none") {
             subMenu.SetAs(SubRotatorType.PLEASE_CONNECT);
             if (UnityEngine.Random.Range(0, 5) == 0) {
-                GameObject obj1 = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[0]) as GameObject;
-                obj1.transform.parent = transform;
-                obj1.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_CONNECT"), TextManager.GetText("BELUM_CONNECT"), true, ShowPointerOnSubMenu, DialogButtonType.OK, null, null, DialogIconType.ICON_WARNING);
-                obj1.GetComponent<CustomizableDialogWindow>().AddDepth(30);
+                GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[0]);
+                dialog.transform.parent = transform;
+                dialog.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_CONNECT"), TextManager.GetText("BELUM_CONNECT"), true, ShowPointerOnSubMenu, DialogButtonType.OK, null, null, DialogIconType.ICON_WARNING);
+                dialog.GetComponent<CustomizableDialogWindow>().AddDepth(30);
             }
         } else if (!ApplicationManager.bDataSynched) {
             // Syncs on the first entry after connecting. The sub menu shows waiting until
@@ -304,10 +304,10 @@ public class MainUI : UIMenu {
             // Range(0, 3) gives a 1 in 3 chance of the crib reminder, shown only until the crib
             // has been visited.
             if (!ApplicationManager.bSudahPernahMasukCrib && UnityEngine.Random.Range(0,3) == 0) {
-                GameObject obj1 = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[0]) as GameObject;
-                obj1.transform.parent = transform;
-                obj1.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_"), TextManager.GetText("BELUM_MASUK_CRIB"), true, ShowPointerOnCrib, DialogButtonType.OK, null, null, DialogIconType.ICON_WARNING);
-                obj1.GetComponent<CustomizableDialogWindow>().AddDepth(30);
+                GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[0]);
+                dialog.transform.parent = transform;
+                dialog.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_"), TextManager.GetText("BELUM_MASUK_CRIB"), true, ShowPointerOnCrib, DialogButtonType.OK, null, null, DialogIconType.ICON_WARNING);
+                dialog.GetComponent<CustomizableDialogWindow>().AddDepth(30);
             }
         }
         return true;
@@ -341,13 +341,13 @@ public class MainUI : UIMenu {
             ApplicationManager.AddRewards(rewardsList);
             if (!bSucceed)
             {
-                GameObject obj2 = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[0]) as GameObject;
-                obj2.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING"), TextManager.GetText("REWARD_COLLECT_TROUBLE"), true,
+                GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[0]);
+                dialog.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING"), TextManager.GetText("REWARD_COLLECT_TROUBLE"), true,
                     (DialogButtonValue pv) =>
                     {
                         return true;
                     }, DialogButtonType.OK, null, null, DialogIconType.ICON_WARNING);
-                obj2.GetComponent<CustomizableDialogWindow>().AddDepth(30);
+                dialog.GetComponent<CustomizableDialogWindow>().AddDepth(30);
             }
         }
     }
@@ -384,21 +384,21 @@ public class MainUI : UIMenu {
             // bShowWarning is shared by the login and sync failures. Clearing it after showing
             // means only one of these warnings appears.
             if (ApplicationManager.bShowWarning) {
-                GameObject obj1 = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[0]) as GameObject;
-                obj1.transform.parent = transform;
-                obj1.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_CONNECT"), TextManager.GetText("LOGIN_FAILED"), false, null, DialogButtonType.OK, null, null, DialogIconType.ICON_WARNING);
+                GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[0]);
+                dialog.transform.parent = transform;
+                dialog.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_CONNECT"), TextManager.GetText("LOGIN_FAILED"), false, null, DialogButtonType.OK, null, null, DialogIconType.ICON_WARNING);
                 ApplicationManager.bShowWarning = false;
-                obj1.GetComponent<CustomizableDialogWindow>().AddDepth(30);
+                dialog.GetComponent<CustomizableDialogWindow>().AddDepth(30);
             }
             subMenu.SetAs(SubRotatorType.PLEASE_CONNECT);
         } else if (payload == "onSynchFailed") {
             GoogleAnalyticsV4.getInstance().LogEvent("DATA_SYNCH", "RESULT", "FAIL", 1);
             if (ApplicationManager.bShowWarning) {
-                GameObject obj1 = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[0]) as GameObject;
-                obj1.transform.parent = transform;
-                obj1.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_CONNECTION"), TextManager.GetText("CONNECTION_FAILED"), false, null, DialogButtonType.OK, null, null, DialogIconType.ICON_WARNING);
+                GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[0]);
+                dialog.transform.parent = transform;
+                dialog.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_CONNECTION"), TextManager.GetText("CONNECTION_FAILED"), false, null, DialogButtonType.OK, null, null, DialogIconType.ICON_WARNING);
                 ApplicationManager.bShowWarning = false;
-                obj1.GetComponent<CustomizableDialogWindow>().AddDepth(30);
+                dialog.GetComponent<CustomizableDialogWindow>().AddDepth(30);
             }
             subMenu.SetNewType();
         }
