@@ -26,10 +26,10 @@ public class GenericActionButton : MonoBehaviour {
 
 		// iconId indexes iconCollection, so it must be within that array; the icon is spawned
 		// under the background at posIconX.
-		var SIcon = Instantiate (iconCollection[iconId]) as GameObject;
-		SIcon.transform.parent = buttonBG.transform;
-		SIcon.transform.localPosition = new Vector3 (posIconX, 0);
-		SIcon.GetComponent<UIWidget> ().color = iconColor;
+		var icon = Instantiate (iconCollection[iconId]);
+		icon.transform.parent = buttonBG.transform;
+		icon.transform.localPosition = new Vector3 (posIconX, 0);
+		icon.GetComponent<UIWidget> ().color = iconColor;
 
 		buttonBG.color = buttonColor;
 
