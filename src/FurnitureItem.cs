@@ -76,12 +76,12 @@ public class FurnitureItem : MonoBehaviour {
 		if (furnitureData.tipePlacement != FurniturePlacement.PAINT) {
 			// resourceId must match a FurnitureIds name, and the prefab array must follow that
 			// enum's order; an unknown name makes Enum.Parse throw.
-			iconObject = (GameObject)Instantiate(furnitureItemIconPrefabs[(int)Enum.Parse(typeof(FurnitureIds), furnitureData.resourceId)]);
+			iconObject = Instantiate(furnitureItemIconPrefabs[(int)Enum.Parse(typeof(FurnitureIds), furnitureData.resourceId)]);
 		}
 		else {
 			// PAINT items are wallpapers, so the index comes from WallIds and wallIconPrefabs
 			// instead.
-			iconObject = (GameObject)Instantiate(wallIconPrefabs[(int)Enum.Parse(typeof(WallIds), furnitureData.resourceId)]);
+			iconObject = Instantiate(wallIconPrefabs[(int)Enum.Parse(typeof(WallIds), furnitureData.resourceId)]);
 		}
 		
 		// Keep the prefab's own offset so the icon can be placed at the same spot relative to this
