@@ -50,7 +50,7 @@ public class MainUI : UIMenu {
     {
         if (this.pointer == null)
         {
-            this.pointer = Instantiate(this.pointerPrefab) as GameObject;
+            this.pointer = Instantiate(this.pointerPrefab);
         }
         CScreenObject cp = this.pointer.GetComponent<CScreenObject>();
         AnimationController ap = this.pointer.GetComponent<AnimationController>();
@@ -66,7 +66,7 @@ public class MainUI : UIMenu {
     {
         if (this.pointer == null)
         {
-            this.pointer = Instantiate(this.pointerPrefab) as GameObject;
+            this.pointer = Instantiate(this.pointerPrefab);
         }
         CScreenObject cp = this.pointer.GetComponent<CScreenObject>();
         AnimationController ap = this.pointer.GetComponent<AnimationController>();
@@ -144,7 +144,7 @@ public class MainUI : UIMenu {
                 (DialogButtonValue x) => {
                     if (this.pointer == null)
                     {
-                        this.pointer = Instantiate(this.pointerPrefab) as GameObject;
+                        this.pointer = Instantiate(this.pointerPrefab);
                     }
                     CScreenObject cp = this.pointer.GetComponent<CScreenObject>();
                     AnimationController ap = this.pointer.GetComponent<AnimationController>();
@@ -163,7 +163,7 @@ public class MainUI : UIMenu {
             dialog.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_"), TextManager.GetText("MULTIPLAYER_JUST_OPEN"), true,
                 (DialogButtonValue x) => {
                     if (this.pointer == null) {
-                        this.pointer = Instantiate(this.pointerPrefab) as GameObject;
+                        this.pointer = Instantiate(this.pointerPrefab);
                     }
                     CScreenObject cp = this.pointer.GetComponent<CScreenObject>();
                     AnimationController ap = this.pointer.GetComponent<AnimationController>();
@@ -186,7 +186,7 @@ public class MainUI : UIMenu {
             dialog.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_"), TextManager.GetText("KEJUARAANDUNIA_JUST_OPEN"), true,
                 (DialogButtonValue x) => {
                     if (this.pointer == null) {
-                        this.pointer = Instantiate(this.pointerPrefab) as GameObject;
+                        this.pointer = Instantiate(this.pointerPrefab);
                     }
                     CScreenObject cp = this.pointer.GetComponent<CScreenObject>();
                     AnimationController ap = this.pointer.GetComponent<AnimationController>();
@@ -205,7 +205,7 @@ public class MainUI : UIMenu {
             dialog.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_"), TextManager.GetText("JUST_GOT_TROPHY"), true,
                 (DialogButtonValue x) => {
                     if (this.pointer == null) {
-                        this.pointer = Instantiate(this.pointerPrefab) as GameObject;
+                        this.pointer = Instantiate(this.pointerPrefab);
                     }
                     CScreenObject cp = this.pointer.GetComponent<CScreenObject>();
                     AnimationController ap = this.pointer.GetComponent<AnimationController>();
