@@ -126,7 +126,7 @@ public class ShopFurnitureDialog : MonoBehaviour {
 		}
 
 		List<Furniture> furnitureDatas = ContentSettings.GetFurnitures(category, thisIsInventory);
-		int m = 0;
+		int index = 0;
 		
 		if (thisIsInventory)
 		{
@@ -138,15 +138,15 @@ public class ShopFurnitureDialog : MonoBehaviour {
 		}
 		foreach (Furniture furnDat in furnitureDatas)
 		{
-			FurnitureItem furnitureItem = Instantiate(furnitureItemPrefab) as FurnitureItem;
+			FurnitureItem furnitureItem = Instantiate(furnitureItemPrefab);
 			furnitureItem.GetComponent<FurnitureItem>().SetItem(furnDat, thisIsInventory);
 			furnitureItem.transform.parent = shopItemPanel.transform;
-			// Item m goes on page m/10 at slot r; e.g. m = 13 gives page 1, slot 3, x = 3*170 +
+			// Item index goes on page index/10 at slot index%10; e.g. 13 gives page 1, slot 3, x = 3*170 +
 			// 850 = 1360, row 0.
-			int r = m % 10;
-			int z = (int)Mathf.Floor((float)(m/10));
+			int slot = index % 10;
+			int page = (int)Mathf.Floor((float)(index/10));
 
-			furnitureItem.transform.localPosition = new Vector3((r % COLUMN) * PANEL_WIDTH + (COLUMN * PANEL_WIDTH * z), -PANEL_WIDTH * Mathf.Floor(r/COLUMN), 0);
+			furnitureItem.transform.localPosition = new Vector3((slot % COLUMN) * PANEL_WIDTH + (COLUMN * PANEL_WIDTH * page), -PANEL_WIDTH * Mathf.Floor(slot/COLUMN), 0);
 			furnitureItem.transform.localScale = new Vector3(1, 1);
 			UIEventTrigger triggerEvent = furnitureItem.GetComponent<UIEventTrigger>();
 			EventDelegate eventDele = new EventDelegate(this, thisIsInventory ? "OnInventoryItemPress" : "OnShopItemPress");
@@ -159,7 +159,7 @@ public class ShopFurnitureDialog : MonoBehaviour {
 			dScroll.bAutoSnap = true;
 			// Snapping moves by one page width, 5 * 170 = 850.
 			dScroll.snapValue = (int)(COLUMN * PANEL_WIDTH);
-			m++;
+			index++;
 		}
 		UIScrollView mScroll = shopItemPanel.GetComponent<UIScrollView>();
 		mScroll.ResetPosition();
