@@ -49,7 +49,7 @@ public class HouseView : UIMenu {
 
 	void AddRoomView(Room room) {
 		if (roomViews.Count > 0) roomViews[roomViews.Count - 1].SetAsRoof(false);
-		RoomView rv = Instantiate(roomPrefab) as RoomView;
+		RoomView rv = Instantiate(roomPrefab);
 		rv.name = "room" + roomViews.Count;
 		rv.transform.parent = house;
 		rv.transform.localPosition = new Vector3(0, roomViews.Count * RoomView.m_bound.height, 0);
@@ -200,7 +200,7 @@ public class HouseView : UIMenu {
 	}
 
 	FriendInRoom NewVisitor(string name) {
-		FriendInRoom fr = Instantiate(friendPrefab) as FriendInRoom;
+		FriendInRoom fr = Instantiate(friendPrefab);
 		fr.name = name;
 		fr.transform.parent = roomViews[0].transform;
 		visitors.Add(fr);
@@ -216,7 +216,7 @@ public class HouseView : UIMenu {
 
 	void OnFriendPress(SaveGameData friend) {
 		if (giftDialog != null) return;
-		giftDialog = Instantiate(giftDialogPrefab) as GiftDialog;
+		giftDialog = Instantiate(giftDialogPrefab);
 		giftDialog.transform.parent = transform;
 		giftDialog.Init(friend.id, OnGiftDialog);
 	}
