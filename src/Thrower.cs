@@ -99,13 +99,13 @@ public class Thrower : MonoBehaviour
             }
             else
             {
-                float dx = pathArr[t+1].y - pathArr[t].y;
-                float dy = pathArr[t+1].x - pathArr[t].x;
+                float dy = pathArr[t+1].y - pathArr[t].y;
+                float dx = pathArr[t+1].x - pathArr[t].x;
 
                 // Atan2 gets the y step first, so rotation follows the direction of travel, in
                 // degrees.
-                float angl = Mathf.Atan2(dx, dy);
-                myObj.rotation = angl * 180 / Mathf.PI;
+                float angle = Mathf.Atan2(dy, dx);
+                myObj.rotation = angle * 180 / Mathf.PI;
             }
 
             returnCode = 1;
