@@ -67,7 +67,7 @@ public class ShopItem : MonoBehaviour
             // The prefab index is the position of IconSpriteName in the HairIds enum, so the
             // prefab array must be ordered to match that enum; a name not in the enum makes
             // Enum.Parse throw.
-            GameObject rambutAaa = GameObject.Instantiate(hairIconsPrefab[(int)System.Enum.Parse(typeof(HairIds), item.IconSpriteName)]) as GameObject;
+            GameObject rambutAaa = GameObject.Instantiate(hairIconsPrefab[(int)System.Enum.Parse(typeof(HairIds), item.IconSpriteName)]);
             Transform pallette     = rambutAaa.transform.GetChild(0);
             Vector3  rambutPosAwal = rambutAaa.transform.localPosition;
 
@@ -94,7 +94,7 @@ public class ShopItem : MonoBehaviour
         {
             icon.spriteName = "none";
             
-            GameObject bajuAaa = GameObject.Instantiate (bajuIconsPrefab[(int)System.Enum.Parse(typeof(BodyIds), item.IconSpriteName)]) as GameObject;
+            GameObject bajuAaa = GameObject.Instantiate (bajuIconsPrefab[(int)System.Enum.Parse(typeof(BodyIds), item.IconSpriteName)]);
             Vector3  bajuPosAwal = bajuAaa.transform.localPosition;
 			
 			bajuAaa.transform.parent = transform;
@@ -120,7 +120,7 @@ public class ShopItem : MonoBehaviour
         else if (item.Category == "FACE_ACC")
         {
             icon.spriteName = "none";
-            GameObject faceaccslot1 = GameObject.Instantiate(faceAccIconsPrefab[(int)System.Enum.Parse(typeof(FaceAccIds), item.IconSpriteName)]) as GameObject;
+            GameObject faceaccslot1 = GameObject.Instantiate(faceAccIconsPrefab[(int)System.Enum.Parse(typeof(FaceAccIds), item.IconSpriteName)]);
             faceaccslot1.GetComponent<UI2DSprite>().MakePixelPerfect ();
             faceaccslot1.GetComponent<UI2DSprite>().depth = 4;
             faceaccslot1.transform.parent = transform;
@@ -147,7 +147,7 @@ public class ShopItem : MonoBehaviour
             // vertical position.
             price.transform.localPosition = new Vector3(0f, price.transform.localPosition.y);
 
-            GameObject resourceAsset = GameObject.Instantiate(lain2IconsPrefab[(int)System.Enum.Parse(typeof(Lain2Ids), item.IconSpriteName)]) as GameObject;
+            GameObject resourceAsset = GameObject.Instantiate(lain2IconsPrefab[(int)System.Enum.Parse(typeof(Lain2Ids), item.IconSpriteName)]);
             resourceAsset.transform.parent = transform;
             resourceAsset.transform.localPosition = Vector3.zero;
         }
@@ -166,7 +166,7 @@ public class ShopItem : MonoBehaviour
             // VIP entries show the text for ResourceId at the top in place of an amount.
             amountTop.text = TextManager.GetText(item.ResourceId, string.Empty);
 
-			GameObject vipIcon = GameObject.Instantiate(lain2IconsPrefab[(int)System.Enum.Parse(typeof(Lain2Ids), item.IconSpriteName)]) as GameObject;
+			GameObject vipIcon = GameObject.Instantiate(lain2IconsPrefab[(int)System.Enum.Parse(typeof(Lain2Ids), item.IconSpriteName)]);
 			vipIcon.transform.parent = transform;
 			vipIcon.transform.localPosition = Vector3.zero;
         }
@@ -184,7 +184,7 @@ public class ShopItem : MonoBehaviour
 			amountTop.text = TextManager.GetText("GET_REWARD", string.Empty);
 			amount.text = string.Empty; 
 			
-			GameObject resourceAsset = GameObject.Instantiate(lain2IconsPrefab[(int)System.Enum.Parse(typeof(Lain2Ids), item.IconSpriteName)]) as GameObject;
+			GameObject resourceAsset = GameObject.Instantiate(lain2IconsPrefab[(int)System.Enum.Parse(typeof(Lain2Ids), item.IconSpriteName)]);
 			resourceAsset.transform.parent = transform;
 			resourceAsset.transform.localPosition = Vector3.zero;
         }
@@ -192,7 +192,7 @@ public class ShopItem : MonoBehaviour
         {
             icon.spriteName = "none";
 
-            GameObject resourceAsset = GameObject.Instantiate(lain2IconsPrefab[(int)System.Enum.Parse(typeof(Lain2Ids), item.IconSpriteName)]) as GameObject;
+            GameObject resourceAsset = GameObject.Instantiate(lain2IconsPrefab[(int)System.Enum.Parse(typeof(Lain2Ids), item.IconSpriteName)]);
             Vector3 assetPosition = resourceAsset.transform.localPosition;
 
             // MakePixelPerfect and depth 4 are applied before reparenting, so the sprite draws

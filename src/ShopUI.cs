@@ -314,7 +314,7 @@ public class ShopUI : UIMenu {
 		shopItemList.Clear();
 		foreach (string key in itemList) {
 			ItemTypeData item = ContentSettings.GetItemsData(currCategory)[key];
-			GameObject go = GameObject.Instantiate(shopItemPrefab) as GameObject;
+			GameObject go = GameObject.Instantiate(shopItemPrefab);
 			go.GetComponent<ShopItem>().SetItem(item);
 			go.transform.parent = shopItemPanel.transform;
 			float dx = i%6,
@@ -337,7 +337,7 @@ public class ShopUI : UIMenu {
 		if (AdsManager.IsVideoReady()) {
 			ItemTypeData item = ContentSettings.GetItemById("VIDEO_REWARD");
 			if (item != null) {
-				GameObject go = GameObject.Instantiate(shopItemPrefab) as GameObject;
+				GameObject go = GameObject.Instantiate(shopItemPrefab);
 				go.GetComponent<ShopItem>().SetItem(item);
 				go.transform.parent = shopItemPanel.transform;
 				float dx = i%6,
