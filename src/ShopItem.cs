@@ -67,13 +67,13 @@ public class ShopItem : MonoBehaviour
             // The prefab index is the position of IconSpriteName in the HairIds enum, so the
             // prefab array must be ordered to match that enum; a name not in the enum makes
             // Enum.Parse throw.
-            GameObject rambutAaa = GameObject.Instantiate(hairIconsPrefab[(int)System.Enum.Parse(typeof(HairIds), item.IconSpriteName)]);
-            Transform pallette     = rambutAaa.transform.GetChild(0);
-            Vector3  rambutPosAwal = rambutAaa.transform.localPosition;
+            GameObject rambutIcon = GameObject.Instantiate(hairIconsPrefab[(int)System.Enum.Parse(typeof(HairIds), item.IconSpriteName)]);
+            Transform pallette     = rambutIcon.transform.GetChild(0);
+            Vector3  rambutPosAwal = rambutIcon.transform.localPosition;
 
-            rambutAaa.transform.parent = transform;
-            rambutAaa.transform.localPosition = Vector3.zero + rambutPosAwal + new Vector3(5f,-30f);
-            rambutAaa.transform.localScale = new Vector3 (0.5f,0.5f);
+            rambutIcon.transform.parent = transform;
+            rambutIcon.transform.localPosition = Vector3.zero + rambutPosAwal + new Vector3(5f,-30f);
+            rambutIcon.transform.localScale = new Vector3 (0.5f,0.5f);
 
             int countChilds = pallette.transform.childCount;
             for (int i = 0; i < countChilds; i++)
@@ -94,19 +94,19 @@ public class ShopItem : MonoBehaviour
         {
             icon.spriteName = "none";
             
-            GameObject bajuAaa = GameObject.Instantiate (bajuIconsPrefab[(int)System.Enum.Parse(typeof(BodyIds), item.IconSpriteName)]);
-            Vector3  bajuPosAwal = bajuAaa.transform.localPosition;
+            GameObject bajuIcon = GameObject.Instantiate (bajuIconsPrefab[(int)System.Enum.Parse(typeof(BodyIds), item.IconSpriteName)]);
+            Vector3  bajuPosAwal = bajuIcon.transform.localPosition;
 			
-			bajuAaa.transform.parent = transform;
-            bajuAaa.transform.localPosition = Vector3.zero + bajuPosAwal + new Vector3(0f,10f);
+			bajuIcon.transform.parent = transform;
+            bajuIcon.transform.localPosition = Vector3.zero + bajuPosAwal + new Vector3(0f,10f);
 
-            bajuAaa.transform.localScale = Vector3.one;
+            bajuIcon.transform.localScale = Vector3.one;
 
-            int countChilds = bajuAaa.transform.childCount;
+            int countChilds = bajuIcon.transform.childCount;
 
             for (int i = 0; i < countChilds; i++)
             {
-                Transform bajuPanel = bajuAaa.transform.GetChild(i);
+                Transform bajuPanel = bajuIcon.transform.GetChild(i);
                 // Parts tagged "nocolour" keep their drawn colour; the others take Color2, and the
                 // root sprite takes Color1.
                 if(bajuPanel.tag != "nocolour")
@@ -115,17 +115,17 @@ public class ShopItem : MonoBehaviour
                 }
             }
 
-            bajuAaa.GetComponent<UI2DSprite>().color = CustomizedCharacter.Parse (item.Color1);
+            bajuIcon.GetComponent<UI2DSprite>().color = CustomizedCharacter.Parse (item.Color1);
         }
         else if (item.Category == "FACE_ACC")
         {
             icon.spriteName = "none";
-            GameObject faceaccslot1 = GameObject.Instantiate(faceAccIconsPrefab[(int)System.Enum.Parse(typeof(FaceAccIds), item.IconSpriteName)]);
-            faceaccslot1.GetComponent<UI2DSprite>().MakePixelPerfect ();
-            faceaccslot1.GetComponent<UI2DSprite>().depth = 4;
-            faceaccslot1.transform.parent = transform;
-            faceaccslot1.transform.localPosition = Vector3.zero;
-            faceaccslot1.transform.localScale = new Vector3(0.8f,0.8f);
+            GameObject faceAccIcon = GameObject.Instantiate(faceAccIconsPrefab[(int)System.Enum.Parse(typeof(FaceAccIds), item.IconSpriteName)]);
+            faceAccIcon.GetComponent<UI2DSprite>().MakePixelPerfect ();
+            faceAccIcon.GetComponent<UI2DSprite>().depth = 4;
+            faceAccIcon.transform.parent = transform;
+            faceAccIcon.transform.localPosition = Vector3.zero;
+            faceAccIcon.transform.localScale = new Vector3(0.8f,0.8f);
         }
         else if (item.Category == "COIN" || item.Category == "ENERGY")
         {
@@ -226,8 +226,8 @@ public class ShopItem : MonoBehaviour
         if (item.Unique && (skinIdList != null && skinIdList.Count > 0))
         {
             // Searches a copy so the player's owned list is not touched.
-            List<string> al = new List<string>(skinIdList);
-            string found = al.Find(delegate(string x) { return x == item.Id; });
+            List<string> ownedCopy = new List<string>(skinIdList);
+            string found = ownedCopy.Find(delegate(string x) { return x == item.Id; });
 
             // In inventory mode owned items keep their normal handlers, since everything shown
             // there is owned.
