@@ -8,8 +8,6 @@ public class AturkataPanel : MonoBehaviour
     
     private string currCat;
 
-    private static Dictionary<string, int> afx, afy;
-
 	public Action<string> callbackVIP
 	{
 		get;

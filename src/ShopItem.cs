@@ -258,6 +258,4 @@ public class ShopItem : MonoBehaviour
         // Runs last so the background colour reflects the VIP badge set above.
         Selected(false);
     }
-
-    static Dictionary<string, int> aid;
 }
