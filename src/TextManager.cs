@@ -65,7 +65,7 @@ public static class TextManager
 	public static string GetText(string id, string replace = "")
 	{
 		if(TextCollection.ContainsKey(id)){
-			string textString = (string)TextCollection[id];
+			string textString = TextCollection[id];
 			
 			if(!string.IsNullOrEmpty(replace)){
 				// "___" is the placeholder. An empty replace leaves it in the text.
@@ -89,18 +89,18 @@ public static class TextManager
 		}
 		
 		Loader<TextData> loader = new Loader<TextData>();
-		List<TextData> aloader = loader.LoadList("TextCollections_" + DEFAULT_LANGUAGE, true);
+		List<TextData> texts = loader.LoadList("TextCollections_" + DEFAULT_LANGUAGE, true);
 
 		if(bClear){
 			TextCollection.Clear();
 		}
 
-		foreach(TextData ins in aloader){
+		foreach(TextData text in texts){
 			// The first entry for an id wins. With bClear false, existing entries are kept over
 			// reloaded ones.
-			if(!TextCollection.ContainsKey(ins.id)){
+			if(!TextCollection.ContainsKey(text.id)){
 				// Escaped "\n" sequences in the data become real line breaks.
-				TextCollection.Add(ins.id,ins.stringText.Replace("\\n","\n"));
+				TextCollection.Add(text.id,text.stringText.Replace("\\n","\n"));
 			}
 		}
 	}
