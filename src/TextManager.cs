@@ -113,25 +113,25 @@ public static class TextManager
 		DirtyWords = new List<string>( ta.ToString().Split( new char[]{','} ) );
 	}
 
-	public static string FilterWords( string strings )
+	public static string FilterWords( string text )
 	{
 		if( ApplicationManager.BolehSwearing )
 		{
-			return strings;
+			return text;
 		}
 
 		// The whole input is lowercased before matching, so the result is lowercase even when
 		// nothing is replaced.
-		string tempString = strings.ToLower();
+		string filtered = text.ToLower();
         float tsBefore = Time.realtimeSinceStartup;
 
         for (int i = 0; i < DirtyWords.Count; i++)
         {
-            tempString = tempString.Replace( DirtyWords[i], "***" );
+            filtered = filtered.Replace( DirtyWords[i], "***" );
         }
         // Duration of the filter pass, in milliseconds.
         lastOpTime = (int)((Time.realtimeSinceStartup - tsBefore)*1000);
 
-		return tempString;
+		return filtered;
 	}
 }
