@@ -67,7 +67,7 @@ public class Loader<T> where T : class{
 	T LoadFromCache(string resourceName){
 		WWW docs = WWWCacher.GetResult(resourceName+".xml", true);
 		if(docs == null){
-			return null as T;
+			return null;
 		}
 		return LoadFromString(docs.text);
 	}
