@@ -605,7 +605,7 @@ public class GameTutorial : MonoBehaviour
                 case 101:
                     // InputEnabled is also a guard: clearing it before the delayed scene keeps
                     // this branch from starting another coroutine each frame.
-                    if (game.gameState == GameStateType.GAME_STATE_PLAY && game.playerArr[0].SpecialAttackGauge > 10 && game.InputEnabled) // 1 sec pause whenever bola nyilang # 1 (if already dapet spesial attack)
+                    if (game.gameState == GameStateType.GAME_STATE_PLAY && game.playerArr[0].SpecialAttackGauge > Game.SPECIALATTACK_GROUPVALUE && game.InputEnabled) // 1 sec pause whenever bola nyilang # 1 (if already dapet spesial attack)
                     {
                         game.InputEnabled = false;
                         SetSceneDelayed(102, 0.25f);
