@@ -52,13 +52,13 @@ public class GiftDialog : MonoBehaviour {
 	}
 	
 	
-	public void Init(int playerId, Action<string,string,int> cb) {
+	public void Init(int friendId, Action<string,string,int> cb) {
 		
 		callback = cb;
 		
 		bMasihDefault = true;
 		
-		this.friendId = playerId;
+		this.friendId = friendId;
 		
 		this.pesan = TextManager.GetText("GIFTDEFAULT_MESSAGE"+UnityEngine.Random.Range(1,3));
 		
