@@ -54,8 +54,7 @@ public class ShopItem : MonoBehaviour
     public void SetItem(ItemTypeData item, bool asInventory = false, bool asPrize = false)
     {
         itemData = item;
-        // Concatenating string.Empty turns the shortened value into a string.
-        price.text = TextManager.ShortenNumber(item.Price) + string.Empty;
+        price.text = TextManager.ShortenNumber(item.Price);
         // Unique items show no amount, since only one can be owned.
         amount.text = (item.Unique ? string.Empty : "+" + item.AmountAdd);
         amountTop.text = string.Empty;
