@@ -44,7 +44,7 @@ public class MultiplayerUI : UIMenu {
 	}
 
 	T NewCard<T>(T prefab, Transform list, string name, int i) where T : Component {
-		T card = Instantiate(prefab) as T;
+		T card = Instantiate(prefab);
 		card.name = name;
 		card.transform.parent = list;
 		card.transform.localPosition = new Vector3(0, -120 * i, 0);
