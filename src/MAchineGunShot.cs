@@ -36,15 +36,15 @@ public class MAchineGunShot : MonoBehaviour {
 
     public void StartHitting(int idx = 0)
     {
-        tCurr = -0;
+        tCurr = 0;
         bImpact = false;
-        cock.x = (float)player[idx].x + (idx == 0 ? 20 : -20);
-        cock.y = (float)player[idx].y + 100;
+        cock.x = player[idx].x + (idx == 0 ? 20 : -20);
+        cock.y = player[idx].y + 100;
 
         // The defender is the other player: index 0 maps to 1 and 1 maps to 0.
-        int x2 = (idx + 1) % 2;
-        float tX = (float)player[x2].x + (x2 == 0 ? 30 : -30);
-        float tY = (float)player[x2].y + 100;
+        int defender = (idx + 1) % 2;
+        float tX = player[defender].x + (defender == 0 ? 30 : -30);
+        float tY = player[defender].y + 100;
 
         // Target jitter of 10 to 29 units either side on each axis.
         tX = tX + (Random.Range(10, 30) * (Random.Range(0, 2) == 0 ? -1 : 1));
@@ -100,24 +100,24 @@ public class MAchineGunShot : MonoBehaviour {
     void Update() {
         // Frame-rate normalised time: at a 60 target and 60 fps one frame adds 1.0, so the shuttle
         // moves one path point per target frame.
-        float dum = Time.deltaTime / (1.0f / (float)Application.targetFrameRate);
+        float ticks = Time.deltaTime / (1.0f / (float)Application.targetFrameRate);
 
-        tCurr += dum;
-        int g = (int)Mathf.Floor(tCurr);
-        // Interpolates between g and g + 1, so it stops one point before the end of the path.
+        tCurr += ticks;
+        int pointIdx = (int)Mathf.Floor(tCurr);
+        // Interpolates between pointIdx and pointIdx + 1, so it stops one point before the end of the path.
         if (tCurr < pathArr.Count - 1)
         {
-            float t = tCurr - g;
-            cock.x = pathArr[g].x + ((pathArr[g + 1].x - pathArr[g].x) * t);
-            cock.y = pathArr[g].y + ((pathArr[g + 1].y - pathArr[g].y) * t);
+            float t = tCurr - pointIdx;
+            cock.x = pathArr[pointIdx].x + ((pathArr[pointIdx + 1].x - pathArr[pointIdx].x) * t);
+            cock.y = pathArr[pointIdx].y + ((pathArr[pointIdx + 1].y - pathArr[pointIdx].y) * t);
             if (tCurr < pathArr.Count)
             {
-                cock.rotation = Mathf.Atan2(pathArr[g + 1].y - pathArr[g].y, pathArr[g + 1].x - pathArr[g].x);
+                cock.rotation = Mathf.Atan2(pathArr[pointIdx + 1].y - pathArr[pointIdx].y, pathArr[pointIdx + 1].x - pathArr[pointIdx].x);
             }
 
             // Fires once a shot, when the shuttle leaves the last target point, index 6 of 11. With
-            // large frame steps g can skip it, and then no impact plays.
-            if (g == pathArr.Count - 5 && !bImpact)
+            // large frame steps pointIdx can skip it, and then no impact plays.
+            if (pointIdx == pathArr.Count - 5 && !bImpact)
             {
                 bImpact = true;
                 if (bBertahan)
