@@ -203,7 +203,7 @@ public class KejuaraanMap : MonoBehaviour {
 	{
 		// A coming-soon stage has no nodes and no status, and its background is always prefab
 		// index 19.
-		BGParallax = ((GameObject)Instantiate(BGCollection[19])).GetComponent<CScreenObject>();
+		BGParallax = Instantiate(BGCollection[19]).GetComponent<CScreenObject>();
 		BGParallax.transform.parent = transform;
 		BGParallax.GetComponent<UIPanel>().alpha = 1f;
 		BGParallax.xlocal = 0f;
@@ -230,8 +230,8 @@ public class KejuaraanMap : MonoBehaviour {
 		land.width = (int) (PosStartX + (MatchManager.MATCH_COUNT + 1) * NodeDistance + 200);
 		land.height = (int) LAND_HEIGHT;
 		line.width = land.width;
-		land.transform.localPosition = new Vector3((int) (land.width/2), (int) LAND_HEIGHT/2);
-		line.transform.localPosition = new Vector3((int) (line.width/2), (int) LAND_HEIGHT);
+		land.transform.localPosition = new Vector3(land.width/2, (int) LAND_HEIGHT/2);
+		line.transform.localPosition = new Vector3(line.width/2, (int) LAND_HEIGHT);
 		Width = land.width - 4;
 		
 		// tulisannya
@@ -264,7 +264,7 @@ public class KejuaraanMap : MonoBehaviour {
 		ParticleFireworks = new List<GameObject>();
         for (int cnt = 0; cnt < 5; cnt++)
         {
-            GameObject firework = (GameObject)Instantiate(ParticleFireworksPrefab[Random.Range(0, ParticleFireworksPrefab.Length)]);
+            GameObject firework = Instantiate(ParticleFireworksPrefab[Random.Range(0, ParticleFireworksPrefab.Length)]);
             firework.transform.parent = transform;
 			
 			// These fireworks centre on half the background width, since there is no trophy node
@@ -306,7 +306,7 @@ public class KejuaraanMap : MonoBehaviour {
         kejuaraanId = kejuaraanId_; //-- kejuaraan id
 
 		//---------- bikin background peta
-		BGParallax = ((GameObject)Instantiate(BGCollection[idx])).GetComponent<CScreenObject>();
+		BGParallax = Instantiate(BGCollection[idx]).GetComponent<CScreenObject>();
         BGParallax.transform.parent = transform;
         BGParallax.GetComponent<UIPanel>().alpha = 1f;
         BGParallax.xlocal = 0f;
@@ -333,7 +333,7 @@ public class KejuaraanMap : MonoBehaviour {
 
 
         //-- JOIN / LOCK / PLAY RLP NODE
-        KejuaraanNode newNode = ((GameObject)Instantiate(NodePrefab)).GetComponent<KejuaraanNode>();
+        KejuaraanNode newNode = Instantiate(NodePrefab).GetComponent<KejuaraanNode>();
         //-- Node Playbutton: hidden or not player level reach
         if (status_ == KejuaraanStatus.AVAILABLE)
         {
@@ -361,7 +361,7 @@ public class KejuaraanMap : MonoBehaviour {
 		//--- create all MATCH map nodes
 		for (int cnt = 0; cnt < MatchManager.MATCH_COUNT; cnt++)
 		{
-            newNode = ((GameObject)Instantiate(NodePrefab)).GetComponent<KejuaraanNode>();
+            newNode = Instantiate(NodePrefab).GetComponent<KejuaraanNode>();
             newNode.Init(KejuaraanNodeType.NODE_MATCH, kejuaraanId, MatchManager.GetMatch(kejuaraanId, MatchManager.Match_Ids[cnt]));
 			listKejuaraanNode.Add(newNode);
             newNode.transform.parent = transform;
@@ -371,7 +371,7 @@ public class KejuaraanMap : MonoBehaviour {
 			newNode.GetComponent<UIPanel>().depth = cnt + 2;
 		}
         //--- Trophy Node
-		newNode = ((GameObject)Instantiate(NodePrefab)).GetComponent<KejuaraanNode>();
+		newNode = Instantiate(NodePrefab).GetComponent<KejuaraanNode>();
         newNode.Init(KejuaraanNodeType.NODE_TROPHY, kejuaraanId);
         listKejuaraanNode.Add(newNode);
         newNode.transform.parent = transform;
@@ -382,15 +382,15 @@ public class KejuaraanMap : MonoBehaviour {
         land.width = (int)(PosStartX + (MatchManager.MATCH_COUNT + 1) * NodeDistance + (bAsWorldMap == false ? 200 : Camera.main.ViewportToWorldPoint(new Vector3(1, 0)).x));
 		land.height = (int) LAND_HEIGHT;
 		line.width = land.width;
-        land.transform.localPosition = new Vector3((int)(land.width / 2), (int)LAND_HEIGHT / 2);
-		line.transform.localPosition = new Vector3((int) (line.width/2), (int) LAND_HEIGHT);
+        land.transform.localPosition = new Vector3(land.width / 2, (int)LAND_HEIGHT / 2);
+		line.transform.localPosition = new Vector3(line.width/2, (int) LAND_HEIGHT);
 		// Cull and the parallax ratio use this slightly shortened width.
 		Width = land.width - 4;
 		
 		ParticleFireworks = new List<GameObject>();
         for (int cnt = 0; cnt < 4 ; cnt++)
         {
-            GameObject firework = (GameObject)Instantiate(ParticleFireworksPrefab[Random.Range(0, ParticleFireworksPrefab.Length)]);
+            GameObject firework = Instantiate(ParticleFireworksPrefab[Random.Range(0, ParticleFireworksPrefab.Length)]);
              
             firework.transform.parent = transform;
             // newNode is the trophy here, so the fireworks scatter around it: up to ±490 in x, 150
