@@ -214,10 +214,10 @@ public class ShuttleCock: MonoBehaviour {
 		// right; -110 rises and moves left.
 		angle = - (angle / 180) * Mathf.PI;
 		currAngle = angle;
-		float angleSigned  = Mathf.Sin(angle);
+		float angleSin  = Mathf.Sin(angle);
 		
 		speedHorz = Mathf.Cos(angle) * force;
-		speedVert = angleSigned * force;
+		speedVert = angleSin * force;
 		
 		float _tempX = posX;
 		float _tempY = posY;
@@ -338,10 +338,10 @@ public class ShuttleCock: MonoBehaviour {
 	/// </summary>
 	public void ThrowTajam(float x1 , float y1 , float x2 , float y2,bool bAsMissile = true)
 	{
-		int f = 8;
+		int steps = 8;
 		pathArr = new List<CPosition>();
-		float stepX = (x2-x1) / f;
-		float stepY = (y2-y1) / f;
+		float stepX = (x2-x1) / steps;
+		float stepY = (y2-y1) / steps;
 		
 		pathArr = new List<CPosition>();
 		int t = 0;
@@ -364,11 +364,11 @@ public class ShuttleCock: MonoBehaviour {
 			cAccumulateForce = 0;
 		}
 		// Green fades to 0 at full force and blue at half: at 4 of 8, green is 0.5 and blue is 0.
-		float temp = 255 - 255 / MAX_ACCUMULATEFORCE * cAccumulateForce;
-		float temp2 = 255 - 255 / MAX_ACCUMULATEFORCE * (cAccumulateForce*2);
-		temp2 = temp2 < 0 ? 0 : temp2;
+		float green = 255 - 255 / MAX_ACCUMULATEFORCE * cAccumulateForce;
+		float blue = 255 - 255 / MAX_ACCUMULATEFORCE * (cAccumulateForce*2);
+		blue = blue < 0 ? 0 : blue;
 		
-		currColor = new Color(1,(float)(Mathf.Max(0,temp) / 255), (float)(Mathf.Max(0,temp2) / 255));
+		currColor = new Color(1,Mathf.Max(0,green) / 255, Mathf.Max(0,blue) / 255);
 		myRenderer.color = currColor;
 		
 		// From half of the maximum, each call has a 50% chance to turn the shot into a special
@@ -426,13 +426,13 @@ public class ShuttleCock: MonoBehaviour {
 		if(tHitIdx < pathArr.Count)
 		{
 			
-			float tempX = pathArr[tHitIdx].x - x;
-			float tempY = pathArr[tHitIdx].y - y;
-			float tempZ = Mathf.Sqrt(tempX*tempX + tempY*tempY);
+			float dx = pathArr[tHitIdx].x - x;
+			float dy = pathArr[tHitIdx].y - y;
+			float distance = Mathf.Sqrt(dx*dx + dy*dy);
 			// acc 0 gives 80 and acc 10 gives 98.
 			float basicMove = (0.8f + (acc / 10) * 0.18f) * 100;
 			
-			return tempZ/basicMove;
+			return distance/basicMove;
 		}
 		return 1;
 	}
@@ -457,15 +457,14 @@ public class ShuttleCock: MonoBehaviour {
 			return 5;
 		}
 		
-		float tempX = pathArr[tHitIdx].x - x;
-		float tempY = pathArr[tHitIdx].y - y;
-		float tempZ = Mathf.Sqrt(tempX*tempX + tempY*tempY);
+		float dx = pathArr[tHitIdx].x - x;
+		float dy = pathArr[tHitIdx].y - y;
+		float distance = Mathf.Sqrt(dx*dx + dy*dy);
 		
 		float basicMove = TIME_STEPPER + acc / 7f;
 		float maxHitRange = basicMove + (bAI ? 0 : 10);
-		float _count = tempZ;
 		float ratio = 0;
-		while(_count > maxHitRange){
+		while(distance > maxHitRange){
 			
 			basicMove += 3 + (ratio > 1 ? (ratio)*20 + acc / 7f : 0);
 			maxHitRange +=basicMove ;
@@ -473,7 +472,7 @@ public class ShuttleCock: MonoBehaviour {
 		}
 		
 		if(bDebug && ratio > 3){
-			Debug.Log("Ratio"+tInMs +":"+tempZ+":"+ratio+":"+( maxHitRange));
+			Debug.Log("Ratio"+tInMs +":"+distance+":"+ratio+":"+( maxHitRange));
 		}
 		return ratio;
 	}
