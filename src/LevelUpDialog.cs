@@ -62,15 +62,15 @@ public class LevelUpDialog : MonoBehaviour {
         if (rewardList != null && rewardList.Count > 0)
         {
             int skrng = 0;
-            foreach (Reward res in rewardList)
+            foreach (Reward reward in rewardList)
             {
-                GameObject obj1 = Instantiate(this.shopItemPrefab) as GameObject;
-                ItemTypeData itemGet = ContentSettings.GetItemById(res.id);
-                itemGet.AmountAdd = res.jum;
-                obj1.GetComponent<ShopItem>().SetItem(itemGet, true, true);
+                GameObject itemObj = Instantiate(this.shopItemPrefab);
+                ItemTypeData itemGet = ContentSettings.GetItemById(reward.id);
+                itemGet.AmountAdd = reward.jum;
+                itemObj.GetComponent<ShopItem>().SetItem(itemGet, true, true);
                 float skala = 1 - (rewardList.Count - 1) * 0.15f;
-                obj1.transform.localScale = new Vector3(skala, skala);
-                obj1.transform.parent = prizePanel.transform;
+                itemObj.transform.localScale = new Vector3(skala, skala);
+                itemObj.transform.parent = prizePanel.transform;
                 skrng++;
             }
             btnOk.gameObject.SetActive(false);
