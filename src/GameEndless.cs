@@ -9,7 +9,7 @@ using UnityEngine;
 public class GameEndless : Game {
 	protected override int BuildPlayers() {
 		PlayerDataModel me = ApplicationManager.playerData;
-		SetPlayer(0, me, me.specialAttackMax, null, null, null);
+		SetPlayer(human, me, me.specialAttackMax, null, null, null);
 		GenderType gender = Random.Range(0, 2) == 0 ? GenderType.BOY : GenderType.GIRL;
 		PlayerDataModel cpu = new PlayerDataModel();
 		cpu.Gender = (int)gender;
