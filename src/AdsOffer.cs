@@ -75,7 +75,7 @@ public class AdsOffer : MonoBehaviour
 	{
         GoogleAnalyticsV4.getInstance().LogEvent("PROFITS", "CLICK", "VIP_OFFER", 1);
 
-        GameObject dialogGo = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[6]);
+        GameObject dialogGo = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.VIP_OFFER]);
 
         VIPOffer offer = dialogGo.GetComponent<VIPOffer>();
         offer.callbackOnClose = OnVIPClose;

@@ -254,7 +254,7 @@ public class CharPanelController : MonoBehaviour
         // PurchaseMoreCoin re-enables it.
         if (!ApplicationManager.BuySkillPoints(1))
         {
-            var dialogGo = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[0]) as GameObject;
+            var dialogGo = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
             dialogGo.transform.parent = transform;
 
             dialogGo.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_"), TextManager.GetText("NOT_ENOUGH_MONEY"), false, PurchaseMoreCoin, DialogButtonType.YES_NO, null, null, DialogIconType.ICON_WARNING);

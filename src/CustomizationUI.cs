@@ -196,16 +196,16 @@ public class CustomizationUI : UIMenu
 
 	public void TryToResetPlayer()
 	{
-		GameObject DialogWindow = (GameObject)Instantiate(Manager<UIRepository>.GetInstance().UICollection[0]);		//prefab yg ke 0 adalah dialog window, bisa dilihat di prefab:UIRepository
-		DialogWindow.transform.parent = this.transform;
-		DialogWindow.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WEAR_CONFIRM_TITLE", ""), 
+		GameObject dialogWindow = Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
+		dialogWindow.transform.parent = this.transform;
+		dialogWindow.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WEAR_CONFIRM_TITLE", ""), 
 			TextManager.GetText("WEAR_RESET", ""),
 			true,
 			ResetPlayer,
 			DialogButtonType.OK_CANCEL,
 			null,null, DialogIconType.ICON_BOTTLE);
 
-		currDialogWindow = DialogWindow;
+		currDialogWindow = dialogWindow;
 	}
 
 	public List<ShopItem> customItemList;
@@ -560,22 +560,22 @@ public class CustomizationUI : UIMenu
 	public void VIPWarning(string category)
 	{
 		if (!ApplicationManager.isPlayerPro ()) {
-			GameObject DialogWindow = (GameObject)Instantiate(Manager<UIRepository>.GetInstance().UICollection[0]);		//prefab yg ke 0 adalah dialog window, bisa dilihat di prefab:UIRepository
-			DialogWindow.transform.parent = this.transform;
-			DialogWindow.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("VIP_WARNING", ""), 
+			GameObject dialogWindow = Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
+			dialogWindow.transform.parent = this.transform;
+			dialogWindow.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("VIP_WARNING", ""), 
 				TextManager.GetText("VIP_WARNING_" + category, ""),
 				false,
 				(x)=>{
 					if (x == DialogButtonValue.Yes){
-						GameObject paypalDialogWindow = (GameObject)Instantiate(Manager<UIRepository>.GetInstance().UICollection[6]);
-						paypalDialogWindow.transform.parent = this.transform;
+						GameObject vipOfferWindow = Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.VIP_OFFER]);
+						vipOfferWindow.transform.parent = this.transform;
 					}
 					return true;
 				},
 				DialogButtonType.YES_NO,
 				null,null, DialogIconType.ICON_VIP);
 
-			currDialogWindow = DialogWindow;
+			currDialogWindow = dialogWindow;
 		}
 	}
 
@@ -602,9 +602,9 @@ public class CustomizationUI : UIMenu
 		}
 
 		if (needWarning) {
-			GameObject DialogWindow = (GameObject)Instantiate(Manager<UIRepository>.GetInstance().UICollection[0]);		//prefab yg ke 0 adalah dialog window, bisa dilihat di prefab:UIRepository
-			DialogWindow.transform.parent = this.transform;
-			DialogWindow.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("VIP_WARNING", ""), 
+			GameObject dialogWindow = Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
+			dialogWindow.transform.parent = this.transform;
+			dialogWindow.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("VIP_WARNING", ""), 
 				TextManager.GetText("VIP_WARNING_COLOR", ""),
 				false,
 				(x)=>{
@@ -629,15 +629,15 @@ public class CustomizationUI : UIMenu
 							lokerBG.GetComponentInChildren<AnimationController> ().SetAnimState ("loker_slideup", true, null);
 						}
 					} else {
-						GameObject paypalDialogWindow = (GameObject)Instantiate(Manager<UIRepository>.GetInstance().UICollection[6]);
-						paypalDialogWindow.transform.parent = this.transform;
+						GameObject vipOfferWindow = Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.VIP_OFFER]);
+						vipOfferWindow.transform.parent = this.transform;
 					}
 					return true;
 				},
 				DialogButtonType.YES_NO,
 				null,null, DialogIconType.ICON_VIP);
 
-			currDialogWindow = DialogWindow;
+			currDialogWindow = dialogWindow;
 
 			// Without bForce the exit waits for the dialog answer. With bForce the dialog is shown
 			// but the exit runs straight away below.

@@ -90,7 +90,7 @@ public class HouseView : UIMenu {
 	void BuyRoom() {
 		int cost = ApplicationManager.RoomCost;
 		if (ApplicationManager.playerData.coins < cost) {
-			GameObject diag = Instantiate(UIRepository.GetInstance().UICollection[0]) as GameObject;
+			GameObject diag = Instantiate(UIRepository.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
 			diag.transform.parent = transform;
 			diag.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_", string.Empty), TextManager.GetText("NOT_ENOUGH_MONEY", string.Empty), false, roomViews[currFloor].PurchaseMoreCoin, DialogButtonType.YES_NO, null, null, DialogIconType.ICON_COIN);
 			return;

@@ -155,7 +155,7 @@ public class IAPPopUp : MonoBehaviour {
             // rely on it staying alive.
             ApplicationManager.PlayerPernahBeli = true;
 
-			GameObject go = Instantiate(Manager<UIRepository>.GetInstance().UICollection[0]);
+			GameObject go = Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
 			CustomizableDialogWindow cdw = go.GetComponent<CustomizableDialogWindow>();
 			cdw.InitDialogWindow(TextManager.GetText("IAP_PURCHASE_TITLE"), TextManager.GetText("IAP_PURCHASE_SUCCESS"), true,
 						null, DialogButtonType.OK, null, null, DialogIconType.ICON_BOTTLE);
@@ -197,7 +197,7 @@ public class IAPPopUp : MonoBehaviour {
 		}
 
 		//tampilkan dialog
-		GameObject go = Instantiate(Manager<UIRepository>.GetInstance().UICollection[0]);
+		GameObject go = Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
 		CustomizableDialogWindow cdw = go.GetComponent<CustomizableDialogWindow>();
 		cdw.InitDialogWindow(TextManager.GetText("THANK_YOU"), TextManager.GetText("ACCEPT_YOUR_REWARD"), true,
 					null, DialogButtonType.OK, null, null, DialogIconType.ICON_BOTTLE);
@@ -262,7 +262,7 @@ public class IAPPopUp : MonoBehaviour {
 					}
 	
 					//tampilkan dialog
-					GameObject go = Instantiate(Manager<UIRepository>.GetInstance().UICollection[0]);
+					GameObject go = Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
 					CustomizableDialogWindow cdw = go.GetComponent<CustomizableDialogWindow>();
 					cdw.InitDialogWindow(TextManager.GetText("THANK_YOU"), TextManager.GetText("ACCEPT_YOUR_REWARD"), true,
 								null, DialogButtonType.OK, null, null, DialogIconType.ICON_BOTTLE);
@@ -273,14 +273,14 @@ public class IAPPopUp : MonoBehaviour {
 				}, (x) => {
 					//tampilkan dialog message cancel di video
 					bBolehTutup = true;
-					GameObject go = Instantiate(Manager<UIRepository>.GetInstance().UICollection[0]);
+					GameObject go = Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
 					CustomizableDialogWindow cdw = go.GetComponent<CustomizableDialogWindow>();
 					cdw.InitDialogWindow(TextManager.GetText("VIDEOREWARD_STATUS"), TextManager.GetText("VIDEOREWARD_SKIPPED"), true,
 								null, DialogButtonType.OK, null, null, DialogIconType.ICON_BOTTLE);
 				}, (x) => {
 					//tampilkan dialog message gagal di video
 					bBolehTutup = true;
-					GameObject go = Instantiate(Manager<UIRepository>.GetInstance().UICollection[0]);
+					GameObject go = Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
 					CustomizableDialogWindow cdw = go.GetComponent<CustomizableDialogWindow>();
 					cdw.InitDialogWindow(TextManager.GetText("VIDEOREWARD_STATUS"), TextManager.GetText("VIDEOREWARD_FAILED"), true,
 								null, DialogButtonType.OK, null, null, DialogIconType.ICON_BOTTLE);

@@ -29,7 +29,7 @@ public class KejuaraanUI : UIMenu {
 
 		PlayerDataModel player = ApplicationManager.playerData;
 		if (player.lastKejuaraanPrize > 0) {
-			GameObject go = Instantiate(Manager<UIRepository>.GetInstance().UICollection[2]);
+			GameObject go = Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.TOURNEY_RESULT]);
 			go.transform.parent = transform;
 			string id = player.lastKejuaraanId;
 			go.GetComponent<KejuaraanDialog>().Set(id, player.lastKejuaraanPrize, () => {
@@ -121,7 +121,7 @@ public class KejuaraanUI : UIMenu {
 		if (node.type == KejuaraanNodeType.NODE_MATCH && status == KejuaraanStatus.PLAYING && node.match.MatchStatus == MatchStatus.PLAYABLE) {
 			ApplicationManager.gotoMenu = menu;
 			if (!ApplicationManager.PlayMatch(node.match, node.kejuaraanId, MatchManager.GetKejuaraanIndex(node.kejuaraanId))) {
-				GameObject go = Instantiate(Manager<UIRepository>.GetInstance().UICollection[4]);
+				GameObject go = Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.IAP_POPUP]);
 				go.transform.parent = transform;
 				go.GetComponent<IAPPopUp>().Init("energy");
 			}

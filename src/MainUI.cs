@@ -138,7 +138,7 @@ public class MainUI : UIMenu {
             // once even if the app closes while it is showing.
             ApplicationManager.bNewPlayer = false;
             Manager<PersistenceManager>.GetInstance(false).Save();
-            GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[0]);
+            GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
             dialog.transform.parent = transform;
             dialog.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WELCOME"), TextManager.GetText("NEW_PLAYER_TO_KEJUARAAN"), true,
                 (DialogButtonValue x) => {
@@ -158,7 +158,7 @@ public class MainUI : UIMenu {
             Manager<PersistenceManager>.GetInstance(false).Save();
             dialog.GetComponent<CustomizableDialogWindow>().AddDepth(30);
         } else if (ApplicationManager.bBarusanDapetMultiplayer) {
-            GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[0]);
+            GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
             dialog.transform.parent = transform;
             dialog.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_"), TextManager.GetText("MULTIPLAYER_JUST_OPEN"), true,
                 (DialogButtonValue x) => {
@@ -181,7 +181,7 @@ public class MainUI : UIMenu {
             multiplayerCounterLabel.text = "!";
             multiplayerCounter.SetActive(true);
         } else if (ApplicationManager.bBarusanDapetKejuaraanDunia) {
-            GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[0]);
+            GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
             dialog.transform.parent = transform;
             dialog.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_"), TextManager.GetText("KEJUARAANDUNIA_JUST_OPEN"), true,
                 (DialogButtonValue x) => {
@@ -200,7 +200,7 @@ public class MainUI : UIMenu {
             Manager<PersistenceManager>.GetInstance(false).Save();
             dialog.GetComponent<CustomizableDialogWindow>().AddDepth(30);
         } else if (ApplicationManager.bBarusanDapetTrophy) {
-            GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[0]);
+            GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
             dialog.transform.parent = transform;
             dialog.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_"), TextManager.GetText("JUST_GOT_TROPHY"), true,
                 (DialogButtonValue x) => {
@@ -289,7 +289,7 @@ public class MainUI : UIMenu {
         if (ApplicationManager.SocialId == "none") {
             subMenu.SetAs(SubRotatorType.PLEASE_CONNECT);
             if (UnityEngine.Random.Range(0, 5) == 0) {
-                GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[0]);
+                GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
                 dialog.transform.parent = transform;
                 dialog.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_CONNECT"), TextManager.GetText("BELUM_CONNECT"), true, ShowPointerOnSubMenu, DialogButtonType.OK, null, null, DialogIconType.ICON_WARNING);
                 dialog.GetComponent<CustomizableDialogWindow>().AddDepth(30);
@@ -304,7 +304,7 @@ public class MainUI : UIMenu {
             // Range(0, 3) gives a 1 in 3 chance of the crib reminder, shown only until the crib
             // has been visited.
             if (!ApplicationManager.bSudahPernahMasukCrib && UnityEngine.Random.Range(0,3) == 0) {
-                GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[0]);
+                GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
                 dialog.transform.parent = transform;
                 dialog.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_"), TextManager.GetText("BELUM_MASUK_CRIB"), true, ShowPointerOnCrib, DialogButtonType.OK, null, null, DialogIconType.ICON_WARNING);
                 dialog.GetComponent<CustomizableDialogWindow>().AddDepth(30);
@@ -341,7 +341,7 @@ public class MainUI : UIMenu {
             ApplicationManager.AddRewards(rewardsList);
             if (!bSucceed)
             {
-                GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[0]);
+                GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
                 dialog.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING"), TextManager.GetText("REWARD_COLLECT_TROUBLE"), true,
                     (DialogButtonValue pv) =>
                     {
@@ -384,7 +384,7 @@ public class MainUI : UIMenu {
             // bShowWarning is shared by the login and sync failures. Clearing it after showing
             // means only one of these warnings appears.
             if (ApplicationManager.bShowWarning) {
-                GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[0]);
+                GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
                 dialog.transform.parent = transform;
                 dialog.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_CONNECT"), TextManager.GetText("LOGIN_FAILED"), false, null, DialogButtonType.OK, null, null, DialogIconType.ICON_WARNING);
                 ApplicationManager.bShowWarning = false;
@@ -394,7 +394,7 @@ public class MainUI : UIMenu {
         } else if (payload == "onSynchFailed") {
             GoogleAnalyticsV4.getInstance().LogEvent("DATA_SYNCH", "RESULT", "FAIL", 1);
             if (ApplicationManager.bShowWarning) {
-                GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[0]);
+                GameObject dialog = Instantiate(Manager<UIRepository>.GetInstance(false).UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
                 dialog.transform.parent = transform;
                 dialog.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_CONNECTION"), TextManager.GetText("CONNECTION_FAILED"), false, null, DialogButtonType.OK, null, null, DialogIconType.ICON_WARNING);
                 ApplicationManager.bShowWarning = false;

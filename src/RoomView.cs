@@ -87,7 +87,7 @@ public class RoomView : MonoBehaviour {
 			{
 				GoogleAnalyticsV4.getInstance().LogEvent("SHOP", "BUY", "NOT_ENOUGHMONEY", 1);
 			}
-			GameObject diag = GameObject.Instantiate(UIRepository.GetInstance().UICollection[0]) as GameObject;
+			GameObject diag = GameObject.Instantiate(UIRepository.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
 			diag.transform.parent = this.transform;
 			diag.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_", string.Empty), TextManager.GetText("NOT_ENOUGH_MONEY", string.Empty), false, PurchaseMoreCoin, DialogButtonType.YES_NO, null, null, DialogIconType.ICON_COIN);
 			diag.GetComponent<CustomizableDialogWindow>().AddDepth(22);
@@ -111,10 +111,10 @@ public class RoomView : MonoBehaviour {
 
 		if (furnitureData.VIP && !ApplicationManager.playerData.bProMember)
 		{
-			GameObject diag = GameObject.Instantiate(UIRepository.GetInstance().UICollection[0]) as GameObject;
+			GameObject diag = GameObject.Instantiate(UIRepository.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
 			diag.transform.parent = this.transform;
 			diag.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("VIP_WARNING", string.Empty), TextManager.GetText("VIP_ONLY_ITEM", string.Empty), false, delegate(DialogButtonValue x) {if (x == DialogButtonValue.Yes)
-				{GameObject vipDiag = GameObject.Instantiate(UIRepository.GetInstance().UICollection[6]) as GameObject;
+				{GameObject vipDiag = GameObject.Instantiate(UIRepository.GetInstance().UICollection[(int)UIType.VIP_OFFER]);
 				vipDiag.transform.parent = this.transform;}
 				return true;}, DialogButtonType.YES_NO, null, null, DialogIconType.ICON_VIP);
 			diag.GetComponent<CustomizableDialogWindow>().AddDepth(11);
@@ -125,7 +125,7 @@ public class RoomView : MonoBehaviour {
 		}
 		else
 		{
-			GameObject diag = GameObject.Instantiate(UIRepository.GetInstance().UICollection[0]) as GameObject;
+			GameObject diag = GameObject.Instantiate(UIRepository.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
 			diag.transform.parent = this.transform;
 			// The callback reports "buy", "coin" or "no" only once the dialog is answered, not
 			// when TryNewPaint returns.
@@ -345,12 +345,12 @@ public class RoomView : MonoBehaviour {
 		Furniture furnitureData = ContentSettings.FurnitureCollection[furnitureId];
 		if (furnitureData.VIP && !ApplicationManager.playerData.bProMember)
 		{
-			GameObject diag = GameObject.Instantiate(UIRepository.GetInstance().UICollection[0]) as GameObject;
+			GameObject diag = GameObject.Instantiate(UIRepository.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
 			diag.transform.parent = this.transform;
 			diag.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("VIP_WARNING", string.Empty), TextManager.GetText("VIP_ONLY_ITEM", string.Empty), false, delegate(DialogButtonValue x) {
 				if (x == DialogButtonValue.Yes)
 				{
-					GameObject vipDiag = GameObject.Instantiate(UIRepository.GetInstance().UICollection[6]) as GameObject;
+					GameObject vipDiag = GameObject.Instantiate(UIRepository.GetInstance().UICollection[(int)UIType.VIP_OFFER]);
 					vipDiag.transform.parent = this.transform;
 				}
 				return true;
@@ -369,7 +369,7 @@ public class RoomView : MonoBehaviour {
 			{
 				GoogleAnalyticsV4.getInstance().LogEvent("SHOP", "BUY", "NOT_ENOUGHMONEY", 1);
 			}
-			GameObject diag = GameObject.Instantiate(UIRepository.GetInstance().UICollection[0]) as GameObject;
+			GameObject diag = GameObject.Instantiate(UIRepository.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
 			diag.transform.parent = this.transform;
 			diag.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_", string.Empty), TextManager.GetText("NOT_ENOUGH_MONEY", string.Empty), false, PurchaseMoreCoin, DialogButtonType.YES_NO, null, null, DialogIconType.ICON_COIN);
 			diag.GetComponent<CustomizableDialogWindow>().AddDepth(11);
@@ -382,7 +382,7 @@ public class RoomView : MonoBehaviour {
 		// Always returns true, so the dialog is treated as handled whatever button was pressed.
 		if (val == DialogButtonValue.Yes || val == DialogButtonValue.OK)
 		{
-			GameObject iapWind = GameObject.Instantiate(UIRepository.GetInstance().UICollection[4]) as GameObject; // id iap window popup
+			GameObject iapWind = GameObject.Instantiate(UIRepository.GetInstance().UICollection[(int)UIType.IAP_POPUP]);
 			iapWind.transform.parent = this.transform;
 			iapWind.GetComponent<IAPPopUp>().Init("coin", null);
 			iapWind.GetComponent<IAPPopUp>().AddDepth(11);

@@ -44,7 +44,7 @@ public class ShopUI : UIMenu {
 	
 	public bool PurchaseMoreCoin(DialogButtonValue val) {
 		if (val == DialogButtonValue.Yes || val == DialogButtonValue.OK) {
-			GameObject go = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[4]) as GameObject;
+			GameObject go = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.IAP_POPUP]);
 			go.transform.parent = transform;
 			go.GetComponent<IAPPopUp>().Init("coin");
 			if (currDialogWindow != null) {
@@ -61,7 +61,7 @@ public class ShopUI : UIMenu {
 				if (googleAnalytics != null)
 					googleAnalytics.LogEvent("SHOP", "BUY", "NOT_ENOUGHMONEY", (long) currShopItem.itemData.Price);
 				
-				GameObject go = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[0]) as GameObject;
+				GameObject go = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
 				go.transform.parent = transform;
 				go.GetComponent<CustomizableDialogWindow>().InitDialogWindow(
 					TextManager.GetText("WARNING_"),
@@ -80,7 +80,7 @@ public class ShopUI : UIMenu {
 			else {
 				if (currShopItem.itemData.Category == "HAIR" || currShopItem.itemData.Category == "BAJU" || currShopItem.itemData.Category == "FACE_ACC") {
 					currShopItem.SetItem(currShopItem.itemData);
-					GameObject go = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[0]) as GameObject;
+					GameObject go = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
 					go.transform.parent = transform;
 					go.GetComponent<CustomizableDialogWindow>().InitDialogWindow(
 						TextManager.GetText("WEAR_CONFIRM_TITLE"),
@@ -119,7 +119,7 @@ public class ShopUI : UIMenu {
 			}
 			GoogleAnalyticsV4.getInstance().LogEvent("IAP", "BOUGHT", prod.definition.id.ToUpper(), (long)1);
 			
-			GameObject go = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[0]) as GameObject;
+			GameObject go = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
 			go.transform.parent = transform;
 			go.GetComponent<CustomizableDialogWindow>().InitDialogWindow(
 				TextManager.GetText("IAP_PURCHASE_TITLE"),
@@ -132,7 +132,7 @@ public class ShopUI : UIMenu {
 			currDialogWindow = go;
 			ApplicationManager.PlayerPernahBeli = true;
 		} else {
-			GameObject go = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[0]) as GameObject;
+			GameObject go = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
 			go.transform.parent = transform;
 			GoogleAnalyticsV4.getInstance().LogEvent("IAP", "BOUGHT_FAILED", prod.definition.id.ToUpper(), (long) 1);
 			go.GetComponent<CustomizableDialogWindow>().InitDialogWindow(
@@ -160,7 +160,7 @@ public class ShopUI : UIMenu {
 					Manager<UIManager>.GetInstance().GetRandomReward (-1);
 				},
 				(x) => {
-					GameObject go = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[0]) as GameObject;
+					GameObject go = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
 					go.transform.parent = transform;
 					go.GetComponent<CustomizableDialogWindow>().InitDialogWindow(
 						TextManager.GetText("VIDEOREWARD_STATUS"),
@@ -173,7 +173,7 @@ public class ShopUI : UIMenu {
 					currDialogWindow = go;
 				},
 				(x) => {
-					GameObject go = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[0]) as GameObject;
+					GameObject go = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
 					go.transform.parent = transform;
 					go.GetComponent<CustomizableDialogWindow>().InitDialogWindow(
 						TextManager.GetText("VIDEOREWARD_STATUS"),
@@ -215,7 +215,7 @@ public class ShopUI : UIMenu {
 		} else {
 			currShopItem = shopItem;
 			if (shopItem.itemData.Unique && shopItem.bOwned) {
-				GameObject go = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[0]) as GameObject;
+				GameObject go = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
 				go.transform.parent = transform;
 				go.GetComponent<CustomizableDialogWindow>().InitDialogWindow(
 					TextManager.GetText("WARNING"),
@@ -229,7 +229,7 @@ public class ShopUI : UIMenu {
 				currDialogWindow = go;
 			}
 			else if (currShopItem.itemData.VIP && !ApplicationManager.playerData.bProMember) {
-				GameObject go = GameObject.Instantiate( Manager<UIRepository>.GetInstance().UICollection[0]) as GameObject;
+				GameObject go = GameObject.Instantiate( Manager<UIRepository>.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
 				go.transform.parent = transform;
 				go.GetComponent<CustomizableDialogWindow>().InitDialogWindow(
 					TextManager.GetText("VIP_WARNING"),
@@ -237,7 +237,7 @@ public class ShopUI : UIMenu {
 					false,
 					(DialogButtonValue x) => {
 						if (x == DialogButtonValue.Yes) {
-							GameObject vip = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[6]) as GameObject;
+							GameObject vip = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.VIP_OFFER]);
 							vip.transform.parent = transform;
 						}
 						return true;
@@ -248,7 +248,7 @@ public class ShopUI : UIMenu {
 				currDialogWindow = go;
 			} else if (shopItem.itemData.Category == "COIN" || shopItem.itemData.Category == "ENERGY" || shopItem.itemData.Category == "VIP") {
 				if (shopItem.itemData.Category == "VIP" && ApplicationManager.isPlayerPro ()) {
-					GameObject go = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[0]) as GameObject;
+					GameObject go = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
 					go.transform.parent = transform;
 					go.GetComponent<CustomizableDialogWindow>().InitDialogWindow(
 						TextManager.GetText("VIP_TITLE"),
@@ -263,7 +263,7 @@ public class ShopUI : UIMenu {
 					OnPurchase (Manager<PurchaseManager>.GetInstance().FindById(shopItem.itemData.Id));
 				}
 			} else if (shopItem.itemData.Category == "VIDEO_REWARD") {
-				GameObject go = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[0]) as GameObject;
+				GameObject go = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
 				go.transform.parent = transform;
 				if (AdsManager.IsVideoReady()) {
 					go.GetComponent<CustomizableDialogWindow>().InitDialogWindow(
@@ -286,7 +286,7 @@ public class ShopUI : UIMenu {
 				}
 				currDialogWindow = go;
 			} else {
-				GameObject go = GameObject.Instantiate( Manager<UIRepository>.GetInstance().UICollection[0]) as GameObject;
+				GameObject go = GameObject.Instantiate( Manager<UIRepository>.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
 				go.transform.parent = transform;
 				go.GetComponent<CustomizableDialogWindow>().InitDialogWindow(
 					TextManager.GetText("BUY_CONFIRM_TITLE"),

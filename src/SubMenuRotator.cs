@@ -75,7 +75,7 @@ public class SubMenuRotator : MonoBehaviour {
 				break;
 		case SubRotatorType.VIP_OFFER:
 				GoogleAnalyticsV4.getInstance().LogEvent("SUBMENU", "CLICK", "VIP_OFFER", 1);
-				GameObject go = (GameObject)GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[6]);
+				GameObject go = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.VIP_OFFER]);
 				go.GetComponent<VIPOffer>().callbackOnClose = OnVIPClose;
 				go.transform.parent = this.transform;
 				break;
@@ -87,14 +87,14 @@ public class SubMenuRotator : MonoBehaviour {
 					Manager<UIManager>.GetInstance().GetRandomReward();
 					SetNewType();
 				}, delegate(string obj){
-					GameObject skippedDialog = (GameObject) GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[0]);
+					GameObject skippedDialog = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
 					skippedDialog.transform.parent = this.transform;
 					skippedDialog.GetComponent<CustomizableDialogWindow>().InitDialogWindow(
 					TextManager.GetText("VIDEOREWARD_STATUS"), 
 					TextManager.GetText("VIDEOREWARD_SKIPPED"), true, null, DialogButtonType.OK, 
 					null, null, DialogIconType.ICON_BOTTLE);
 				}, delegate(string obj) {
-					GameObject failedDialog = (GameObject) GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[0]);
+					GameObject failedDialog = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
 					failedDialog.transform.parent = this.transform;
 					failedDialog.GetComponent<CustomizableDialogWindow>().InitDialogWindow(
 					TextManager.GetText("VIDEOREWARD_STATUS"), 
@@ -164,7 +164,7 @@ public class SubMenuRotator : MonoBehaviour {
 		}
 		else {
 						
-			GameObject go = (GameObject) GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[0]);
+			GameObject go = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
 			go.transform.parent = this.transform;
 			
 			// A payload matching neither failure string still creates the dialog, but without

@@ -136,7 +136,7 @@ public class VIPOffer : MonoBehaviour {
 					OnSubscribe(id);
 				}
 				else {
-	 				GameObject go = (GameObject) GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[0]);
+	 				GameObject go = GameObject.Instantiate(Manager<UIRepository>.GetInstance().UICollection[(int)UIType.COMMON_DIALOGWINDOW]);
 					go.transform.parent = this.transform;
 					go.GetComponent<CustomizableDialogWindow>().InitDialogWindow(TextManager.GetText("WARNING_CONNECT"), TextManager.GetText("BELUM_CONNECT"), true, null, DialogButtonType.OK,null, null, DialogIconType.ICON_WARNING);
 					// Raised above the VIP window itself so the warning is visible.
