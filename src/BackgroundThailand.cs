@@ -54,7 +54,6 @@ public class BackgroundThailand : Background
         // bgPic2 and the backdrops are only touched when bgPic is set.
         if (bgPic != null)
         {
-            int averageBG = maxBGX - minBGX;
             // The integer overload excludes maxBGX; the float overload below can return its upper
             // bound.
             bgPic.xlocal = Random.Range(minBGX, maxBGX);

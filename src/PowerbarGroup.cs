@@ -11,8 +11,8 @@ public class PowerbarGroup : MonoBehaviour {
 
 	int 				jumGroup = 1;
 	int					valPergroup;
-	int					ADD_SPEED = 1;
-	int					DRAIN_SPEED = 1;
+	int					addSpeed = 1;
+	int					drainSpeed = 1;
 	int					targetValue;
 	int 				w=60;
 	int 				h =32;
@@ -23,8 +23,8 @@ public class PowerbarGroup : MonoBehaviour {
 		powerBarList = new PowerBar[jumGroup];
 		w  = w_;
 		h  = h_;
-		ADD_SPEED = speedAdd;
-		DRAIN_SPEED = speedDrain;
+		addSpeed = speedAdd;
+		drainSpeed = speedDrain;
 
 		for (int i=0 ; i < jumGroup ; i++){
 			// Integer division drops the remainder, so segments can sum to less than maxValue (100
@@ -75,7 +75,7 @@ public class PowerbarGroup : MonoBehaviour {
 	IEnumerator DoAddAnimation(){
 		// With a speed of zero or less this loop never reaches the target and never ends.
 		while (currValue < targetValue){
-			currValue += ADD_SPEED;
+			currValue += addSpeed;
 			if (currValue > targetValue)
                 currValue = targetValue;
 			SetValueInstantly(currValue,false);
@@ -100,7 +100,7 @@ public class PowerbarGroup : MonoBehaviour {
 
 	IEnumerator DoDrainAnimation(){
 		while (currValue > targetValue){
-			currValue -=DRAIN_SPEED;
+			currValue -=drainSpeed;
 			if (currValue< targetValue)
                 currValue = targetValue;
 			SetValueInstantly(currValue,true);
